@@ -1,0 +1,1433 @@
+internal partial class Module1
+{
+	internal unsafe static std.dk* bwu(std.dk* a, std.dk* _Right)
+	{
+		return Module1.bln(a, _Right, 0u, uint.MaxValue);
+	}
+
+	internal unsafe static std.dk* bwv(std.dk* a, sbyte* _Ptr)
+	{
+		// The length is counted up to the first zero byte, and an empty text skips the scan. For
+		// example, "abc" gives 3.
+		uint num;
+		if (*_Ptr == 0)
+		{
+			num = 0u;
+		}
+		else
+		{
+			sbyte* ptr = _Ptr;
+			do
+			{
+				ptr += 1;
+			}
+			while (*ptr != 0);
+			num = (uint)((int)((long)ptr - (long)((ulong)_Ptr)));
+		}
+		return Module1.bwv(a, _Ptr, num);
+	}
+
+	internal unsafe static std.bd* bww(std.dk* a, std.bd* _0)
+	{
+		// Capacity is at offset 20. Below 16 the text lives inline in the object; otherwise the
+		// first word points to it.
+		uint num = (uint)(*(int*)((long)a + 20L));
+		sbyte* ptr = (num < 16u) ? (sbyte*)a : (sbyte*)(*(int*)a);
+		*(int*)_0 = (int)ptr;
+		return _0;
+	}
+
+	internal unsafe static std.bd* bwx(std.dk* a, std.bd* _0)
+	{
+		uint num = (uint)(*(int*)((long)a + 20L));
+		sbyte* ptr = (num < 16u) ? (sbyte*)a : (sbyte*)(*(int*)a);
+		*(int*)_0 = (int)(*(int*)((long)a + 16L) + (long)ptr);
+		return _0;
+	}
+
+	internal unsafe static uint bwy(std.dk* a)
+	{
+		return (uint)(*(int*)((long)a + 16L));
+	}
+
+	internal unsafe static std.im* bxa(std.im* a)
+	{
+		return a;
+	}
+
+	internal unsafe static void bxb(std.im* _0, sbyte* _Ptr, uint _2)
+	{
+		void* ptr = (void*)_Ptr;
+		delete(ptr);
+	}
+
+	internal unsafe static sbyte* bxc(std.im* _0, uint _Count)
+	{
+		bool result = false;
+		sbyte* result2 = null;
+		// A zero count returns null without allocating. If new returns null, control goes to dne.
+		if (_Count == 0u)
+		{
+			result = false;
+		}
+		else if (_Count > 4294967295u)
+		{
+			result = true;
+		}
+		else
+		{
+			void* ptr = @new(_Count);
+			result = (ptr == null);
+			result2 = (sbyte*)ptr;
+		}
+		if (result)
+		{
+			dne();
+		}
+		return result2;
+	}
+
+	internal unsafe static std.io* bxd(std.io* a, std.im* _0)
+	{
+		*(int*)((long)a + 16L) = 0;
+		*(int*)((long)a + 20L) = 0;
+		return a;
+	}
+
+	internal unsafe static void bxe(std.io* _0, std.ip* _Al)
+	{
+	}
+
+	internal unsafe static std.ip* bxf(std.io* _0, std.ip* _1)
+	{
+		return _1;
+	}
+
+	internal unsafe static std.ip* bxg(std.ip* _0, std.ip* _1)
+	{
+		return _1;
+	}
+
+	internal unsafe static void bxi(std.dw* a, std.dw* _Right)
+	{
+		// A capacity below 8 means the 16-bit characters sit inline at the start of the object.
+		// They are copied as length + 1 units so the terminator comes along.
+		if ((uint)(*(int*)((long)_Right + 20L)) < 8u)
+		{
+			uint num = (uint)(*(int*)((long)_Right + 16L) + 1);
+			if (num != 0u)
+			{
+				// The byte count is twice the unit count because each character is two bytes wide.
+				memmove((void*)a, (void*)_Right, num << 1);
+			}
+		}
+		else
+		{
+			// Otherwise only the heap pointer is taken over. The source pointer is zeroed so the
+			// buffer has a single owner.
+			int num2 = *(int*)_Right;
+			void* ptr = (void*)a;
+			bool flag = false;
+			try
+			{
+				if (a == null)
+				{
+					flag = true;
+				}
+				else
+				{
+					*(int*)a = num2;
+					flag = true;
+				}
+			}
+			finally
+			{
+				if (!flag)
+				{
+					delete(ptr, (void*)a);
+				}
+			}
+			*(int*)_Right = 0;
+		}
+		*(int*)((long)a + 16L) = *(int*)((long)_Right + 16L);
+		*(int*)((long)a + 20L) = *(int*)((long)_Right + 20L);
+		Module1.bxl(_Right, false, 0u);
+	}
+
+	internal unsafe static uint bxk(std.dw* a)
+	{
+		return (uint)(*(int*)((long)a + 16L));
+	}
+
+	internal unsafe static std.ix* bxm(std.ix* a)
+	{
+		return a;
+	}
+
+	internal unsafe static std.iy* bxn(std.iy* a, std.ix* _0)
+	{
+		*(int*)((long)a + 16L) = 0;
+		*(int*)((long)a + 20L) = 0;
+		return a;
+	}
+
+	internal unsafe static std.iz* bxo(std.iy* _0, std.iz* _1)
+	{
+		return _1;
+	}
+
+	internal unsafe static void bxq(std.go* a)
+	{
+		// Bit 0 of the word at offset 60 marks that this object must release its buffer. The bit
+		// is cleared at the end, so a second call frees nothing.
+		if ((*(int*)((long)a + 60L) & 1) != 0)
+		{
+			std.ft* ptr = (std.ft*)a;
+			if (Module1.dmk(ptr) != null)
+			{
+				Module1.dmo(ptr);
+			}
+			else
+			{
+				Module1.dml(ptr);
+			}
+			Module1.dmh(ptr);
+			delete((void*)Module1.dmh(ptr));
+		}
+		// The pointers and the count are reset whether or not a buffer was released.
+		Module1.dmn((std.ft*)a, 0, 0, 0);
+		Module1.dmq((std.ft*)a, 0, 0);
+		*(int*)((long)a + 56L) = 0;
+		*(int*)((long)a + 60L) = (*(int*)((long)a + 60L) & -2);
+	}
+
+	internal unsafe static std.bg* bxr(std.gs* a, std.bg* _0)
+	{
+		*(int*)_0 = *(int*)a;
+		return _0;
+	}
+
+	internal unsafe static std.bg* bxs(std.gs* a, std.bg* _0)
+	{
+		*(int*)_0 = *(int*)((long)a + 4L);
+		return _0;
+	}
+
+	/// <summary>
+	/// True only for _Ptr in [first word, second word), so the second word itself is outside.
+	/// </summary>
+	internal unsafe static bool bxu(std.gs* a, byte* _Ptr)
+	{
+		return !((ulong)_Ptr >= (ulong)(uint)(*(int*)((long)a + 4L)) || (ulong)(uint)(*(int*)a) > (ulong)_Ptr);
+	}
+
+	internal unsafe static void bxw(std.gs* a)
+	{
+		// A block is only released while the first word is non-zero. All three words are zeroed
+		// afterwards, so repeated calls are harmless.
+		if (*(int*)a != 0)
+		{
+			Module1.dlh((std._Container_base0*)a);
+			void* p = (void*)((long)((ulong)(*(int*)a)));
+			delete(p);
+			*(int*)a = 0;
+			*(int*)((long)a + 4L) = 0;
+			*(int*)((long)a + 8L) = 0;
+		}
+	}
+
+	internal unsafe static void bxx(std.gs* _0, byte* _First, byte* _Last)
+	{
+	}
+
+	internal unsafe static std.jd* bxy(std.jd* a)
+	{
+		return a;
+	}
+
+	internal unsafe static std.je* bxz(std.je* a, std.jd* _0)
+	{
+		*(int*)a = 0;
+		*(int*)((long)a + 4L) = 0;
+		*(int*)((long)a + 8L) = 0;
+		return a;
+	}
+
+	internal unsafe static std.jf* bya(std.je* _0, std.jf* _1)
+	{
+		return _1;
+	}
+
+	internal unsafe static std.jf* byb(std.jf* _0, std.jf* _1)
+	{
+		return _1;
+	}
+
+	/// <summary>
+	/// Takes over all three words of _Right and then zeroes them, so only one of the two objects
+	/// frees the block.
+	/// </summary>
+	internal unsafe static void byc(std.es* a, std.es* _Right, std.bh _2)
+	{
+		Module1.dli((std._Container_base0*)a, (std._Container_base0*)_Right);
+		*(int*)a = *(int*)_Right;
+		*(int*)((long)a + 4L) = *(int*)((long)_Right + 4L);
+		*(int*)((long)a + 8L) = *(int*)((long)_Right + 8L);
+		*(int*)_Right = 0;
+		*(int*)((long)_Right + 4L) = 0;
+		*(int*)((long)_Right + 8L) = 0;
+	}
+
+	internal unsafe static void bye(std.es* a)
+	{
+		// Same release rule: only with a non-zero first word, and zeroed afterwards.
+		if (*(int*)a != 0)
+		{
+			Module1.dlh((std._Container_base0*)a);
+			void* p = (void*)((long)((ulong)(*(int*)a)));
+			delete(p);
+			*(int*)a = 0;
+			*(int*)((long)a + 4L) = 0;
+			*(int*)((long)a + 8L) = 0;
+		}
+	}
+
+	internal unsafe static std.ji* byf(std.ji* a, std.im* _0)
+	{
+		*(int*)a = 0;
+		*(int*)((long)a + 4L) = 0;
+		*(int*)((long)a + 8L) = 0;
+		return a;
+	}
+
+	internal unsafe static std.ip* byg(std.ji* _0, std.ip* _1)
+	{
+		return _1;
+	}
+
+	internal unsafe static void byh(std.eh* a, std.eh* _Other)
+	{
+		// Both words are exchanged, the second first and then the first, so each object ends up
+		// with the other's pair.
+		int num = *(int*)((long)a + 4L);
+		*(int*)((long)a + 4L) = *(int*)((long)_Other + 4L);
+		*(int*)((long)_Other + 4L) = num;
+		obbera.exp.Variant* b = (obbera.exp.Variant*)(*(int*)a);
+		*(int*)a = *(int*)_Other;
+		*(int*)_Other = (int)b;
+	}
+
+	internal unsafe static std.jj* byi(std.jj* a)
+	{
+		*(int*)a = 0;
+		*(int*)((long)a + 4L) = 0;
+		return a;
+	}
+
+	internal unsafe static obbera.exp.Variant* byj(std.jj* a)
+	{
+		return (obbera.exp.Variant*)(*(int*)a);
+	}
+
+	internal unsafe static void byk(std.jj* a)
+	{
+		// bdq is called only when the second word is non-zero.
+		uint num = (uint)(*(int*)((long)a + 4L));
+		if (num != 0u)
+		{
+			Module1.bdq(num);
+		}
+	}
+
+	internal unsafe static uint byl(std.jk* a)
+	{
+		return (uint)(*(int*)((long)a + 4L));
+	}
+
+	internal unsafe static std.jl* bym(std.ii* a, std.jl* _0)
+	{
+		*(int*)_0 = *(int*)a;
+		return _0;
+	}
+
+	internal unsafe static void byn(std.ii* a)
+	{
+		// Every element is handed to car before the block itself is deleted. Deleting first would
+		// leave the elements' own storage behind.
+		if (*(int*)a != 0)
+		{
+			Module1.dlh((std._Container_base0*)a);
+			Module1.car(a, (std.dk*)(*(int*)a), (std.dk*)(*(int*)((long)a + 4L)));
+			void* p = (void*)((long)((ulong)(*(int*)a)));
+			delete(p);
+			*(int*)a = 0;
+			*(int*)((long)a + 4L) = 0;
+			*(int*)((long)a + 8L) = 0;
+		}
+	}
+
+	internal unsafe static std.jm* byo(std.jm* a, std.ij* _0)
+	{
+		*(int*)a = 0;
+		*(int*)((long)a + 4L) = 0;
+		*(int*)((long)a + 8L) = 0;
+		return a;
+	}
+
+	internal unsafe static std.dk* byp(std.ay* a)
+	{
+		return (std.dk*)(*(int*)a);
+	}
+
+	internal unsafe static std.dk* byq(std.ay* a)
+	{
+		return (std.dk*)(*(int*)((long)a + 4L));
+	}
+
+	internal unsafe static uint byr(std.ik* a)
+	{
+		// The byte distance is halved to count 16-bit elements. For example, 8 bytes apart gives
+		// 4.
+		return (uint)((*(int*)((long)a + 4L) - *(int*)a) >> 1);
+	}
+
+	/// <summary>
+	/// Same half-open range check over 16-bit elements.
+	/// </summary>
+	internal unsafe static bool bys(std.ik* a, short* _Ptr)
+	{
+		return !((ulong)_Ptr >= (ulong)(uint)(*(int*)((long)a + 4L)) || (ulong)(uint)(*(int*)a) > (ulong)_Ptr);
+	}
+
+	internal unsafe static void byu(std.ik* a)
+	{
+		// Same release rule as the byte version; only the element type differs.
+		if (*(int*)a != 0)
+		{
+			Module1.dlh((std._Container_base0*)a);
+			void* p = (void*)((long)((ulong)(*(int*)a)));
+			delete(p);
+			*(int*)a = 0;
+			*(int*)((long)a + 4L) = 0;
+			*(int*)((long)a + 8L) = 0;
+		}
+	}
+
+	internal unsafe static void byw(std.ik* _0, short* _First, short* _Last)
+	{
+	}
+
+	internal unsafe static std.jn* byx(std.jn* a)
+	{
+		return a;
+	}
+
+	internal unsafe static std.jo* byy(std.jo* a, std.jn* _0)
+	{
+		*(int*)a = 0;
+		*(int*)((long)a + 4L) = 0;
+		*(int*)((long)a + 8L) = 0;
+		return a;
+	}
+
+	internal unsafe static std.jp* byz(std.jo* _0, std.jp* _1)
+	{
+		return _1;
+	}
+
+	internal unsafe static void bzb(std.il* a)
+	{
+		// Same release rule as the byte version; only the element type differs.
+		if (*(int*)a != 0)
+		{
+			Module1.dlh((std._Container_base0*)a);
+			void* p = (void*)((long)((ulong)(*(int*)a)));
+			delete(p);
+			*(int*)a = 0;
+			*(int*)((long)a + 4L) = 0;
+			*(int*)((long)a + 8L) = 0;
+		}
+	}
+
+	internal unsafe static std.js* bzc(std.js* a)
+	{
+		return a;
+	}
+
+	internal unsafe static std.jt* bzd(std.jt* a, std.js* _0)
+	{
+		*(int*)a = 0;
+		*(int*)((long)a + 4L) = 0;
+		*(int*)((long)a + 8L) = 0;
+		return a;
+	}
+
+	internal unsafe static std.ju* bze(std.jt* _0, std.ju* _1)
+	{
+		return _1;
+	}
+
+	internal unsafe static std.gi* bzf(std.gi* a, long _Off)
+	{
+		*(long*)a = _Off;
+		*(long*)((long)a + 8L) = 0L;
+		*(int*)((long)a + 16L) = 0;
+		return a;
+	}
+
+	internal unsafe static long bzg(std.gi* a)
+	{
+		// The position is the sum of the two 64-bit fields. For example, a base of 100 and an
+		// offset of 5 give 105.
+		return *(long*)((long)a + 8L) + *(long*)a;
+	}
+
+	internal unsafe static bool bzj(std.dv.sentry* a)
+	{
+		return ((int)(*(byte*)((long)a + 4L))) != 0;
+	}
+
+	internal unsafe static std.dk* dvi(std.dk* a, std.dk* _Right)
+	{
+		// Assigning an object to itself is skipped.
+		if (a != _Right)
+		{
+			Module1.bwv(a, _Right, 0u, uint.MaxValue);
+		}
+		return a;
+	}
+
+	/// <summary>
+	/// A null pointer is never inside the text. Otherwise the pointer must lie in [start, start +
+	/// length), and the terminator slot does not count.
+	/// </summary>
+	internal unsafe static bool bzn(std.dk* a, sbyte* _Ptr)
+	{
+		if (_Ptr != null)
+		{
+			uint num = (uint)(*(int*)((long)a + 20L));
+			sbyte* ptr = (num < 16u) ? (sbyte*)a : (sbyte*)(*(int*)a);
+			if ((ulong)_Ptr >= (ulong)ptr)
+			{
+				sbyte* ptr2 = (num < 16u) ? (sbyte*)a : (sbyte*)(*(int*)a);
+				if ((ulong)(*(int*)((long)a + 16L) + (long)ptr2) > (ulong)_Ptr)
+				{
+					return true;
+				}
+			}
+		}
+		return false;
+	}
+
+	internal unsafe static std.ip* bzq(std.ip* a)
+	{
+		return a;
+	}
+
+	internal unsafe static std.ip* bzq(std.ip* a, std.im* _Right)
+	{
+		return a;
+	}
+
+	internal unsafe static sbyte* bzr(std.ip* _0, uint _Count)
+	{
+		bool result = false;
+		sbyte* result2 = null;
+		if (_Count == 0u)
+		{
+			result = false;
+		}
+		else if (_Count > 4294967295u)
+		{
+			result = true;
+		}
+		else
+		{
+			void* ptr = @new(_Count);
+			result = (ptr == null);
+			result2 = (sbyte*)ptr;
+		}
+		if (result)
+		{
+			dne();
+		}
+		return result2;
+	}
+
+	internal unsafe static void bzs(std.ip* _0, sbyte* _Ptr, uint _Count)
+	{
+		void* ptr = (void*)_Ptr;
+		delete(ptr);
+	}
+
+	internal unsafe static std.im* bzt(std.im* a, std.im* _Al)
+	{
+		return a;
+	}
+
+	internal unsafe static std.iu* bzu(std.iu* a)
+	{
+		*(int*)((long)a + 16L) = 0;
+		*(int*)((long)a + 20L) = 0;
+		return a;
+	}
+
+	/// <summary>
+	/// Stores the new length and writes a 16-bit zero just past it. For example, a new size of 3
+	/// puts the terminator at byte offset 6.
+	/// </summary>
+	internal unsafe static void bzv(std.dw* a, uint _Newsize)
+	{
+		*(int*)((long)a + 16L) = (int)_Newsize;
+		uint num = (uint)(*(int*)((long)a + 20L));
+		short* ptr = (num < 8u) ? (short*)a : (short*)(*(int*)a);
+		short* ptr2 = (short*)((int)(_Newsize * 2u) + (nint)((long)ptr));
+		*(short*)ptr2 = 0;
+	}
+
+	/// <summary>
+	/// Same containment check for 16-bit text, where the inline threshold is 8 and the length is
+	/// doubled to bytes.
+	/// </summary>
+	internal unsafe static bool bzx(std.dw* a, char* _Ptr)
+	{
+		if (_Ptr != null)
+		{
+			uint num = (uint)(*(int*)((long)a + 20L));
+			char* ptr = (num < 8u) ? (char*)a : (char*)(*(int*)a);
+			if ((ulong)_Ptr >= (ulong)ptr)
+			{
+				char* ptr2 = (num < 8u) ? (char*)a : (char*)(*(int*)a);
+				if ((ulong)(*(int*)((long)a + 16L) * 2 + (long)ptr2) > (ulong)_Ptr)
+				{
+					return true;
+				}
+			}
+		}
+		return false;
+	}
+
+	internal unsafe static std.iz* bzy(std.iz* a)
+	{
+		return a;
+	}
+
+	internal unsafe static void bzz(std.iz* _0, char* _Ptr, uint _2)
+	{
+		void* ptr = (void*)_Ptr;
+		delete(ptr);
+	}
+
+	internal unsafe static std.jc* caa(std.jc* a)
+	{
+		*(int*)((long)a + 16L) = 0;
+		*(int*)((long)a + 20L) = 0;
+		return a;
+	}
+
+	internal unsafe static uint cab(std.gs* a)
+	{
+		// The room left is the distance from the second word to the third, in bytes.
+		return (uint)(*(int*)((long)a + 8L) - *(int*)((long)a + 4L));
+	}
+
+	internal unsafe static uint cac(std.gs* _0)
+	{
+		return uint.MaxValue;
+	}
+
+	internal unsafe static void cad(std.gs* _0, byte* _First, byte* _Last)
+	{
+	}
+
+	internal unsafe static uint cae(std.gs* a, uint _Count)
+	{
+		// The current capacity is the distance from the first word to the third; it grows by half
+		// of it. For example, 10 bytes becomes 15, and a request for 20 gets 20.
+		uint num = (uint)(*(int*)((long)a + 8L) - *(int*)a);
+		uint num2 = num >> 1;
+		uint num3;
+		uint num4;
+		// If adding half the capacity would pass the 32-bit limit, the grown size becomes 0, so
+		// the requested count wins the comparison below.
+		if (4294967295u - num2 < num)
+		{
+			num3 = 0u;
+		}
+		else
+		{
+			num3 = num2 + num;
+		}
+		num4 = num3;
+		uint num5;
+		if (num3 >= _Count)
+		{
+			num5 = num4;
+		}
+		else
+		{
+			num5 = _Count;
+		}
+		num4 = num5;
+		return num4;
+	}
+
+	internal unsafe static std.jf* cah(std.jf* a)
+	{
+		return a;
+	}
+
+	internal unsafe static std.jf* cah(std.jf* a, std.jd* _Right)
+	{
+		return a;
+	}
+
+	internal unsafe static byte* cai(std.jf* _0, uint _Count)
+	{
+		bool result = false;
+		byte* result2 = null;
+		if (_Count == 0u)
+		{
+			result = false;
+		}
+		else if (_Count > 4294967295u)
+		{
+			result = true;
+		}
+		else
+		{
+			void* ptr = @new(_Count);
+			result = (ptr == null);
+			result2 = (byte*)ptr;
+		}
+		if (result)
+		{
+			dne();
+		}
+		return result2;
+	}
+
+	internal unsafe static void caj(std.jf* _0, byte* _Ptr, uint _Count)
+	{
+		void* ptr = (void*)_Ptr;
+		delete(ptr);
+	}
+
+	internal unsafe static std.jd* cak(std.jd* a, std.jd* _Al)
+	{
+		return a;
+	}
+
+	internal unsafe static std.ka* cal(std.ka* a)
+	{
+		*(int*)a = 0;
+		*(int*)((long)a + 4L) = 0;
+		*(int*)((long)a + 8L) = 0;
+		return a;
+	}
+
+	internal unsafe static uint cam(std.es* _0)
+	{
+		return uint.MaxValue;
+	}
+
+	internal unsafe static void can(std.es* _0, sbyte* _First, sbyte* _Last)
+	{
+	}
+
+	internal unsafe static std.kj* cap(std.kj* a)
+	{
+		*(int*)a = 0;
+		*(int*)((long)a + 4L) = 0;
+		*(int*)((long)a + 8L) = 0;
+		return a;
+	}
+
+	internal unsafe static void caq(std.jj* a, std.jj* _Right)
+	{
+		// Same two-word exchange as the swap above.
+		int num = *(int*)((long)a + 4L);
+		*(int*)((long)a + 4L) = *(int*)((long)_Right + 4L);
+		*(int*)((long)_Right + 4L) = num;
+		obbera.exp.Variant* b = (obbera.exp.Variant*)(*(int*)a);
+		*(int*)a = *(int*)_Right;
+		*(int*)_Right = (int)b;
+	}
+
+	internal unsafe static void car(std.ii* _0, std.dk* _First, std.dk* _Last)
+	{
+		// Elements are 24 bytes apart, and an empty range (_First == _Last) does nothing.
+		std.dk* ptr = _First;
+		if (_First != _Last)
+		{
+			do
+			{
+				Module1.bwz(ptr, true, 0u);
+				ptr = (std.dk*)((long)ptr + 24L);
+			}
+			while (ptr != _Last);
+		}
+	}
+
+	internal unsafe static std.kk* cas(std.jm* _0, std.kk* _1)
+	{
+		return _1;
+	}
+
+	internal unsafe static void cat(std.kk* _0, std.dk* _Ptr, uint _2)
+	{
+		void* ptr = (void*)_Ptr;
+		delete(ptr);
+	}
+
+	internal unsafe static std.kn* cau(std.kn* a)
+	{
+		*(int*)a = 0;
+		*(int*)((long)a + 4L) = 0;
+		*(int*)((long)a + 8L) = 0;
+		return a;
+	}
+
+	internal unsafe static uint cav(std.ik* a)
+	{
+		// The room left in 16-bit elements. For example, a 6-byte gap gives 3.
+		return (uint)((*(int*)((long)a + 8L) - *(int*)((long)a + 4L)) >> 1);
+	}
+
+	internal unsafe static uint caw(std.ik* _0)
+	{
+		return 2147483647u;
+	}
+
+	internal unsafe static void cax(std.ik* _0, short* _First, short* _Last)
+	{
+	}
+
+	internal unsafe static uint cay(std.ik* a, uint _Count)
+	{
+		// Same growth rule as above, but counted in 16-bit elements. For example, 24 bytes is 12
+		// elements, so the grown size is 18.
+		uint num = (uint)((*(int*)((long)a + 8L) - *(int*)a) >> 1);
+		uint num2 = num >> 1;
+		uint num3;
+		uint num4;
+		// The limit here is 2147483647 elements, the largest count whose byte size still fits in
+		// 32 bits.
+		if (2147483647u - num2 < num)
+		{
+			num3 = 0u;
+		}
+		else
+		{
+			num3 = num2 + num;
+		}
+		num4 = num3;
+		uint num5;
+		if (num3 >= _Count)
+		{
+			num5 = num4;
+		}
+		else
+		{
+			num5 = _Count;
+		}
+		num4 = num5;
+		return num4;
+	}
+
+	internal unsafe static std.jp* cbb(std.jp* a)
+	{
+		return a;
+	}
+
+	internal unsafe static void cbc(std.jp* _0, short* _Ptr, uint _2)
+	{
+		void* ptr = (void*)_Ptr;
+		delete(ptr);
+	}
+
+	internal unsafe static std.ko* cbd(std.ko* a)
+	{
+		*(int*)a = 0;
+		*(int*)((long)a + 4L) = 0;
+		*(int*)((long)a + 8L) = 0;
+		return a;
+	}
+
+	internal unsafe static uint cbe(std.il* _0)
+	{
+		return 1073741823u;
+	}
+
+	internal unsafe static void cbf(std.il* _0, float* _First, float* _Last)
+	{
+	}
+
+	internal unsafe static std.ju* cbh(std.ju* a)
+	{
+		return a;
+	}
+
+	internal unsafe static float* cbi(std.ju* _0, uint _Count)
+	{
+		bool result = false;
+		float* result2 = null;
+		if (_Count == 0u)
+		{
+			// A zero count returns null. The 1073741823 limit keeps _Count << 2 within 32 bits,
+			// since 1073741823 * 4 = 4294967292.
+			result = false;
+		}
+		else if (_Count > 1073741823u)
+		{
+			result = true;
+		}
+		else
+		{
+			void* ptr = @new(_Count << 2);
+			result = (ptr == null);
+			result2 = (float*)ptr;
+		}
+		if (result)
+		{
+			dne();
+		}
+		return result2;
+	}
+
+	internal unsafe static void cbj(std.ju* _0, float* _Ptr, uint _Count)
+	{
+		void* ptr = (void*)_Ptr;
+		delete(ptr);
+	}
+
+	internal unsafe static std.kp* cbk(std.kp* a)
+	{
+		*(int*)a = 0;
+		*(int*)((long)a + 4L) = 0;
+		*(int*)((long)a + 8L) = 0;
+		return a;
+	}
+
+	internal unsafe static std.bd* cbl(std.bd* a, sbyte* _Parg, std._Container_base0* _Pstring)
+	{
+		*(int*)a = (int)_Parg;
+		return a;
+	}
+
+	internal unsafe static std.bg* cbo(std.bg* a, byte* _Parg, std._Container_base0* _Pvector)
+	{
+		*(int*)a = (int)_Parg;
+		return a;
+	}
+
+	internal unsafe static std.jl* cbp(std.jl* a, std.dk* _Parg, std._Container_base0* _Pvector)
+	{
+		*(int*)a = (int)_Parg;
+		return a;
+	}
+
+	internal unsafe static std.dk* bwv(std.dk* a, std.dk* _Right)
+	{
+		return Module1.bwv(a, _Right, 0u, uint.MaxValue);
+	}
+
+	internal unsafe static uint cbq(std.dk* _0)
+	{
+		return 4294967294u;
+	}
+
+	internal unsafe static std.im* cbt(std.im* _0, std.im* _1)
+	{
+		return _1;
+	}
+
+	internal unsafe static std.im* bxa(std.im* a, std.im* _0)
+	{
+		return a;
+	}
+
+	internal unsafe static uint cbu(std.ip* _0)
+	{
+		return uint.MaxValue;
+	}
+
+	internal unsafe static uint cbw(std.dw* _0)
+	{
+		return 2147483646u;
+	}
+
+	internal unsafe static std.ix* bxm(std.ix* a, std.ix* _0)
+	{
+		return a;
+	}
+
+	internal unsafe static void cca(std.ix* _0, char* _Ptr, uint _2)
+	{
+		void* ptr = (void*)_Ptr;
+		delete(ptr);
+	}
+
+	internal unsafe static uint ccb(std.gs* a)
+	{
+		return (uint)(*(int*)((long)a + 8L) - *(int*)a);
+	}
+
+	internal unsafe static std.jd* ccc(std.jd* _0, std.jd* _1)
+	{
+		return _1;
+	}
+
+	internal unsafe static std.jd* bxy(std.jd* a, std.jd* _0)
+	{
+		return a;
+	}
+
+	internal unsafe static void ccd(std.jd* _0, byte* _Ptr, uint _2)
+	{
+		void* ptr = (void*)_Ptr;
+		delete(ptr);
+	}
+
+	internal unsafe static byte* cce(std.jd* _0, uint _Count)
+	{
+		bool result = false;
+		byte* result2 = null;
+		if (_Count == 0u)
+		{
+			result = false;
+		}
+		else if (_Count > 4294967295u)
+		{
+			result = true;
+		}
+		else
+		{
+			void* ptr = @new(_Count);
+			result = (ptr == null);
+			result2 = (byte*)ptr;
+		}
+		if (result)
+		{
+			dne();
+		}
+		return result2;
+	}
+
+	internal unsafe static uint ccf(std.jf* _0)
+	{
+		return uint.MaxValue;
+	}
+
+	internal unsafe static void ccg(std.ij* _0, std.dk* _Ptr, uint _2)
+	{
+		void* ptr = (void*)_Ptr;
+		delete(ptr);
+	}
+
+	internal unsafe static std.kk* cch(std.kk* a)
+	{
+		return a;
+	}
+
+	internal unsafe static uint cci(std.ik* a)
+	{
+		return (uint)((*(int*)((long)a + 8L) - *(int*)a) >> 1);
+	}
+
+	internal unsafe static void ccj(std.jn* _0, short* _Ptr, uint _2)
+	{
+		void* ptr = (void*)_Ptr;
+		delete(ptr);
+	}
+
+	internal unsafe static short* cck(std.jp* _0, uint _Count)
+	{
+		bool result = false;
+		short* result2 = null;
+		if (_Count == 0u)
+		{
+			// The 2147483647 limit keeps _Count << 1 within 32 bits. A zero count returns null.
+			result = false;
+		}
+		else if (_Count > 2147483647u)
+		{
+			result = true;
+		}
+		else
+		{
+			void* ptr = @new(_Count << 1);
+			result = (ptr == null);
+			result2 = (short*)ptr;
+		}
+		if (result)
+		{
+			dne();
+		}
+		return result2;
+	}
+
+	internal unsafe static uint ccl(std.jp* _0)
+	{
+		return 2147483647u;
+	}
+
+	internal unsafe static void ccm(std.js* _0, float* _Ptr, uint _2)
+	{
+		void* ptr = (void*)_Ptr;
+		delete(ptr);
+	}
+
+	internal unsafe static float* ccn(std.js* _0, uint _Count)
+	{
+		bool result = false;
+		float* result2 = null;
+		if (_Count == 0u)
+		{
+			// Same limits as the float allocation above: zero gives null, and the count is capped
+			// so the shift by 2 cannot overflow.
+			result = false;
+		}
+		else if (_Count > 1073741823u)
+		{
+			result = true;
+		}
+		else
+		{
+			void* ptr = @new(_Count << 2);
+			result = (ptr == null);
+			result2 = (float*)ptr;
+		}
+		if (result)
+		{
+			dne();
+		}
+		return result2;
+	}
+
+	internal unsafe static uint cco(std.ju* _0)
+	{
+		return 1073741823u;
+	}
+
+	internal unsafe static std.bk* ccp(std.bk* a, sbyte* _Parg, std._Container_base0* _Pstring)
+	{
+		*(int*)a = (int)_Parg;
+		return a;
+	}
+
+	internal unsafe static std.bi* ccq(std.bi* a, std.dk* _Parg, std._Container_base0* _Pvector)
+	{
+		*(int*)a = (int)_Parg;
+		return a;
+	}
+
+	internal unsafe static uint ccr(std.im* _0)
+	{
+		return uint.MaxValue;
+	}
+
+	internal unsafe static char* ccs(std.iz* _0, uint _Count)
+	{
+		bool result = false;
+		char* result2 = null;
+		if (_Count == 0u)
+		{
+			// Same rule for 16-bit characters: zero gives null, and the cap keeps the doubled byte
+			// size in 32 bits.
+			result = false;
+		}
+		else if (_Count > 2147483647u)
+		{
+			result = true;
+		}
+		else
+		{
+			void* ptr = @new(_Count << 1);
+			result = (ptr == null);
+			result2 = (char*)ptr;
+		}
+		if (result)
+		{
+			dne();
+		}
+		return result2;
+	}
+
+	internal unsafe static uint cct(std.iz* _0)
+	{
+		return 2147483647u;
+	}
+
+	internal unsafe static uint ccu(std.jd* _0)
+	{
+		return uint.MaxValue;
+	}
+
+	internal unsafe static short* ccv(std.jn* _0, uint _Count)
+	{
+		bool result = false;
+		short* result2 = null;
+		if (_Count == 0u)
+		{
+			result = false;
+		}
+		else if (_Count > 2147483647u)
+		{
+			result = true;
+		}
+		else
+		{
+			void* ptr = @new(_Count << 1);
+			result = (ptr == null);
+			result2 = (short*)ptr;
+		}
+		if (result)
+		{
+			dne();
+		}
+		return result2;
+	}
+
+	internal unsafe static uint ccw(std.jn* _0)
+	{
+		return 2147483647u;
+	}
+
+	internal unsafe static uint ccx(std.js* _0)
+	{
+		return 1073741823u;
+	}
+
+	internal unsafe static uint ccz(std.im* _0)
+	{
+		return uint.MaxValue;
+	}
+
+	internal unsafe static char* cda(std.ix* _0, uint _Count)
+	{
+		bool result = false;
+		char* result2 = null;
+		if (_Count == 0u)
+		{
+			result = false;
+		}
+		else if (_Count > 2147483647u)
+		{
+			result = true;
+		}
+		else
+		{
+			void* ptr = @new(_Count << 1);
+			result = (ptr == null);
+			result2 = (char*)ptr;
+		}
+		if (result)
+		{
+			dne();
+		}
+		return result2;
+	}
+
+	internal unsafe static uint cdb(std.ix* _0)
+	{
+		return 2147483647u;
+	}
+
+	internal unsafe static uint cdc(std.jd* _0)
+	{
+		return uint.MaxValue;
+	}
+
+	internal unsafe static uint cdd(std.jn* _0)
+	{
+		return 2147483647u;
+	}
+
+	internal unsafe static uint cde(std.js* _0)
+	{
+		return 1073741823u;
+	}
+
+	internal unsafe static uint cdf(std.ix* _0)
+	{
+		return 2147483647u;
+	}
+
+	internal unsafe static int cdg(std.bk* a, std.bk* _Right)
+	{
+		// The difference of the two first words, so equal positions give 0.
+		return *(int*)a - *(int*)_Right;
+	}
+
+	internal unsafe static void cdh(std.bk* a, std.bk* _0)
+	{
+	}
+
+	internal unsafe static void** cdi(IShellItem** pp)
+	{
+		return (void**)pp;
+	}
+
+	internal static double cdj(double _X, int _Y)
+	{
+		// Computes _X to the power _Y by squaring, using the bits of the exponent. For example,
+		// 2^5 (binary 101) multiplies in 2, then 32, giving 32.
+		uint num;
+		if (_Y >= 0)
+		{
+			num = (uint)_Y;
+		}
+		else
+		{
+			// Negating through uint keeps int.MinValue representable as 2147483648.
+			num = (uint)(-(uint)_Y);
+		}
+		double num2 = 1.0;
+		for (;;)
+		{
+			if ((num & 1u) != 0u)
+			{
+				num2 *= _X;
+			}
+			num >>= 1;
+			if (num == 0u)
+			{
+				break;
+			}
+			_X *= _X;
+		}
+		double result;
+		// A negative exponent gives the reciprocal of the positive power, and _Y == 0 gives 1.0.
+		if (_Y < 0)
+		{
+			result = 1.0 / num2;
+		}
+		else
+		{
+			result = num2;
+		}
+		return result;
+	}
+
+	internal unsafe static cv.kz* cdn(cv.kz* a, cv.kz* pt)
+	{
+		*(float*)a = *(float*)pt;
+		*(float*)((long)a + 4L) = *(float*)((long)pt + 4L);
+		return a;
+	}
+
+	internal unsafe static cv.la* cdo(cv.la* a, cv.la* sz)
+	{
+		*(float*)a = *(float*)sz;
+		*(float*)((long)a + 4L) = *(float*)((long)sz + 4L);
+		return a;
+	}
+
+	internal unsafe static cv.lc* cdp(cv.lc* a, cv.lc* v)
+	{
+		*(double*)a = *(double*)v;
+		*(double*)((long)a + 8L) = *(double*)((long)v + 8L);
+		*(double*)((long)a + 16L) = *(double*)((long)v + 16L);
+		*(double*)((long)a + 24L) = *(double*)((long)v + 24L);
+		return a;
+	}
+
+	internal unsafe static cv.fk* cdq(cv.fk* a, cv.fk* pt)
+	{
+		*(int*)a = *(int*)pt;
+		*(int*)((long)a + 4L) = *(int*)((long)pt + 4L);
+		return a;
+	}
+
+	internal unsafe static cv.fk* cdq(cv.fk* a, int _x, int _y)
+	{
+		*(int*)a = _x;
+		*(int*)((long)a + 4L) = _y;
+		return a;
+	}
+
+	internal unsafe static obbera.exp.MarkedFloat* cdr(obbera.exp.MarkedFloat* a, float initialValue)
+	{
+		*(float*)a = initialValue;
+		Module1.dlt(a);
+		return a;
+	}
+
+	internal unsafe static obbera.exp.MarkedFloat* cds(obbera.exp.MarkedFloat* a, int initialValue)
+	{
+		*(float*)a = (float)initialValue;
+		Module1.dlt(a);
+		return a;
+	}
+
+	internal unsafe static void cgm(obbera.exp.hn* a)
+	{
+		Module1.cma((std.go*)(*(int*)((long)a + 4L)));
+	}
+
+	internal unsafe static cv.et* cgo(cv.et* a, int _rows, int _cols)
+	{
+		Module1.beo((cv.Mat*)a, _rows, _cols, 5);
+		return a;
+	}
+
+	internal unsafe static void** cir(IThumbnailCache** pp)
+	{
+		return (void**)pp;
+	}
+
+	internal unsafe static bool cix(std.dk* _Left, std.dk* _Right)
+	{
+		// The right side's data pointer is chosen by the same inline rule, capacity below 16.
+		// Equality holds only when blt reports 0.
+		uint num = (uint)(*(int*)((long)_Right + 16L));
+		uint num2 = (uint)(*(int*)((long)_Right + 20L));
+		sbyte* ptr = (num2 >= 16u) ? (sbyte*)(*(int*)_Right) : (sbyte*)_Right;
+		return Module1.blt(_Left, 0u, (uint)(*(int*)((long)_Left + 16L)), ptr, num) == 0;
+	}
+
+	internal unsafe static bool cix(std.dk* _Left, sbyte* _Right)
+	{
+		return Module1.blt(_Left, _Right) == 0;
+	}
+
+	internal unsafe static bool cjj(obbera.exp.Bmt* a, std.dk* strKey, std.ik* value)
+	{
+		// The member at offset 36 receives the key and the output array. The result is whatever
+		// crt returns.
+		return Module1.crt((obbera.exp.hn*)((long)a + 36L), strKey, value);
+	}
+
+	internal unsafe static byte* cjq(cv.ln* _this, int i)
+	{
+		// i is a byte offset, not an element index.
+		return (byte*)_this + i;
+	}
+
+	internal unsafe static bool cjs(obbera.exp.Bmt* a, std.dk* strKey, std.gs* value)
+	{
+		// Same forwarding as above, for a byte array through crx.
+		return Module1.crx((obbera.exp.hn*)((long)a + 36L), strKey, value);
+	}
+
+	internal unsafe static std.dk* cjt(std.dk* _Arg)
+	{
+		return _Arg;
+	}
+
+	internal unsafe static bool cju(std.ip* _0, std.ip* _1)
+	{
+		return false;
+	}
+
+	internal unsafe static std.dw* cjw(std.dw* _Arg)
+	{
+		return _Arg;
+	}
+
+	internal unsafe static byte* cjy(byte* _Val)
+	{
+		return _Val;
+	}
+}

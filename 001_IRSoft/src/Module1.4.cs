@@ -1,0 +1,1315 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Runtime.InteropServices.ComTypes;
+using std;
+using obbera.exp;
+
+internal partial class Module1
+{
+  internal unsafe static void ConstructNodePointer(mi* allocator, ma** _Ptr, ma** value)
+  {
+    ma** ptr = _Ptr;
+    // flag is set only after the copy completes; if the copy throws, finally hands the slot to
+    // delete. A null _Ptr writes nothing and deletes nothing.
+    bool flag = false;
+    try
+    {
+      if (_Ptr != null)
+      {
+        *(int*)_Ptr = *(int*)value;
+      }
+      flag = true;
+    }
+    finally
+    {
+      if (!flag)
+      {
+        delete(ptr, _Ptr);
+      }
+    }
+  }
+
+  internal unsafe static ma* AllocateNodes(uint _Count, ma* unusedHint)
+  {
+    void* result = null;
+    // A zero count returns null without allocating and without calling dne.
+    if (_Count != 0u)
+    {
+      // 89478485 is the largest count whose size in 48-byte nodes fits in 32 bits (89478485 * 48 =
+      // 4294967280), so the multiplication cannot wrap. A larger count skips new and takes the
+      // failure path into dne.
+      if (89478485u >= _Count)
+      {
+        result = @new(_Count * 48u);
+      }
+      if (result == null)
+      {
+        dne();
+        return null;
+      }
+    }
+    return (ma*)result;
+  }
+
+  internal unsafe static uint Size(ii* vector)
+  {
+    return (uint)((*(int*)((byte*)vector + 8) - *(int*)((byte*)vector + 4)) / 24);
+  }
+
+  internal unsafe static uint MaxSize(ii* vector)
+  {
+    // Same limit as the 24-byte allocation guard.
+    return 178956970u;
+  }
+
+  internal unsafe static uint CalculateGrowth(ii* vector, uint _Count)
+  {
+    // Capacity in elements is the word at +8 minus the word at +0, divided by the 24-byte element
+    // size.
+    uint capacity = (uint)((*(int*)((byte*)vector + 8) - *(int*)vector) / 24);
+    uint half = capacity >> 1;
+    uint grown;
+    // Grows by half the current capacity, unless that would pass 178956970. In that case grown is
+    // 0 and the requested count is used. Example: capacity 10 gives 15, so a request of 12 yields
+    // 15 and a request of 20 yields 20.
+    if (178956970u - half < capacity)
+    {
+      grown = 0u;
+    }
+    else
+    {
+      grown = half + capacity;
+    }
+    uint newCapacity = grown;
+    return (uint)((_Count > newCapacity) ? _Count : newCapacity);
+  }
+
+  internal unsafe static void DestroyRange(ii* vector, dk* first, dk* last)
+  {
+  }
+
+  internal unsafe static dk* AllocateElements(kk* allocator, uint _Count)
+  {
+    void* result = null;
+    if (_Count != 0u)
+    {
+      // Same guard for 24-byte elements: 178956970 * 24 = 4294967280.
+      if (178956970u >= _Count)
+      {
+        result = @new(_Count * 24u);
+      }
+      if (result == null)
+      {
+        dne();
+        return null;
+      }
+    }
+    return (dk*)result;
+  }
+
+  internal unsafe static void ReleaseReference(mp* pointer)
+  {
+    // Only a non-zero second word is passed to bdq; neither word is cleared here.
+    uint refCount = (uint)(*(int*)((byte*)pointer + 4));
+    if (refCount != 0u)
+    {
+      bdq(refCount);
+    }
+  }
+
+  internal unsafe static obbera.exp.mq* Get(mp* pointer)
+  {
+    return (obbera.exp.mq*)*(int*)pointer;
+  }
+
+  [return: MarshalAs(UnmanagedType.U1)]
+  internal unsafe static bool IsSet(mp* pointer)
+  {
+    return *(int*)pointer != 0;
+  }
+
+  internal unsafe static void ReleaseReference(mr* pointer)
+  {
+    uint refCount = (uint)(*(int*)((byte*)pointer + 4));
+    if (refCount != 0u)
+    {
+      bdq(refCount);
+    }
+  }
+
+  internal unsafe static obbera.exp.ms* Get(mr* pointer)
+  {
+    return (obbera.exp.ms*)*(int*)pointer;
+  }
+
+  [return: MarshalAs(UnmanagedType.U1)]
+  internal unsafe static bool IsSet(mr* pointer)
+  {
+    return *(int*)pointer != 0;
+  }
+
+  internal unsafe static void ConvertAllocator(je* allocator, jf* other)
+  {
+  }
+
+  internal unsafe static uint Capacity(ii* vector)
+  {
+    return (uint)((*(int*)((byte*)vector + 8) - *(int*)vector) / 24);
+  }
+
+  internal unsafe static dk* AllocateElements(ij* allocator, uint _Count)
+  {
+    void* result = null;
+    if (_Count != 0u)
+    {
+      if (178956970u >= _Count)
+      {
+        result = @new(_Count * 24u);
+      }
+      if (result == null)
+      {
+        dne();
+        return null;
+      }
+    }
+    return (dk*)result;
+  }
+
+  internal unsafe static uint MaxSize(kk* allocator)
+  {
+    return 178956970u;
+  }
+
+  internal unsafe static void ConvertAllocator(jo* allocator, jp* other)
+  {
+  }
+
+  internal unsafe static obbera.exp.mq* Get(mt* pointer)
+  {
+    return (obbera.exp.mq*)*(int*)pointer;
+  }
+
+  internal unsafe static void ReleaseReference(mt* pointer)
+  {
+    uint refCount = (uint)(*(int*)((byte*)pointer + 4));
+    if (refCount != 0u)
+    {
+      bdq(refCount);
+    }
+  }
+
+  internal unsafe static obbera.exp.ms* Get(mu* pointer)
+  {
+    return (obbera.exp.ms*)*(int*)pointer;
+  }
+
+  internal unsafe static void ReleaseReference(mu* pointer)
+  {
+    uint refCount = (uint)(*(int*)((byte*)pointer + 4));
+    if (refCount != 0u)
+    {
+      bdq(refCount);
+    }
+  }
+
+  internal unsafe static void MoveAssign(gs* target, gs* _Right, bz unusedTag)
+  {
+    // dli sees both containers before any word moves. Afterwards _Right holds three zero words, so
+    // only target refers to the storage.
+    dli((_Container_base0*)target, (_Container_base0*)_Right);
+    *(int*)target = *(int*)_Right;
+    *(int*)((byte*)target + 4) = *(int*)((byte*)_Right + 4);
+    *(int*)((byte*)target + 8) = *(int*)((byte*)_Right + 8);
+    *(int*)_Right = 0;
+    *(int*)((byte*)_Right + 4) = 0;
+    *(int*)((byte*)_Right + 8) = 0;
+  }
+
+  internal unsafe static uint MaxSize(ij* _Al)
+  {
+    return 178956970u;
+  }
+
+  internal unsafe static void MoveAssign(ik* target, ik* _Right, bz unusedTag)
+  {
+    dli((_Container_base0*)target, (_Container_base0*)_Right);
+    *(int*)target = *(int*)_Right;
+    *(int*)((byte*)target + 4) = *(int*)((byte*)_Right + 4);
+    *(int*)((byte*)target + 8) = *(int*)((byte*)_Right + 8);
+    *(int*)_Right = 0;
+    *(int*)((byte*)_Right + 4) = 0;
+    *(int*)((byte*)_Right + 8) = 0;
+  }
+
+  internal unsafe static void MoveAssign(gs* target, gs* _Right, bh unusedTag)
+  {
+    dli((_Container_base0*)target, (_Container_base0*)_Right);
+    *(int*)target = *(int*)_Right;
+    *(int*)((byte*)target + 4) = *(int*)((byte*)_Right + 4);
+    *(int*)((byte*)target + 8) = *(int*)((byte*)_Right + 8);
+    *(int*)_Right = 0;
+    *(int*)((byte*)_Right + 4) = 0;
+    *(int*)((byte*)_Right + 8) = 0;
+  }
+
+  internal unsafe static cd* Begin(gs* vector, cd* result)
+  {
+    *(int*)result = *(int*)vector;
+    return result;
+  }
+
+  internal unsafe static cd* End(gs* vector, cd* result)
+  {
+    *(int*)result = *(int*)((byte*)vector + 4);
+    return result;
+  }
+
+  internal unsafe static jd* GetAllocator(gs* vector, jd* result)
+  {
+    return result;
+  }
+
+  internal unsafe static uint MaxSizeOfAllocator(ij* allocator)
+  {
+    return 178956970u;
+  }
+
+  internal unsafe static void MoveAssign(ik* target, ik* _Right, bh unusedTag)
+  {
+    dli((_Container_base0*)target, (_Container_base0*)_Right);
+    *(int*)target = *(int*)_Right;
+    *(int*)((byte*)target + 4) = *(int*)((byte*)_Right + 4);
+    *(int*)((byte*)target + 8) = *(int*)((byte*)_Right + 8);
+    *(int*)_Right = 0;
+    *(int*)((byte*)_Right + 4) = 0;
+    *(int*)((byte*)_Right + 8) = 0;
+  }
+
+  internal unsafe static cf* Begin(ik* vector, cf* result)
+  {
+    *(int*)result = *(int*)vector;
+    return result;
+  }
+
+  internal unsafe static cf* End(ik* vector, cf* result)
+  {
+    *(int*)result = *(int*)((byte*)vector + 4);
+    return result;
+  }
+
+  internal unsafe static jn* GetAllocator(ik* vector, jn* result)
+  {
+    return result;
+  }
+
+  [SpecialName]
+  internal unsafe static jn* AssignAllocator(jn* target, jn* source)
+  {
+    return target;
+  }
+
+  internal unsafe static cd* InitializeIterator(cd* iterator, byte* _Parg, _Container_base0* _Pvector)
+  {
+    *(int*)iterator = (int)_Parg;
+    return iterator;
+  }
+
+  internal unsafe static cf* InitializeIterator(cf* iterator, short* _Parg, _Container_base0* _Pvector)
+  {
+    *(int*)iterator = (int)_Parg;
+    return iterator;
+  }
+
+  internal unsafe static ck* InitializeIterator(ck* iterator, short* _Parg, _Container_base0* _Pvector)
+  {
+    *(int*)iterator = (int)_Parg;
+    return iterator;
+  }
+
+  internal unsafe static uint SerializePair(Endian endian, sbyte* pBuffer, dk* first, dk* second)
+  {
+    // The second value is written directly after the byte count the first one reports, and the
+    // result is the combined count.
+    uint written = cym(endian, pBuffer, first);
+    return cyn(endian, pBuffer + (int)written, second) + written;
+  }
+
+  internal unsafe static uint PairSize(dk* first, dk* second)
+  {
+    // Equals the sum of ElementSize for both: (a + 4) + (b + 4). Example: fields of 10 and 6 at
+    // offset 16 give 24.
+    return (uint)(*(int*)((byte*)second + 16) + *(int*)((byte*)first + 16) + 8);
+  }
+
+  internal unsafe static eh* InitializeShared(eh* pointer, lv* _Px)
+  {
+    *(int*)pointer = 0;
+    *(int*)((byte*)pointer + 4) = 0;
+    cyq(pointer, _Px);
+    return pointer;
+  }
+
+  internal unsafe static dk* Forward(dk* _Arg)
+  {
+    return _Arg;
+  }
+
+  internal unsafe static eh* Forward(eh* _Arg)
+  {
+    return _Arg;
+  }
+
+  internal unsafe static lp* Forward(lp* _Arg)
+  {
+    return _Arg;
+  }
+
+  internal unsafe static eh* Move(eh* _Arg)
+  {
+    return _Arg;
+  }
+
+  internal unsafe static uint Serialize(lv* value, Endian endian, sbyte* pBuffer)
+  {
+    // The part handed to cqd starts 4 bytes into value; GetValuePointer uses the same offset.
+    return cqd((hn*)((byte*)value + 4), endian, pBuffer);
+  }
+
+  internal unsafe static uint SerializedSize(lv* value)
+  {
+    return cqe((hn*)((byte*)value + 4));
+  }
+
+  internal unsafe static void* GetValuePointer(lv* value)
+  {
+    return (byte*)value + 4;
+  }
+
+  internal unsafe static MarkedFloat* InitializeMarkedFloat(MarkedFloat* value, double initialValue)
+  {
+    *(float*)value = (float)initialValue;
+    dlt(value);
+    return value;
+  }
+
+  internal unsafe static byte* Unchecked(byte* _Src)
+  {
+    return _Src;
+  }
+
+  internal unsafe static byte* CopyBytes(byte* _First, byte* _Last, byte* _Dest, jf* _Al)
+  {
+    // memmove allows _Dest to overlap the source. The result is one past the last byte written, so
+    // an empty range returns _Dest.
+    uint length = (uint)(_Last - _First);
+    return (byte*)memmove(_Dest, _First, length) + (int)length;
+  }
+
+  internal unsafe static byte** StorePointer(byte** _Dest, byte* _Src)
+  {
+    *(int*)_Dest = (int)_Src;
+    return _Dest;
+  }
+
+  internal unsafe static void ConstructByte(jd* allocator, byte* _Ptr, byte* value)
+  {
+    byte* ptr = _Ptr;
+    // Same construct-or-delete guard as ConstructNodePointer.
+    bool flag = false;
+    try
+    {
+      if (_Ptr != null)
+      {
+        *_Ptr = *value;
+      }
+      flag = true;
+    }
+    finally
+    {
+      if (!flag)
+      {
+        delete(ptr, _Ptr);
+      }
+    }
+  }
+
+  internal unsafe static void AddDistance(dk* _First, dk* _Last, uint* _Off)
+  {
+    *(int*)_Off = (int)(*(int*)_Off + ((byte*)_Last - (byte*)_First) / 24);
+  }
+
+  /// <summary>
+  /// Returns where the element first at _First ends up: _First advanced by the length of [_Mid,
+  /// _Last). Example: 5 elements with _Mid at index 2 give _First + 3. An empty side skips the work
+  /// but still returns this position, which is _Last or _First.
+  /// </summary>
+  internal unsafe static dk* Rotate(dk* _First, dk* _Mid, dk* _Last)
+  {
+    if (_First != _Mid && _Mid != _Last)
+    {
+      RotateRange(_First, _Mid, _Last, null, null);
+    }
+    return (dk*)((byte*)_First + ((byte*)_Last - (byte*)_Mid) / 24 * 24);
+  }
+
+  internal unsafe static void ConstructShort(jn* allocator, short* _Ptr, short* value)
+  {
+    short* ptr = _Ptr;
+    // Same construct-or-delete guard as ConstructNodePointer.
+    bool flag = false;
+    try
+    {
+      if (_Ptr != null)
+      {
+        *_Ptr = *value;
+      }
+      flag = true;
+    }
+    finally
+    {
+      if (!flag)
+      {
+        delete(ptr, _Ptr);
+      }
+    }
+  }
+
+  internal unsafe static float* FillFloats(float* _Dest, uint _Count, float* _Val)
+  {
+    // A zero count writes nothing and returns _Dest unchanged.
+    if (0u < _Count)
+    {
+      do
+      {
+        *_Dest = *_Val;
+        _Count--;
+        _Dest++;
+      } while (_Count > 0);
+    }
+    return _Dest;
+  }
+
+  internal unsafe static void ConstructCharPointer(im* allocator, sbyte** _Ptr, sbyte** value)
+  {
+    sbyte** ptr = _Ptr;
+    // Same construct-or-delete guard as ConstructNodePointer.
+    bool flag = false;
+    try
+    {
+      if (_Ptr != null)
+      {
+        *(int*)_Ptr = *(int*)value;
+      }
+      flag = true;
+    }
+    finally
+    {
+      if (!flag)
+      {
+        delete(ptr, _Ptr);
+      }
+    }
+  }
+
+  internal unsafe static void DestroyCharPointer(im* allocator, sbyte** _Ptr)
+  {
+  }
+
+  internal unsafe static void ConstructWideCharPointer(ix* allocator, char** _Ptr, char** value)
+  {
+    char** ptr = _Ptr;
+    // Same construct-or-delete guard as ConstructNodePointer.
+    bool flag = false;
+    try
+    {
+      if (_Ptr != null)
+      {
+        *(int*)_Ptr = *(int*)value;
+      }
+      flag = true;
+    }
+    finally
+    {
+      if (!flag)
+      {
+        delete(ptr, _Ptr);
+      }
+    }
+  }
+
+  internal unsafe static void DestroyWideCharPointer(ix* allocator, char** _Ptr)
+  {
+  }
+
+  internal unsafe static byte* MoveBytes(byte* _First, byte* _Last, byte* _Dest, jf* _Al)
+  {
+    uint length = (uint)(_Last - _First);
+    return (byte*)memmove(_Dest, _First, length) + (int)length;
+  }
+
+  internal unsafe static void DestroyElement(kk* allocator, dk* _Ptr)
+  {
+    bwz(_Ptr, true, 0u);
+  }
+
+  internal unsafe static short* Unchecked(short* _Src)
+  {
+    return _Src;
+  }
+
+  internal unsafe static short* CopyShorts(short* _First, short* _Last, short* _Dest, jp* _Al)
+  {
+    // The length is in bytes: 3 shorts make 6.
+    uint length = (uint)((_Last - _First) * 2);
+    return (short*)((byte*)memmove(_Dest, _First, length) + (int)length);
+  }
+
+  internal unsafe static short** StorePointer(short** _Dest, short* _Src)
+  {
+    *(int*)_Dest = (int)_Src;
+    return _Dest;
+  }
+
+  internal unsafe static hn* Forward(hn* _Arg)
+  {
+    return _Arg;
+  }
+
+  internal unsafe static void DestroyNodeValue(mj* _Al, lo* _Ptr)
+  {
+    cli(_Ptr);
+  }
+
+  internal unsafe static void DestroyNodePointer(mj* _Al, ma** _Ptr)
+  {
+  }
+
+  internal unsafe static sbyte* Forward(sbyte* _Arg)
+  {
+    return _Arg;
+  }
+
+  internal unsafe static ma** Forward(ma** _Arg)
+  {
+    return _Arg;
+  }
+
+  internal unsafe static void ConstructNodePointer(mj* _Al, ma** _Ptr, ma** value)
+  {
+    ma** ptr = _Ptr;
+    // Same construct-or-delete guard as ConstructNodePointer.
+    bool flag = false;
+    try
+    {
+      if (_Ptr != null)
+      {
+        *(int*)_Ptr = *(int*)value;
+      }
+      flag = true;
+    }
+    finally
+    {
+      if (!flag)
+      {
+        delete(ptr, _Ptr);
+      }
+    }
+  }
+
+  internal unsafe static gs* Move(gs* _Arg)
+  {
+    return _Arg;
+  }
+
+  internal unsafe static ik* Move(ik* _Arg)
+  {
+    return _Arg;
+  }
+
+  internal unsafe static dk* AllocateElements(uint _Count, dk* unusedHint)
+  {
+    void* result = null;
+    if (_Count != 0u)
+    {
+      if (178956970u >= _Count)
+      {
+        result = @new(_Count * 24u);
+      }
+      if (result == null)
+      {
+        dne();
+        return null;
+      }
+    }
+    return (dk*)result;
+  }
+
+  [return: MarshalAs(UnmanagedType.U1)]
+  internal unsafe static bool AllocatorsEqual(jd* left, jd* right)
+  {
+    // Always true; no allocator state is compared.
+    return true;
+  }
+
+  internal unsafe static void AssignRange(gs* vector, cc _First, cc _Last)
+  {
+    random_access_iterator_tag random_access_iterator_tag = new();
+    // The random-access tag is passed to cxs through its forward_iterator_tag base.
+    forward_iterator_tag forward_iterator_tag = random_access_iterator_tag;
+    cxs(vector, _First, _Last, forward_iterator_tag);
+  }
+
+  [return: MarshalAs(UnmanagedType.U1)]
+  internal unsafe static bool AllocatorsEqual(jn* left, jn* right)
+  {
+    return true;
+  }
+
+  internal unsafe static void AssignRange(ik* vector, ce _First, ce _Last)
+  {
+    random_access_iterator_tag random_access_iterator_tag = new();
+    forward_iterator_tag forward_iterator_tag = random_access_iterator_tag;
+    cxv(vector, _First, _Last, forward_iterator_tag);
+  }
+
+  internal unsafe static eh* InitializeEmpty(eh* pointer)
+  {
+    *(int*)pointer = 0;
+    *(int*)((byte*)pointer + 4) = 0;
+    return pointer;
+  }
+
+  internal unsafe static eh* MoveConstruct(eh* pointer, eh* _Right)
+  {
+    MoveConstruct((jj*)pointer, (jj*)_Right);
+    return pointer;
+  }
+
+  internal unsafe static void FreeNode(jk* allocator, ma* _Newnode)
+  {
+    // The value at offset 16 lives inside the node, so cli runs before the node's storage is
+    // deleted.
+    cli((lo*)((byte*)_Newnode + 16));
+    delete(_Newnode);
+  }
+
+  internal unsafe static void FreeNode(lx* allocator, ma* _Pnode)
+  {
+    delete(_Pnode);
+  }
+
+  internal unsafe static bm* Destroy(bm* value)
+  {
+    cyh((md*)value);
+    return value;
+  }
+
+  internal unsafe static byte* Current(bg* iterator)
+  {
+    return (byte*)*(int*)iterator;
+  }
+
+  /// <summary>
+  /// The target is zeroed first, so the swap leaves _Right holding two zero words. The pair moves
+  /// rather than being shared, and bdq is never called.
+  /// </summary>
+  internal unsafe static jj* MoveConstruct(jj* pointer, jj* _Right)
+  {
+    *(int*)pointer = 0;
+    int* refCount = (int*)((byte*)pointer + 4);
+    *refCount = 0;
+    if (pointer != _Right)
+    {
+      int oldRefCount = *refCount;
+      *refCount = *(int*)((byte*)_Right + 4);
+      *(int*)((byte*)_Right + 4) = oldRefCount;
+      int oldPointer = *(int*)pointer;
+      *(int*)pointer = *(int*)_Right;
+      *(int*)_Right = oldPointer;
+    }
+    return pointer;
+  }
+
+  internal unsafe static br* Destroy(br* value)
+  {
+    cyh((md*)value);
+    return value;
+  }
+
+  internal unsafe static ck* Begin(ik* vector, ck* result)
+  {
+    *(int*)result = *(int*)vector;
+    return result;
+  }
+
+  internal unsafe static ck* End(ik* vector, ck* result)
+  {
+    *(int*)result = *(int*)((byte*)vector + 4);
+    return result;
+  }
+
+  internal unsafe static jp* SelectAllocatorForCopy(jp* allocator, jp* result)
+  {
+    return result;
+  }
+
+  /// <summary>
+  /// Swaps both words between the two pointers; a self-swap is skipped.
+  /// </summary>
+  internal unsafe static void Swap(jj* pointer, jj* _Right)
+  {
+    if (pointer != _Right)
+    {
+      int oldRefCount = *(int*)((byte*)pointer + 4);
+      *(int*)((byte*)pointer + 4) = *(int*)((byte*)_Right + 4);
+      *(int*)((byte*)_Right + 4) = oldRefCount;
+      int oldPointer = *(int*)pointer;
+      *(int*)pointer = *(int*)_Right;
+      *(int*)_Right = oldPointer;
+    }
+  }
+
+  internal unsafe static jp* CopyAllocator(jp* allocator, jn* _Right)
+  {
+    return allocator;
+  }
+
+  internal unsafe static jn* CopyAllocator(jn* allocator, jn* _Al)
+  {
+    return allocator;
+  }
+
+  internal unsafe static jn* SelectAllocatorForCopy(jn* allocator, jn* result)
+  {
+    return result;
+  }
+
+  /// <summary>
+  /// Reverses the 8 bytes in place, turning an 8-byte value into the other byte order: bytes 0..7
+  /// become 7..0. Four swaps happen, and the loop stops when the two cursors meet.
+  /// </summary>
+  internal unsafe static void SwapEightBytes(sbyte* value)
+  {
+    sbyte* last = value + 8;
+    sbyte* first = value;
+    if (value != last)
+    {
+      do
+      {
+        last--;
+        if (first == last)
+        {
+          break;
+        }
+        sbyte temp = *first;
+        *first = *last;
+        *last = temp;
+        first++;
+      }
+      while (first != last);
+    }
+  }
+
+  internal unsafe static uint ElementSize(dk* t)
+  {
+    // The field at offset 16 plus 4; PairSize adds two of these.
+    return (uint)(*(int*)((byte*)t + 16) + 4);
+  }
+
+  internal unsafe static uint ItemSize(dk* t)
+  {
+    return (uint)(*(int*)((byte*)t + 16) + 4);
+  }
+
+  internal unsafe static void ConstructNodeValue(mi* allocator, lo* _Ptr, lp* value)
+  {
+    lo* ptr = _Ptr;
+    // Same guard, with dcm doing the construction; a throw from dcm reaches delete.
+    bool flag = false;
+    try
+    {
+      if (_Ptr != null)
+      {
+        dcm(_Ptr, value);
+      }
+      flag = true;
+    }
+    finally
+    {
+      if (!flag)
+      {
+        delete(ptr, _Ptr);
+      }
+    }
+  }
+
+  internal unsafe static lo* Forward(lo* _Arg)
+  {
+    return _Arg;
+  }
+
+  internal unsafe static uint Serialize(Endian endian, sbyte* pBuffer, hn* t)
+  {
+    return cqd(t, endian, pBuffer);
+  }
+
+  internal unsafe static uint SerializedSize(hn* t)
+  {
+    return cqe(t);
+  }
+
+  internal unsafe static mp* InitializeDynamicCast(mp* pointer, eh* _Other, _Dynamic_tag* _Tag)
+  {
+    *(int*)pointer = 0;
+    *(int*)((byte*)pointer + 4) = 0;
+    das((mt*)pointer, (jj*)_Other, _Tag);
+    return pointer;
+  }
+
+  internal unsafe static mr* InitializeDynamicCast(mr* pointer, eh* _Other, _Dynamic_tag* _Tag)
+  {
+    *(int*)pointer = 0;
+    *(int*)((byte*)pointer + 4) = 0;
+    dat((mu*)pointer, (jj*)_Other, _Tag);
+    return pointer;
+  }
+
+  internal unsafe static _Scalar_ptr_iterator_tag PointerCategory(byte* first, byte* last)
+  {
+    _Scalar_ptr_iterator_tag _Scalar_ptr_iterator_tag = new();
+    return _Scalar_ptr_iterator_tag;
+  }
+
+  internal unsafe static byte* CopyBytes(byte* _First, byte* _Last, byte* _Dest, jf* _Al, _Scalar_ptr_iterator_tag category)
+  {
+    uint length = (uint)(_Last - _First);
+    return (byte*)memmove(_Dest, _First, length) + (int)length;
+  }
+
+  internal unsafe static void AddDistance(dk* _First, dk* _Last, uint* _Off, random_access_iterator_tag category)
+  {
+    *(int*)_Off = (int)(*(int*)_Off + ((byte*)_Last - (byte*)_First) / 24);
+  }
+
+  internal unsafe static dk* UninitializedMove(dk* _First, dk* _Last, dk* _Dest, kk* _Al)
+  {
+    _Nonscalar_ptr_iterator_tag nonscalar_ptr_iterator_tag = new();
+    return dcb(_First, _Last, _Dest, _Al, null, nonscalar_ptr_iterator_tag);
+  }
+
+  internal unsafe static dk* UninitializedCopy(dk* _First, dk* _Last, dk* _Dest, kk* _Al)
+  {
+    _Nonscalar_ptr_iterator_tag nonscalar_ptr_iterator_tag = new();
+    return dcc(_First, _Last, _Dest, _Al, nonscalar_ptr_iterator_tag);
+  }
+
+  internal unsafe static dk* Unchecked(dk* _Src)
+  {
+    return _Src;
+  }
+
+  internal unsafe static random_access_iterator_tag* IteratorCategory(random_access_iterator_tag* result, dk** iterator)
+  {
+    return result;
+  }
+
+  internal unsafe static void Rotate(dk* _First, dk* _Mid, dk* _Last, random_access_iterator_tag category)
+  {
+    RotateRange(_First, _Mid, _Last, null, null);
+  }
+
+  internal unsafe static int Distance(dk* _First, dk* _Last)
+  {
+    return (int)(((byte*)_Last - (byte*)_First) / 24);
+  }
+
+  /// <summary>
+  /// _Off counts 24-byte elements; a negative _Off moves back.
+  /// </summary>
+  internal unsafe static void Advance(dk** _Where, int _Off)
+  {
+    *(int*)_Where = *(int*)_Where + _Off * 24;
+  }
+
+  internal unsafe static byte* ValueTypeTag(byte* iterator)
+  {
+    return null;
+  }
+
+  internal unsafe static byte* CopyBytes(byte* _First, byte* _Last, byte* _Dest, jf* _Al, byte* valueTag, _Scalar_ptr_iterator_tag category)
+  {
+    uint length = (uint)(_Last - _First);
+    return (byte*)memmove(_Dest, _First, length) + (int)length;
+  }
+
+  internal unsafe static void DestroyElement(ij* _Al, dk* _Ptr)
+  {
+    bwz(_Ptr, true, 0u);
+  }
+
+  internal unsafe static short* ValueTypeTag(short* iterator)
+  {
+    return null;
+  }
+
+  internal unsafe static short* CopyShorts(short* _First, short* _Last, short* _Dest, jp* _Al, short* valueTag, _Scalar_ptr_iterator_tag category)
+  {
+    // The length is in bytes, two per short.
+    uint length = (uint)((_Last - _First) * 2);
+    return (short*)((byte*)memmove(_Dest, _First, length) + (int)length);
+  }
+
+  internal unsafe static void DestroyNodeValueAt(mj* allocator, lo* _Ptr)
+  {
+    cli(_Ptr);
+  }
+
+  internal unsafe static void DestroyNodePointerAt(mj* allocator, ma** _Ptr)
+  {
+  }
+
+  internal unsafe static void ConstructNodePointerAt(mj* allocator, ma** _Ptr, ma** value)
+  {
+    ma** ptr = _Ptr;
+    // Same construct-or-delete guard as ConstructNodePointer.
+    bool flag = false;
+    try
+    {
+      if (_Ptr != null)
+      {
+        *(int*)_Ptr = *(int*)value;
+      }
+      flag = true;
+    }
+    finally
+    {
+      if (!flag)
+      {
+        delete(ptr, _Ptr);
+      }
+    }
+  }
+
+  internal unsafe static random_access_iterator_tag* IteratorCategory(random_access_iterator_tag* result, cc* iterator)
+  {
+    return result;
+  }
+
+  internal unsafe static random_access_iterator_tag* IteratorCategory(random_access_iterator_tag* result, ce* iterator)
+  {
+    return result;
+  }
+
+  internal unsafe static eh* ForwardPointer(eh* _Arg)
+  {
+    return _Arg;
+  }
+
+  internal unsafe static jj* Forward(jj* _Arg)
+  {
+    return _Arg;
+  }
+
+  /// <summary>
+  /// Bit 0 of flags decides whether the storage is also deleted. cli runs either way, and the same
+  /// address is returned.
+  /// </summary>
+  internal unsafe static void* DestroyAndFree(lo* node, uint flags)
+  {
+    cli(node);
+    if ((flags & 1u) != 0u)
+    {
+      delete(node);
+    }
+    return node;
+  }
+
+  internal unsafe static uint MaxSize(jk* allocator)
+  {
+    // Same limit as the 48-byte node allocation guard.
+    return 89478485u;
+  }
+
+  internal unsafe static mt* InitializeEmpty(mt* pointer)
+  {
+    *(int*)pointer = 0;
+    *(int*)((byte*)pointer + 4) = 0;
+    return pointer;
+  }
+
+  internal unsafe static mu* InitializeEmpty(mu* pointer)
+  {
+    *(int*)pointer = 0;
+    *(int*)((byte*)pointer + 4) = 0;
+    return pointer;
+  }
+
+  internal unsafe static uint MaxSize(mi* allocator)
+  {
+    return 89478485u;
+  }
+
+  internal unsafe static uint MaxSize(mj* _Al)
+  {
+    return 89478485u;
+  }
+
+  internal unsafe static uint MaxSizeOfAllocator(mj* allocator)
+  {
+    return 89478485u;
+  }
+
+  internal unsafe static br* ToBase(ls* value)
+  {
+    return (br*)value;
+  }
+
+  [return: MarshalAs(UnmanagedType.U1)]
+  internal unsafe static bool AreEqual(ls* value, ls* other)
+  {
+    // Only the first word is compared.
+    return *(int*)value == *(int*)other;
+  }
+
+  /// <summary>
+  /// Same in-place reversal over any range. An empty range is left alone, and the middle byte of an
+  /// odd-length range stays put.
+  /// </summary>
+  internal unsafe static void ReverseRange(sbyte* _First, sbyte* _Last)
+  {
+    sbyte* first;
+    sbyte* last = _Last;
+    first = _First;
+    if (_First != _Last)
+    {
+      do
+      {
+        last--;
+        if (first == last)
+        {
+          break;
+        }
+        sbyte temp = *first;
+        *first = *last;
+        *last = temp;
+        first++;
+      } while (first != last);
+    }
+  }
+
+  internal unsafe static void Reset(eh* pointer, lv* _Px, _Ref_count_base* _Rx)
+  {
+    // The old second word goes to bdq before both words are overwritten, because storing first
+    // would lose it. A zero second word marks an empty pointer and is skipped.
+    uint refCount = (uint)(*(int*)((byte*)pointer + 4));
+    if (refCount != 0u)
+    {
+      bdq(refCount);
+    }
+    *(int*)((byte*)pointer + 4) = (int)_Rx;
+    *(int*)pointer = (int)_Px;
+  }
+
+  internal unsafe static void ConstructNodeValue(mj* _Al, lo* _Ptr, lp* value)
+  {
+    lo* ptr = _Ptr;
+    // Same guard, with dcm doing the construction.
+    bool flag = false;
+    try
+    {
+      if (_Ptr != null)
+      {
+        dcm(_Ptr, value);
+      }
+      flag = true;
+    }
+    finally
+    {
+      if (!flag)
+      {
+        delete(ptr, _Ptr);
+      }
+    }
+  }
+
+  internal unsafe static ma* AttachValue(jk* allocator, ma* _Node, lo* value)
+  {
+    return _Node;
+  }
+
+  internal unsafe static bm* Forward(bm* _Arg)
+  {
+    return _Arg;
+  }
+
+  internal unsafe static bm* Move(bm* _Arg)
+  {
+    return _Arg;
+  }
+
+  internal unsafe static dk* UninitializedMoveRange(dk* _First, dk* _Last, dk* _Dest, kk* _Al)
+  {
+    _Nonscalar_ptr_iterator_tag nonscalar_ptr_iterator_tag = new();
+    return dcb(_First, _Last, _Dest, _Al, null, nonscalar_ptr_iterator_tag);
+  }
+
+  internal unsafe static dk** StorePointer(dk** _Dest, dk* _Src)
+  {
+    *(int*)_Dest = (int)_Src;
+    return _Dest;
+  }
+
+  internal unsafe static dk* UncheckedSource(dk* _Src)
+  {
+    return _Src;
+  }
+
+  internal unsafe static dk* UninitializedCopyRange(dk* _First, dk* _Last, dk* _Dest, kk* _Al)
+  {
+    _Nonscalar_ptr_iterator_tag nonscalar_ptr_iterator_tag = new();
+    return dcc(_First, _Last, _Dest, _Al, nonscalar_ptr_iterator_tag);
+  }
+
+  internal unsafe static int* DistanceTypeTag(dk* iterator)
+  {
+    return null;
+  }
+
+  internal unsafe static dk* ValueTypeTag(dk* iterator)
+  {
+    return null;
+  }
+
+  /// <summary>
+  /// Rotates [_First, _Last) so the element at _Mid comes first. It follows the cycles formed by
+  /// moving each slot shift places along, wrapping at the end. There are gcd(count, shift) such
+  /// cycles, each count / gcd slots long.
+  /// </summary>
+  internal unsafe static void RotateRange(dk* _First, dk* _Mid, dk* _Last, int* distanceTag, dk* valueTag)
+  {
+    int shift = (int)(((byte*)_Mid - (byte*)_First) / 24);
+    int count = (int)(((byte*)_Last - (byte*)_First) / 24);
+    // Euclid's algorithm on (count, shift). Example: count 6, shift 4 gives 6 % 4 = 2, then 4 % 2
+    // = 0, so gcd is 2.
+    int gcd = count;
+    int divisor = shift;
+    if (shift != 0)
+    {
+      do
+      {
+        int remainder = gcd % divisor;
+        gcd = divisor;
+        divisor = remainder;
+      } while (divisor != 0);
+    }
+    // gcd equals count when shift is 0 or equals count, and then the rotation changes nothing. gcd
+    // is 0 only for an empty range.
+    if (gcd < count && 0 < gcd)
+    {
+      uint shiftBytes = (uint)(shift * 24);
+      // Cycles start at slots gcd, gcd - 1, ..., 1. That covers every residue modulo gcd once, so
+      // each slot is visited once. For count 6 and shift 4 the starts are slots 2 and 1.
+      dk* hole = (dk*)((byte*)_First + gcd * 24);
+      do
+      {
+        dk* current = hole;
+        dk* next;
+        if ((byte*)hole + (int)shiftBytes != (byte*)_Last)
+        {
+          next = (dk*)((byte*)hole + (int)shiftBytes);
+        }
+        else
+        {
+          next = _First;
+        }
+        do
+        {
+          // dcx works on each neighbouring pair along the cycle; the cycle closes when next comes
+          // back to hole.
+          dcx(current, next);
+          current = next;
+          int remaining = (int)(((byte*)_Last - (byte*)next) / 24);
+          // Steps shift elements ahead, wrapping past _Last back to _First. Example: with next at
+          // slot 4 of 6 and shift 4, remaining is 2, so the step lands on slot 2.
+          dk* following = ((shift < remaining) ? ((dk*)((byte*)next + (int)shiftBytes)) : ((dk*)((byte*)_First + (shift - remaining) * 24)));
+          next = following;
+        } while (next != hole);
+        gcd--;
+        hole = (dk*)((byte*)hole - 24);
+      } while (gcd > 0);
+    }
+  }
+
+  internal unsafe static void AddDistance(dk* _First, dk* _Last, int* _Off, random_access_iterator_tag category)
+  {
+    *_Off = (int)(*_Off + ((byte*)_Last - (byte*)_First) / 24);
+  }
+
+  internal unsafe static void Advance(dk** _Where, int _Off, random_access_iterator_tag category)
+  {
+    *(int*)_Where = *(int*)_Where + _Off * 24;
+  }
+
+  internal unsafe static void DestroyElementAt(ij* allocator, dk* _Ptr)
+  {
+    bwz(_Ptr, true, 0u);
+  }
+
+  /// <summary>
+  /// Same flag rule as for nodes: bit 0 adds the delete after bwz.
+  /// </summary>
+  internal unsafe static void* DestroyAndFree(dk* element, uint flags)
+  {
+    bwz(element, true, 0u);
+    if ((flags & 1u) != 0u)
+    {
+      delete(element);
+    }
+    return element;
+  }
+
+  internal unsafe static byte* Dereference(bg* iterator)
+  {
+    return (byte*)*(int*)iterator;
+  }
+
+  internal unsafe static bg* Increment(bg* iterator)
+  {
+    *(int*)iterator = *(int*)iterator + 1;
+    return iterator;
+  }
+
+  internal unsafe static void Reset(mt* pointer)
+  {
+    // After bdq both words are zeroed, giving the same empty state that InitializeEmpty produces.
+    uint refCount = (uint)(*(int*)((byte*)pointer + 4));
+    if (refCount != 0u)
+    {
+      bdq(refCount);
+    }
+    *(int*)((byte*)pointer + 4) = 0;
+    *(int*)pointer = 0;
+  }
+
+  internal unsafe static void Reset(mu* pointer)
+  {
+    uint refCount = (uint)(*(int*)((byte*)pointer + 4));
+    if (refCount != 0u)
+    {
+      bdq(refCount);
+    }
+    *(int*)((byte*)pointer + 4) = 0;
+    *(int*)pointer = 0;
+  }
+
+  internal unsafe static short* Dereference(ck* iterator)
+  {
+    return (short*)*(int*)iterator;
+  }
+
+  internal unsafe static ck* Increment(ck* iterator)
+  {
+    *(int*)iterator = *(int*)iterator + 2;
+    return iterator;
+  }
+}

@@ -561,7 +561,7 @@ partial class Module1
     /// Bit 0 of flags asks for the memory to be freed after dqc. The returned pointer is the
     /// original address either way.
     /// </summary>
-    static unsafe void* bjx(obbera.exp.IrImage* self, uint flags)
+    internal static unsafe void* bjx(obbera.exp.IrImage* self, uint flags)
     {
         dqc(self);
         if ((flags & 1) != 0)

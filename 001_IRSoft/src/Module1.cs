@@ -15,7 +15,7 @@ partial class Module1
         return _hypot(x, y);
     }
 
-    static double pow(double _X, int _Y)
+    internal static double pow(double _X, int _Y)
     {
         return cdj(_X, _Y);
     }
@@ -577,7 +577,7 @@ partial class Module1
     /// is 75. The cast truncates, the top byte of both inputs is ignored, and the result's top byte
     /// is always 0.
     /// </summary>
-    static uint Blend(uint cb, uint ca, float fb)
+    internal static uint Blend(uint cb, uint ca, float fb)
     {
         byte redA = (byte)(ca >> 16);
         byte greenA = (byte)(ca >> 8);

@@ -1,0 +1,11 @@
+using System;
+
+namespace Obbera.IRSoft.Image.Stitching
+{
+    public class StitchingException : Exception
+    {
+        public StitchingException(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Obbera.Library.Measurement
+{
+    public enum Unit
+    {
+        Celsius,
+        Fahrenheit
+    }
+}

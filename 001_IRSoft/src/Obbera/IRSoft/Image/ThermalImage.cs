@@ -549,7 +549,7 @@ namespace Obbera.IRSoft.Image
                 DrawPicture(pixels, width, overlays);
                 for (int y = 0; y < height; y++)
                 {
-                    uint color = PaletteColor(height == 1 ? 1 : 1 - (float)y / (height - 1));
+                    uint color = PaletteColor(1 - (float)y / (height - 1));
                     for (int x = barX; x < barX + barWidth; x++)
                     {
                         pixels[y * width + x] = color;

@@ -19,21 +19,35 @@ internal partial class Module1
     [DllImport("libc")]
     private static extern unsafe int munmap(void* addr, nuint length);
 
+    // Where @new next asks for a block: from 256 MB up to 2 GB in 64 KB steps, then round again.
+    private static nuint lowAddress = 0x10000000;
+
     /// <summary>
-    /// Allocates size bytes below 2 GB (read and write, private, anonymous, 32-bit). The 16 bytes in
-    /// front of the block keep the length of the mapping for delete. Returns null when no memory is
-    /// left.
+    /// Allocates size bytes below 2 GB (read and write, private, anonymous), at the first free address
+    /// from lowAddress on (MAP_FIXED_NOREPLACE: an occupied address fails, and a block the kernel puts
+    /// elsewhere is given back). The 16 bytes in front of the block keep the length of the mapping
+    /// for delete. Returns null when no address below 2 GB is free.
     /// </summary>
     internal static unsafe void* @new(uint size)
     {
         nuint length = (nuint)size + 16;
-        byte* block = (byte*)mmap(null, length, 3, 0x62, -1, 0);
-        if (block == (byte*)-1)
+        nuint step = (length + 0xFFFF) & ~(nuint)0xFFFF;
+        for (nuint tried = step; tried <= 0x70000000; tried += step)
         {
-            return null;
+            nuint address = lowAddress + step > 0x80000000 ? 0x10000000 : lowAddress;
+            lowAddress = address + step;
+            byte* block = (byte*)mmap((void*)address, length, 3, 0x100022, -1, 0);
+            if (block == (byte*)address)
+            {
+                *(ulong*)block = length;
+                return block + 16;
+            }
+            if (block != (byte*)-1)
+            {
+                munmap(block, length);
+            }
         }
-        *(ulong*)block = length;
-        return block + 16;
+        return null;
     }
 
     /// <summary>

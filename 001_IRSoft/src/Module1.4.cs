@@ -53,7 +53,7 @@ internal partial class Module1
 
   internal unsafe static uint Size(ii* vector)
   {
-    return (uint)((*(int*)((byte*)vector + 8) - *(int*)((byte*)vector + 4)) / 24);
+    return (uint)((*(int*)((byte*)vector + 4) - *(int*)vector) / 24);
   }
 
   internal unsafe static uint MaxSize(ii* vector)

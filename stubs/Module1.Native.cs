@@ -154,17 +154,17 @@ internal partial class Module1
 
     internal static unsafe void __ExceptionPtrCopy(void* _Dest, void* _Src)
     {
-        ckd((std.jj*)_Dest, (std.jj*)_Src);
+        ckd((std.variant_ptr_base*)_Dest, (std.variant_ptr_base*)_Src);
     }
 
     // Strings.
 
-    private static unsafe sbyte* StringText(std.dk* self)
+    private static unsafe sbyte* StringText(std.@string* self)
     {
         return *(uint*)((byte*)self + 20) < 16 ? (sbyte*)self : *(sbyte**)self;
     }
 
-    private static unsafe void SetStringSize(std.dk* self, uint _Newsize)
+    private static unsafe void SetStringSize(std.@string* self, uint _Newsize)
     {
         *(uint*)((byte*)self + 16) = _Newsize;
         StringText(self)[_Newsize] = 0;
@@ -174,7 +174,7 @@ internal partial class Module1
     /// Makes room for _Newsize characters and the terminator, keeping the text. Grows by half the
     /// capacity at least.
     /// </summary>
-    private static unsafe sbyte* ReserveString(std.dk* self, uint _Newsize)
+    private static unsafe sbyte* ReserveString(std.@string* self, uint _Newsize)
     {
         uint capacity = *(uint*)((byte*)self + 20);
         if (_Newsize <= capacity)
@@ -202,7 +202,7 @@ internal partial class Module1
     /// Frees the heap text (when _Built and it has one), keeping its first _Newsize characters
     /// inline, and leaves the string in the inline state with length _Newsize.
     /// </summary>
-    internal static unsafe void bwz(std.dk* self, bool _Built, uint _Newsize)
+    internal static unsafe void bwz(std.@string* self, bool _Built, uint _Newsize)
     {
         if (_Built && *(uint*)((byte*)self + 20) >= 16)
         {
@@ -214,7 +214,7 @@ internal partial class Module1
         SetStringSize(self, _Newsize);
     }
 
-    internal static unsafe std.dk* bwv(std.dk* self, sbyte* _Ptr, uint _Count)
+    internal static unsafe std.@string* bwv(std.@string* self, sbyte* _Ptr, uint _Count)
     {
         // A source inside the text is never moved: it is no longer than the capacity.
         bbh(ReserveString(self, _Count), _Ptr, _Count);
@@ -222,7 +222,7 @@ internal partial class Module1
         return self;
     }
 
-    private static unsafe sbyte* Substring(std.dk* _Right, uint _Roff, ref uint _Count)
+    private static unsafe sbyte* Substring(std.@string* _Right, uint _Roff, ref uint _Count)
     {
         uint size = *(uint*)((byte*)_Right + 16);
         if (_Roff > size)
@@ -233,7 +233,7 @@ internal partial class Module1
         return StringText(_Right) + _Roff;
     }
 
-    internal static unsafe std.dk* bwv(std.dk* self, std.dk* _Right, uint _Roff, uint _Count)
+    internal static unsafe std.@string* bwv(std.@string* self, std.@string* _Right, uint _Roff, uint _Count)
     {
         sbyte* text = Substring(_Right, _Roff, ref _Count);
         return bwv(self, text, _Count);
@@ -242,7 +242,7 @@ internal partial class Module1
     /// <summary>
     /// Inserts _Count characters at _Off. A source inside the string itself is copied aside first.
     /// </summary>
-    internal static unsafe std.dk* clo(std.dk* self, uint _Off, sbyte* _Ptr, uint _Count)
+    internal static unsafe std.@string* clo(std.@string* self, uint _Off, sbyte* _Ptr, uint _Count)
     {
         uint size = *(uint*)((byte*)self + 16);
         if (_Off > size)
@@ -268,12 +268,12 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe std.dk* bln(std.dk* self, sbyte* _Ptr, uint _Count)
+    internal static unsafe std.@string* bln(std.@string* self, sbyte* _Ptr, uint _Count)
     {
         return clo(self, *(uint*)((byte*)self + 16), _Ptr, _Count);
     }
 
-    internal static unsafe std.dk* bln(std.dk* self, std.dk* _Right, uint _Roff, uint _Count)
+    internal static unsafe std.@string* bln(std.@string* self, std.@string* _Right, uint _Roff, uint _Count)
     {
         sbyte* text = Substring(_Right, _Roff, ref _Count);
         return bln(self, text, _Count);
@@ -282,7 +282,7 @@ internal partial class Module1
     /// <summary>
     /// Compares _N0 characters from _Off with _Count characters at _Ptr: -1, 0 or 1.
     /// </summary>
-    internal static unsafe int blt(std.dk* self, uint _Off, uint _N0, sbyte* _Ptr, uint _Count)
+    internal static unsafe int blt(std.@string* self, uint _Off, uint _N0, sbyte* _Ptr, uint _Count)
     {
         // Not through bbe, which reaches the second text by a 32-bit distance: a string on the
         // stack lies farther from the heap than that in a 64-bit process.
@@ -301,7 +301,7 @@ internal partial class Module1
     /// <summary>
     /// The wide string: 8 characters inline below a capacity of 8, length at 16, capacity at 20.
     /// </summary>
-    internal static unsafe void bxl(std.dw* self, bool _Built, uint _Newsize)
+    internal static unsafe void bxl(std.wstring* self, bool _Built, uint _Newsize)
     {
         if (_Built && *(uint*)((byte*)self + 20) >= 8)
         {
@@ -313,7 +313,7 @@ internal partial class Module1
         bzv(self, _Newsize);
     }
 
-    internal static unsafe std.dw* bxj(std.dw* self, char* _Ptr, uint _Count)
+    internal static unsafe std.wstring* bxj(std.wstring* self, char* _Ptr, uint _Count)
     {
         uint capacity = *(uint*)((byte*)self + 20);
         if (_Count > cbw(self))
@@ -341,7 +341,7 @@ internal partial class Module1
     /// <summary>
     /// Makes room for _Count more bytes, moving the bytes to a larger block when needed.
     /// </summary>
-    internal static unsafe void bxv(std.gs* self, uint _Count)
+    internal static unsafe void bxv(std.byte_vector* self, uint _Count)
     {
         uint size = bmn(self);
         if (cab(self) >= _Count)
@@ -362,7 +362,7 @@ internal partial class Module1
         *(uint*)((byte*)self + 8) = (uint)(block + capacity);
     }
 
-    internal static unsafe void byt(std.ik* self, uint _Count)
+    internal static unsafe void byt(std.short_vector* self, uint _Count)
     {
         uint size = byr(self);
         if (cav(self) >= _Count)
@@ -386,7 +386,7 @@ internal partial class Module1
     /// <summary>
     /// Replaces the bytes with those of [_First, _Last).
     /// </summary>
-    internal static unsafe void cxs(std.gs* self, std.cc _First, std.cc _Last, std.forward_iterator_tag tag)
+    internal static unsafe void cxs(std.byte_vector* self, std.byte_iterator _First, std.byte_iterator _Last, std.forward_iterator_tag tag)
     {
         uint count = _Last._Ptr - _First._Ptr;
         *(uint*)((byte*)self + 4) = *(uint*)self;
@@ -395,7 +395,7 @@ internal partial class Module1
         *(uint*)((byte*)self + 4) = (uint)ckr(self, (byte*)_First._Ptr, (byte*)_Last._Ptr, first);
     }
 
-    internal static unsafe void cxv(std.ik* self, std.ce _First, std.ce _Last, std.forward_iterator_tag tag)
+    internal static unsafe void cxv(std.short_vector* self, std.short_iterator _First, std.short_iterator _Last, std.forward_iterator_tag tag)
     {
         uint count = (_Last._Ptr - _First._Ptr) / 2;
         *(uint*)((byte*)self + 4) = *(uint*)self;
@@ -417,18 +417,18 @@ internal partial class Module1
 
     // Strings in ranges of 24-byte elements.
 
-    internal static unsafe std.dk* dcb(std.dk* _First, std.dk* _Last, std.dk* _Dest, std.kk* _Al, std.dk* valueTag, std._Nonscalar_ptr_iterator_tag tag)
+    internal static unsafe std.@string* dcb(std.@string* _First, std.@string* _Last, std.@string* _Dest, std.wrapped_string_allocator* _Al, std.@string* valueTag, std._Nonscalar_ptr_iterator_tag tag)
     {
-        for (; _First != _Last; _First = (std.dk*)((byte*)_First + 24), _Dest = (std.dk*)((byte*)_Dest + 24))
+        for (; _First != _Last; _First = (std.@string*)((byte*)_First + 24), _Dest = (std.@string*)((byte*)_Dest + 24))
         {
             dvh(_Dest, _First);
         }
         return _Dest;
     }
 
-    internal static unsafe std.dk* dcc(std.dk* _First, std.dk* _Last, std.dk* _Dest, std.kk* _Al, std._Nonscalar_ptr_iterator_tag tag)
+    internal static unsafe std.@string* dcc(std.@string* _First, std.@string* _Last, std.@string* _Dest, std.wrapped_string_allocator* _Al, std._Nonscalar_ptr_iterator_tag tag)
     {
-        for (; _First != _Last; _First = (std.dk*)((byte*)_First + 24), _Dest = (std.dk*)((byte*)_Dest + 24))
+        for (; _First != _Last; _First = (std.@string*)((byte*)_First + 24), _Dest = (std.@string*)((byte*)_Dest + 24))
         {
             blk(_Dest, _First);
         }
@@ -438,7 +438,7 @@ internal partial class Module1
     /// <summary>
     /// Swaps two strings. None points into itself, so their 24 bytes swap as they are.
     /// </summary>
-    internal static unsafe void dcx(std.dk* _Left, std.dk* _Right)
+    internal static unsafe void dcx(std.@string* _Left, std.@string* _Right)
     {
         for (int i = 0; i < 24; i++)
         {
@@ -451,24 +451,24 @@ internal partial class Module1
     // value at +16 is a string key and a shared pointer at +40. The head's parent is the root, its
     // left the smallest node and its right the largest.
 
-    private static unsafe std.ma* Link(std.ma* node, int offset)
+    private static unsafe std.tree_node* Link(std.tree_node* node, int offset)
     {
-        return (std.ma*)*(uint*)((byte*)node + offset);
+        return (std.tree_node*)*(uint*)((byte*)node + offset);
     }
 
-    private static unsafe void SetLink(std.ma* node, int offset, std.ma* target)
+    private static unsafe void SetLink(std.tree_node* node, int offset, std.tree_node* target)
     {
         *(uint*)((byte*)node + offset) = (uint)target;
     }
 
-    private static unsafe bool IsHead(std.ma* node)
+    private static unsafe bool IsHead(std.tree_node* node)
     {
         return *((byte*)node + 13) != 0;
     }
 
-    internal static unsafe std.ma* cpv(std.mb* self)
+    internal static unsafe std.tree_node* cpv(std.tree_alloc* self)
     {
-        std.ma* head = AllocateNodes(1, null);
+        std.tree_node* head = AllocateNodes(1, null);
         SetLink(head, 0, head);
         SetLink(head, 4, head);
         SetLink(head, 8, head);
@@ -480,9 +480,9 @@ internal partial class Module1
     /// <summary>
     /// Steps the iterator to the next node in key order; the last node steps to the head.
     /// </summary>
-    internal static unsafe void con(std.md* self)
+    internal static unsafe void con(std.tree_unchecked_iterator* self)
     {
-        std.ma* node = (std.ma*)*(uint*)self;
+        std.tree_node* node = (std.tree_node*)*(uint*)self;
         if (IsHead(node))
         {
             return;
@@ -494,7 +494,7 @@ internal partial class Module1
         }
         else
         {
-            std.ma* parent;
+            std.tree_node* parent;
             while (!IsHead(parent = Link(node, 4)) && node == Link(parent, 8))
             {
                 node = parent;
@@ -507,9 +507,9 @@ internal partial class Module1
     /// <summary>
     /// Steps the iterator to the previous node; the head steps to the largest node.
     /// </summary>
-    internal static unsafe void cyh(std.md* self)
+    internal static unsafe void cyh(std.tree_unchecked_iterator* self)
     {
-        std.ma* node = (std.ma*)*(uint*)self;
+        std.tree_node* node = (std.tree_node*)*(uint*)self;
         if (IsHead(node))
         {
             node = Link(node, 8);
@@ -521,7 +521,7 @@ internal partial class Module1
         }
         else
         {
-            std.ma* parent;
+            std.tree_node* parent;
             while (!IsHead(parent = Link(node, 4)) && node == Link(parent, 0))
             {
                 node = parent;
@@ -537,13 +537,13 @@ internal partial class Module1
     /// <summary>
     /// The node whose key equals _Keyval, or the head.
     /// </summary>
-    internal static unsafe std.ma* coy(std.jk* self, std.dk* _Keyval)
+    internal static unsafe std.tree_node* coy(std.tree* self, std.@string* _Keyval)
     {
-        std.ma* head = (std.ma*)*(uint*)self;
-        std.ma* found = head;
-        for (std.ma* node = Link(head, 4); !IsHead(node);)
+        std.tree_node* head = (std.tree_node*)*(uint*)self;
+        std.tree_node* found = head;
+        for (std.tree_node* node = Link(head, 4); !IsHead(node);)
         {
-            if (ctn((std.dk*)((byte*)node + 16), _Keyval))
+            if (ctn((std.@string*)((byte*)node + 16), _Keyval))
             {
                 node = Link(node, 8);
             }
@@ -553,34 +553,34 @@ internal partial class Module1
                 node = Link(node, 0);
             }
         }
-        return found == head || ctn(_Keyval, (std.dk*)((byte*)found + 16)) ? head : found;
+        return found == head || ctn(_Keyval, (std.@string*)((byte*)found + 16)) ? head : found;
     }
 
-    internal static unsafe void dcm(std.lo* self, std.lp* value)
+    internal static unsafe void dcm(std.map_value* self, std.string_variant_pair* value)
     {
-        dvh((std.dk*)self, (std.dk*)value);
-        MoveConstruct((std.jj*)((byte*)self + 24), (std.jj*)((byte*)value + 24));
+        dvh((std.@string*)self, (std.@string*)value);
+        MoveConstruct((std.variant_ptr_base*)((byte*)self + 24), (std.variant_ptr_base*)((byte*)value + 24));
     }
 
-    internal static unsafe void cli(std.lo* self)
+    internal static unsafe void cli(std.map_value* self)
     {
-        bmu((std.eh*)((byte*)self + 24));
-        bwz((std.dk*)self, true, 0);
+        bmu((std.variant_shared_ptr*)((byte*)self + 24));
+        bwz((std.@string*)self, true, 0);
     }
 
     /// <summary>
     /// A new node holding _Val, linked to the head on every side.
     /// </summary>
-    internal static unsafe std.ma* cvr(std.lx* self, std.lp* _Val)
+    internal static unsafe std.tree_node* cvr(std.tree_buy* self, std.string_variant_pair* _Val)
     {
-        std.ma* head = (std.ma*)*(uint*)self;
-        std.ma* node = AllocateNodes(1, null);
+        std.tree_node* head = (std.tree_node*)*(uint*)self;
+        std.tree_node* node = AllocateNodes(1, null);
         SetLink(node, 0, head);
         SetLink(node, 4, head);
         SetLink(node, 8, head);
         *((byte*)node + 12) = 0;
         *((byte*)node + 13) = 0;
-        dcm((std.lo*)((byte*)node + 16), _Val);
+        dcm((std.map_value*)((byte*)node + 16), _Val);
         return node;
     }
 
@@ -589,25 +589,25 @@ internal partial class Module1
     /// there already, the new node is freed and result holds the existing node and false. A key
     /// equal to others goes after them, or before them with _Leftish.
     /// </summary>
-    internal static unsafe std.mm* cvs(std.jk* self, std.mm* result, bool _Leftish, std.lo* _Val, std.ma* _Newnode)
+    internal static unsafe std.tree_insert_result* cvs(std.tree* self, std.tree_insert_result* result, bool _Leftish, std.map_value* _Val, std.tree_node* _Newnode)
     {
-        std.ma* head = (std.ma*)*(uint*)self;
-        std.dk* key = (std.dk*)_Val;
-        std.ma* parent = head;
+        std.tree_node* head = (std.tree_node*)*(uint*)self;
+        std.@string* key = (std.@string*)_Val;
+        std.tree_node* parent = head;
         bool addLeft = true;
-        for (std.ma* node = Link(head, 4); !IsHead(node); node = Link(node, addLeft ? 0 : 8))
+        for (std.tree_node* node = Link(head, 4); !IsHead(node); node = Link(node, addLeft ? 0 : 8))
         {
             parent = node;
-            std.dk* nodeKey = (std.dk*)((byte*)node + 16);
+            std.@string* nodeKey = (std.@string*)((byte*)node + 16);
             addLeft = _Leftish ? !ctn(nodeKey, key) : ctn(key, nodeKey);
         }
         uint before = (uint)parent;
         if (addLeft)
         {
-            cyh((std.md*)&before);
+            cyh((std.tree_unchecked_iterator*)&before);
         }
         bool hasBefore = !addLeft || parent != Link(head, 0);
-        if (hasBefore && !ctn((std.dk*)(before + 16), key))
+        if (hasBefore && !ctn((std.@string*)(before + 16), key))
         {
             FreeNode(self, _Newnode);
             *(uint*)result = before;
@@ -647,7 +647,7 @@ internal partial class Module1
     // Shared pointers: the object's address at +0 and the count block's at +4. A count block of 16
     // bytes holds the use count at +4, the weak count at +8 and the object's address at +12.
 
-    internal static unsafe void ckd(std.jj* self, std.jj* _Other)
+    internal static unsafe void ckd(std.variant_ptr_base* self, std.variant_ptr_base* _Other)
     {
         uint block = *(uint*)((byte*)_Other + 4);
         if (block != 0)
@@ -658,7 +658,7 @@ internal partial class Module1
         *(uint*)((byte*)self + 4) = block;
     }
 
-    internal static unsafe void cyq(std.eh* self, obbera.exp.lv* _Px)
+    internal static unsafe void cyq(std.variant_shared_ptr* self, obbera.exp.StorageVariant* _Px)
     {
         byte* block = (byte*)ckm(16, null);
         *(uint*)block = 0;
@@ -687,62 +687,62 @@ internal partial class Module1
     /// The dynamic casts of a stored value: values carry no type of their own here, so every value
     /// is taken as the kind asked for and shared.
     /// </summary>
-    internal static unsafe void das(std.mt* self, std.jj* _Other, std._Dynamic_tag* _Tag)
+    internal static unsafe void das(std.mt* self, std.variant_ptr_base* _Other, std._Dynamic_tag* _Tag)
     {
-        ckd((std.jj*)self, _Other);
+        ckd((std.variant_ptr_base*)self, _Other);
     }
 
-    internal static unsafe void dat(std.mu* self, std.jj* _Other, std._Dynamic_tag* _Tag)
+    internal static unsafe void dat(std.mu* self, std.variant_ptr_base* _Other, std._Dynamic_tag* _Tag)
     {
-        ckd((std.jj*)self, _Other);
+        ckd((std.variant_ptr_base*)self, _Other);
     }
 
     // Stream buffers: the get area's start, position and end at +4, +8, +12, the put area's start,
     // position and end at +16, +20, +24, as 32-bit addresses.
 
-    internal static unsafe sbyte* dmh(std.ft* self)
+    internal static unsafe sbyte* dmh(std.streambuf* self)
     {
         return (sbyte*)*(uint*)((byte*)self + 4);
     }
 
-    internal static unsafe sbyte* dmi(std.ft* self)
+    internal static unsafe sbyte* dmi(std.streambuf* self)
     {
         return (sbyte*)*(uint*)((byte*)self + 8);
     }
 
-    internal static unsafe sbyte* dml(std.ft* self)
+    internal static unsafe sbyte* dml(std.streambuf* self)
     {
         return (sbyte*)*(uint*)((byte*)self + 12);
     }
 
-    internal static unsafe sbyte* dmk(std.ft* self)
+    internal static unsafe sbyte* dmk(std.streambuf* self)
     {
         return (sbyte*)*(uint*)((byte*)self + 20);
     }
 
-    internal static unsafe sbyte* dmo(std.ft* self)
+    internal static unsafe sbyte* dmo(std.streambuf* self)
     {
         return (sbyte*)*(uint*)((byte*)self + 24);
     }
 
-    internal static unsafe void dmm(std.ft* self, int _Off)
+    internal static unsafe void dmm(std.streambuf* self, int _Off)
     {
         *(int*)((byte*)self + 8) += _Off;
     }
 
-    internal static unsafe void dmn(std.ft* self, int _First, int _Next, int _Last)
+    internal static unsafe void dmn(std.streambuf* self, int _First, int _Next, int _Last)
     {
         *(int*)((byte*)self + 4) = _First;
         *(int*)((byte*)self + 8) = _Next;
         *(int*)((byte*)self + 12) = _Last;
     }
 
-    internal static unsafe void dmn(std.ft* self, sbyte* _First, sbyte* _Next, sbyte* _Last)
+    internal static unsafe void dmn(std.streambuf* self, sbyte* _First, sbyte* _Next, sbyte* _Last)
     {
         dmn(self, (int)_First, (int)_Next, (int)_Last);
     }
 
-    internal static unsafe void dmq(std.ft* self, int _First, int _Last)
+    internal static unsafe void dmq(std.streambuf* self, int _First, int _Last)
     {
         *(int*)((byte*)self + 16) = _First;
         *(int*)((byte*)self + 20) = _First;
@@ -752,7 +752,7 @@ internal partial class Module1
     /// <summary>
     /// Tears down a string stream buffer: its own text goes.
     /// </summary>
-    internal static unsafe void cma(std.go* self)
+    internal static unsafe void cma(std.stringbuf* self)
     {
         bxq(self);
     }
@@ -760,7 +760,7 @@ internal partial class Module1
     /// <summary>
     /// Tears down a stream: it lets go of its buffer (+40) and of the stream tied to it (+44).
     /// </summary>
-    internal static unsafe void cmq(std.lr* self)
+    internal static unsafe void cmq(std.basic_ios* self)
     {
         *(int*)((byte*)self + 40) = 0;
         *(int*)((byte*)self + 44) = 0;

@@ -14,81 +14,81 @@ namespace std
     public struct _Ref_count_base { }
     public struct _Scalar_ptr_iterator_tag { }
     public struct _System_error { }
-    public struct ay { }
-    public struct bd { }
-    public struct bg { }
-    public struct bh { }
-    public struct bi { }
-    public struct bk { }
-    public struct bm { }
-    public struct br { }
-    public struct bz { }
-    public struct cd { }
-    public struct cf { }
-    public struct ck { }
+    public struct string_pointer_pair { }
+    public struct string_iterator { }
+    public struct byte_vector_iterator { }
+    public struct true_type { }
+    public struct string_vector_iterator { }
+    public struct string_const_iterator { }
+    public struct tree_iterator { }
+    public struct tree_const_iterator { }
+    public struct false_type { }
+    public struct byte_vector_const_iterator { }
+    public struct short_vector_const_iterator { }
+    public struct short_vector_iterator { }
     public struct dj { }
-    public struct dk { }
-    public struct dw { }
+    public struct @string { }
+    public struct wstring { }
     public struct dx { }
-    public struct eh { }
+    public struct variant_shared_ptr { }
     public struct error_category { }
     public struct error_code { }
     public struct error_condition { }
-    public struct es { }
+    public struct char_vector { }
     public struct exception { }
     public struct exception_ptr { }
-    public struct ft { }
+    public struct streambuf { }
     public struct gb { }
-    public struct gi { }
-    public struct go { }
-    public struct gs { }
-    public struct ii { }
-    public struct ij { }
-    public struct ik { }
-    public struct il { }
-    public struct im { }
-    public struct io { }
-    public struct ip { }
-    public struct iu { }
-    public struct ix { }
-    public struct iy { }
-    public struct iz { }
-    public struct jc { }
-    public struct jd { }
-    public struct je { }
-    public struct jf { }
-    public struct ji { }
-    public struct jj { }
-    public struct jk { }
-    public struct jl { }
-    public struct jm { }
-    public struct jn { }
-    public struct jo { }
-    public struct jp { }
-    public struct js { }
-    public struct jt { }
-    public struct ju { }
-    public struct ka { }
-    public struct kj { }
-    public struct kk { }
-    public struct kn { }
-    public struct ko { }
-    public struct kp { }
-    public struct lm { }
-    public struct lo { }
-    public struct lp { }
-    public struct lr { }
-    public struct lw { }
-    public struct lx { }
-    public struct ly { }
-    public struct lz { }
-    public struct ma { }
-    public struct mb { }
-    public struct mc { }
-    public struct md { }
-    public struct mi { }
-    public struct mj { }
-    public struct mm { }
+    public struct fpos { }
+    public struct stringbuf { }
+    public struct byte_vector { }
+    public struct string_vector { }
+    public struct string_allocator { }
+    public struct short_vector { }
+    public struct float_vector { }
+    public struct char_allocator { }
+    public struct string_alloc { }
+    public struct wrapped_char_allocator { }
+    public struct string_val { }
+    public struct wchar_allocator { }
+    public struct wstring_alloc { }
+    public struct wrapped_wchar_allocator { }
+    public struct wstring_val { }
+    public struct byte_allocator { }
+    public struct byte_vector_alloc { }
+    public struct wrapped_byte_allocator { }
+    public struct char_vector_alloc { }
+    public struct variant_ptr_base { }
+    public struct tree { }
+    public struct string_vector_const_iterator { }
+    public struct string_vector_alloc { }
+    public struct short_allocator { }
+    public struct short_vector_alloc { }
+    public struct wrapped_short_allocator { }
+    public struct float_allocator { }
+    public struct float_vector_alloc { }
+    public struct wrapped_float_allocator { }
+    public struct byte_vector_val { }
+    public struct char_vector_val { }
+    public struct wrapped_string_allocator { }
+    public struct string_vector_val { }
+    public struct short_vector_val { }
+    public struct float_vector_val { }
+    public struct map { }
+    public struct map_value { }
+    public struct string_variant_pair { }
+    public struct basic_ios { }
+    public struct tree_comp { }
+    public struct tree_buy { }
+    public struct string_less { }
+    public struct map_value_allocator { }
+    public struct tree_node { }
+    public struct tree_alloc { }
+    public struct tree_val { }
+    public struct tree_unchecked_iterator { }
+    public struct wrapped_tree_node_allocator { }
+    public struct tree_node_allocator { }
+    public struct tree_insert_result { }
     public struct mp { }
     public struct mr { }
     public struct mt { }
@@ -105,9 +105,9 @@ namespace std
     }
 
     /// <summary>Byte and short vector const iterators, passed by value: a 32-bit address.</summary>
-    public struct cc { public uint _Ptr; }
+    public struct byte_iterator { public uint _Ptr; }
 
-    public struct ce { public uint _Ptr; }
+    public struct short_iterator { public uint _Ptr; }
 }
 
 namespace cv
@@ -118,20 +118,20 @@ namespace cv
     public struct SparseMatConstIterator { }
     public struct SparseMatIterator { }
     public struct FileNode { }
-    public struct et { }
-    public struct fk { }
+    public struct Mat1f { }
+    public struct Point { }
     public struct fl { }
-    public struct kz { }
-    public struct la { }
-    public struct lc { }
-    public struct le { }
+    public struct Point2f { }
+    public struct Size2f { }
+    public struct Scalar { }
+    public struct Vec4d { }
     public struct ln { }
 }
 
 namespace msclr.interop.details
 {
-    public struct gl { }
-    public struct gm { }
+    public struct wchar_buffer { }
+    public struct char_buffer { }
 }
 
 public struct ee { }

@@ -15,12 +15,12 @@ internal partial class Module1
     /// A stored value (and a data storage alike) is one full-width pointer to a block from @new:
     /// the byte length, then the bytes. A null pointer is an empty value.
     /// </summary>
-    private static unsafe byte* StoredBlock(hn* value)
+    private static unsafe byte* StoredBlock(DataStorage* value)
     {
         return *(byte**)value;
     }
 
-    private static unsafe uint StoredLength(hn* value)
+    private static unsafe uint StoredLength(DataStorage* value)
     {
         byte* block = StoredBlock(value);
         return block == null ? 0u : *(uint*)block;
@@ -29,7 +29,7 @@ internal partial class Module1
     /// <summary>
     /// Copies the stored bytes of _Right into a block of self's own.
     /// </summary>
-    internal static unsafe hn* cgk(hn* self, hn* _Right)
+    internal static unsafe DataStorage* cgk(DataStorage* self, DataStorage* _Right)
     {
         byte* block = null;
         if (StoredBlock(_Right) != null)
@@ -42,7 +42,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void cvg(hn* self, hn* rvalue)
+    internal static unsafe void cvg(DataStorage* self, DataStorage* rvalue)
     {
         if (self != rvalue)
         {
@@ -68,7 +68,7 @@ internal partial class Module1
     /// <summary>
     /// The value's length, then its bytes, both in the given byte order. Returns the bytes written.
     /// </summary>
-    internal static unsafe uint cqd(hn* self, Endian endian, sbyte* pBuffer)
+    internal static unsafe uint cqd(DataStorage* self, Endian endian, sbyte* pBuffer)
     {
         uint length = StoredLength(self);
         uint written = WriteLength(endian, pBuffer, length);
@@ -83,7 +83,7 @@ internal partial class Module1
         return written + length;
     }
 
-    internal static unsafe uint cqe(hn* self)
+    internal static unsafe uint cqe(DataStorage* self)
     {
         return StoredLength(self) + 4;
     }
@@ -91,7 +91,7 @@ internal partial class Module1
     /// <summary>
     /// One string of a pair: its 4-byte length in the given byte order, then its bytes.
     /// </summary>
-    internal static unsafe uint cym(Endian endian, sbyte* pBuffer, std.dk* t)
+    internal static unsafe uint cym(Endian endian, sbyte* pBuffer, std.@string* t)
     {
         uint length = bwy(t);
         uint written = WriteLength(endian, pBuffer, length);
@@ -99,7 +99,7 @@ internal partial class Module1
         return written + length;
     }
 
-    internal static unsafe uint cyn(Endian endian, sbyte* pBuffer, std.dk* t)
+    internal static unsafe uint cyn(Endian endian, sbyte* pBuffer, std.@string* t)
     {
         return cym(endian, pBuffer, t);
     }
@@ -107,9 +107,9 @@ internal partial class Module1
     /// <summary>
     /// The variant's bytes, which must be exactly size long for the type asked for.
     /// </summary>
-    private static unsafe byte* VariantBytes(lv* self, uint size)
+    private static unsafe byte* VariantBytes(StorageVariant* self, uint size)
     {
-        hn* value = (hn*)((byte*)self + 4);
+        DataStorage* value = (DataStorage*)((byte*)self + 4);
         if (StoredLength(value) != size)
         {
             throw new InvalidCastException("The stored value is " + StoredLength(value) + " bytes long, not " + size + ".");
@@ -117,57 +117,57 @@ internal partial class Module1
         return StoredBlock(value) + 4;
     }
 
-    internal static unsafe bool ctc(lv* self)
+    internal static unsafe bool ctc(StorageVariant* self)
     {
         return *VariantBytes(self, 1) != 0;
     }
 
-    internal static unsafe sbyte ctd(lv* self)
+    internal static unsafe sbyte ctd(StorageVariant* self)
     {
         return *(sbyte*)VariantBytes(self, 1);
     }
 
-    internal static unsafe byte cte(lv* self)
+    internal static unsafe byte cte(StorageVariant* self)
     {
         return *VariantBytes(self, 1);
     }
 
-    internal static unsafe short ctf(lv* self)
+    internal static unsafe short ctf(StorageVariant* self)
     {
         return *(short*)VariantBytes(self, 2);
     }
 
-    internal static unsafe ushort ctg(lv* self)
+    internal static unsafe ushort ctg(StorageVariant* self)
     {
         return *(ushort*)VariantBytes(self, 2);
     }
 
-    internal static unsafe int cth(lv* self)
+    internal static unsafe int cth(StorageVariant* self)
     {
         return *(int*)VariantBytes(self, 4);
     }
 
-    internal static unsafe uint cti(lv* self)
+    internal static unsafe uint cti(StorageVariant* self)
     {
         return *(uint*)VariantBytes(self, 4);
     }
 
-    internal static unsafe long ctj(lv* self)
+    internal static unsafe long ctj(StorageVariant* self)
     {
         return *(long*)VariantBytes(self, 8);
     }
 
-    internal static unsafe ulong ctk(lv* self)
+    internal static unsafe ulong ctk(StorageVariant* self)
     {
         return *(ulong*)VariantBytes(self, 8);
     }
 
-    internal static unsafe float ctl(lv* self)
+    internal static unsafe float ctl(StorageVariant* self)
     {
         return *(float*)VariantBytes(self, 4);
     }
 
-    internal static unsafe double ctm(lv* self)
+    internal static unsafe double ctm(StorageVariant* self)
     {
         return *(double*)VariantBytes(self, 8);
     }
@@ -185,7 +185,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void dlw(obbera.exp.quantity.TemperatureUnitBase* self)
     {
-        bwz((std.dk*)((byte*)self + 8), true, 0);
+        bwz((std.@string*)((byte*)self + 8), true, 0);
     }
 
     // The image read from a BMT file, one block from @new: FileDateTime at 0, DeviceSerialNumber at
@@ -225,7 +225,7 @@ internal partial class Module1
                 }
             }
             *(uint*)storage = offset;
-            hn* entries = (hn*)(image + 36);
+            DataStorage* entries = (DataStorage*)(image + 36);
             memmove(image, RequiredValue(entries, "FileDateTime", 8), 8);
             memmove(image + 8, RequiredValue(entries, "DeviceSerialNumber", 8), 8);
             memmove(image + 16, RequiredValue(entries, "FileUuid", 8), 8);
@@ -257,7 +257,7 @@ internal partial class Module1
     /// Walks the storage for the key: the value's address and its length in *valueLength, or null
     /// when the key is absent.
     /// </summary>
-    internal static unsafe byte* FindStored(hn* storage, sbyte* key, uint keyLength, uint* valueLength)
+    internal static unsafe byte* FindStored(DataStorage* storage, sbyte* key, uint keyLength, uint* valueLength)
     {
         byte* entry = StoredBlock(storage) + 4;
         byte* end = entry + StoredLength(storage);
@@ -287,7 +287,7 @@ internal partial class Module1
     /// The value of a key with a fixed length, or null when absent; a value of another length
     /// means the file is not a BMT file.
     /// </summary>
-    private static unsafe byte* OptionalValue(hn* storage, string key, uint length)
+    private static unsafe byte* OptionalValue(DataStorage* storage, string key, uint length)
     {
         byte[] name = Encoding.ASCII.GetBytes(key);
         uint valueLength;
@@ -303,7 +303,7 @@ internal partial class Module1
         return value;
     }
 
-    private static unsafe byte* RequiredValue(hn* storage, string key, uint length)
+    private static unsafe byte* RequiredValue(DataStorage* storage, string key, uint length)
     {
         byte* value = OptionalValue(storage, key, length);
         if (value == null)
@@ -316,13 +316,13 @@ internal partial class Module1
     /// <summary>
     /// Looks strKey up in the storage and, when found, fills the vector with its value as shorts.
     /// </summary>
-    internal static unsafe bool crt(hn* self, std.dk* strKey, std.ik* value)
+    internal static unsafe bool crt(DataStorage* self, std.@string* strKey, std.short_vector* value)
     {
         uint length;
         byte* found = FindStored(self, StringText(strKey), bwy(strKey), &length);
         if (found != null)
         {
-            AssignRange(value, new std.ce { _Ptr = (uint)found }, new std.ce { _Ptr = (uint)(found + length) });
+            AssignRange(value, new std.short_iterator { _Ptr = (uint)found }, new std.short_iterator { _Ptr = (uint)(found + length) });
         }
         return found != null;
     }
@@ -330,13 +330,13 @@ internal partial class Module1
     /// <summary>
     /// Looks strKey up in the storage and, when found, fills the vector with its value's bytes.
     /// </summary>
-    internal static unsafe bool crx(hn* self, std.dk* strKey, std.gs* value)
+    internal static unsafe bool crx(DataStorage* self, std.@string* strKey, std.byte_vector* value)
     {
         uint length;
         byte* found = FindStored(self, StringText(strKey), bwy(strKey), &length);
         if (found != null)
         {
-            AssignRange(value, new std.cc { _Ptr = (uint)found }, new std.cc { _Ptr = (uint)(found + length) });
+            AssignRange(value, new std.byte_iterator { _Ptr = (uint)found }, new std.byte_iterator { _Ptr = (uint)(found + length) });
         }
         return found != null;
     }
@@ -349,8 +349,8 @@ internal partial class Module1
         byte[] name = Encoding.ASCII.GetBytes(key);
         byte* keyBuffer = stackalloc byte[24];
         byte* vectorBuffer = stackalloc byte[12];
-        std.dk* strKey = (std.dk*)keyBuffer;
-        std.gs* value = bmk((std.gs*)vectorBuffer);
+        std.@string* strKey = (std.@string*)keyBuffer;
+        std.byte_vector* value = bmk((std.byte_vector*)vectorBuffer);
         fixed (byte* text = name)
         {
             blk(strKey, (sbyte*)text, (uint)name.Length);

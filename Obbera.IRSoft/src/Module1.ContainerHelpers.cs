@@ -6,9 +6,9 @@ using obbera.exp;
 
 internal partial class Module1
 {
-  internal unsafe static void ConstructNodePointer(mi* allocator, ma** _Ptr, ma** value)
+  internal unsafe static void ConstructNodePointer(wrapped_tree_node_allocator* allocator, tree_node** _Ptr, tree_node** value)
   {
-    ma** ptr = _Ptr;
+    tree_node** ptr = _Ptr;
     // flag is set only after the copy completes; if the copy throws, finally hands the slot to
     // delete. A null _Ptr writes nothing and deletes nothing.
     bool flag = false;
@@ -29,7 +29,7 @@ internal partial class Module1
     }
   }
 
-  internal unsafe static ma* AllocateNodes(uint _Count, ma* unusedHint)
+  internal unsafe static tree_node* AllocateNodes(uint _Count, tree_node* unusedHint)
   {
     void* result = null;
     // A zero count returns null without allocating and without calling dne.
@@ -48,21 +48,21 @@ internal partial class Module1
         return null;
       }
     }
-    return (ma*)result;
+    return (tree_node*)result;
   }
 
-  internal unsafe static uint Size(ii* vector)
+  internal unsafe static uint Size(string_vector* vector)
   {
     return (uint)((*(int*)((byte*)vector + 4) - *(int*)vector) / 24);
   }
 
-  internal unsafe static uint MaxSize(ii* vector)
+  internal unsafe static uint MaxSize(string_vector* vector)
   {
     // Same limit as the 24-byte allocation guard.
     return 178956970u;
   }
 
-  internal unsafe static uint CalculateGrowth(ii* vector, uint _Count)
+  internal unsafe static uint CalculateGrowth(string_vector* vector, uint _Count)
   {
     // Capacity in elements is the word at +8 minus the word at +0, divided by the 24-byte element
     // size.
@@ -84,11 +84,11 @@ internal partial class Module1
     return (uint)((_Count > newCapacity) ? _Count : newCapacity);
   }
 
-  internal unsafe static void DestroyRange(ii* vector, dk* first, dk* last)
+  internal unsafe static void DestroyRange(string_vector* vector, @string* first, @string* last)
   {
   }
 
-  internal unsafe static dk* AllocateElements(kk* allocator, uint _Count)
+  internal unsafe static @string* AllocateElements(wrapped_string_allocator* allocator, uint _Count)
   {
     void* result = null;
     if (_Count != 0u)
@@ -104,7 +104,7 @@ internal partial class Module1
         return null;
       }
     }
-    return (dk*)result;
+    return (@string*)result;
   }
 
   internal unsafe static void ReleaseReference(mp* pointer)
@@ -148,16 +148,16 @@ internal partial class Module1
     return *(int*)pointer != 0;
   }
 
-  internal unsafe static void ConvertAllocator(je* allocator, jf* other)
+  internal unsafe static void ConvertAllocator(byte_vector_alloc* allocator, wrapped_byte_allocator* other)
   {
   }
 
-  internal unsafe static uint Capacity(ii* vector)
+  internal unsafe static uint Capacity(string_vector* vector)
   {
     return (uint)((*(int*)((byte*)vector + 8) - *(int*)vector) / 24);
   }
 
-  internal unsafe static dk* AllocateElements(ij* allocator, uint _Count)
+  internal unsafe static @string* AllocateElements(string_allocator* allocator, uint _Count)
   {
     void* result = null;
     if (_Count != 0u)
@@ -172,15 +172,15 @@ internal partial class Module1
         return null;
       }
     }
-    return (dk*)result;
+    return (@string*)result;
   }
 
-  internal unsafe static uint MaxSize(kk* allocator)
+  internal unsafe static uint MaxSize(wrapped_string_allocator* allocator)
   {
     return 178956970u;
   }
 
-  internal unsafe static void ConvertAllocator(jo* allocator, jp* other)
+  internal unsafe static void ConvertAllocator(short_vector_alloc* allocator, wrapped_short_allocator* other)
   {
   }
 
@@ -212,7 +212,7 @@ internal partial class Module1
     }
   }
 
-  internal unsafe static void MoveAssign(gs* target, gs* _Right, bz unusedTag)
+  internal unsafe static void MoveAssign(byte_vector* target, byte_vector* _Right, false_type unusedTag)
   {
     // dli sees both containers before any word moves. Afterwards _Right holds three zero words, so
     // only target refers to the storage.
@@ -225,12 +225,12 @@ internal partial class Module1
     *(int*)((byte*)_Right + 8) = 0;
   }
 
-  internal unsafe static uint MaxSize(ij* _Al)
+  internal unsafe static uint MaxSize(string_allocator* _Al)
   {
     return 178956970u;
   }
 
-  internal unsafe static void MoveAssign(ik* target, ik* _Right, bz unusedTag)
+  internal unsafe static void MoveAssign(short_vector* target, short_vector* _Right, false_type unusedTag)
   {
     dli((_Container_base0*)target, (_Container_base0*)_Right);
     *(int*)target = *(int*)_Right;
@@ -241,7 +241,7 @@ internal partial class Module1
     *(int*)((byte*)_Right + 8) = 0;
   }
 
-  internal unsafe static void MoveAssign(gs* target, gs* _Right, bh unusedTag)
+  internal unsafe static void MoveAssign(byte_vector* target, byte_vector* _Right, true_type unusedTag)
   {
     dli((_Container_base0*)target, (_Container_base0*)_Right);
     *(int*)target = *(int*)_Right;
@@ -252,29 +252,29 @@ internal partial class Module1
     *(int*)((byte*)_Right + 8) = 0;
   }
 
-  internal unsafe static cd* Begin(gs* vector, cd* result)
+  internal unsafe static byte_vector_const_iterator* Begin(byte_vector* vector, byte_vector_const_iterator* result)
   {
     *(int*)result = *(int*)vector;
     return result;
   }
 
-  internal unsafe static cd* End(gs* vector, cd* result)
+  internal unsafe static byte_vector_const_iterator* End(byte_vector* vector, byte_vector_const_iterator* result)
   {
     *(int*)result = *(int*)((byte*)vector + 4);
     return result;
   }
 
-  internal unsafe static jd* GetAllocator(gs* vector, jd* result)
+  internal unsafe static byte_allocator* GetAllocator(byte_vector* vector, byte_allocator* result)
   {
     return result;
   }
 
-  internal unsafe static uint MaxSizeOfAllocator(ij* allocator)
+  internal unsafe static uint MaxSizeOfAllocator(string_allocator* allocator)
   {
     return 178956970u;
   }
 
-  internal unsafe static void MoveAssign(ik* target, ik* _Right, bh unusedTag)
+  internal unsafe static void MoveAssign(short_vector* target, short_vector* _Right, true_type unusedTag)
   {
     dli((_Container_base0*)target, (_Container_base0*)_Right);
     *(int*)target = *(int*)_Right;
@@ -285,48 +285,48 @@ internal partial class Module1
     *(int*)((byte*)_Right + 8) = 0;
   }
 
-  internal unsafe static cf* Begin(ik* vector, cf* result)
+  internal unsafe static short_vector_const_iterator* Begin(short_vector* vector, short_vector_const_iterator* result)
   {
     *(int*)result = *(int*)vector;
     return result;
   }
 
-  internal unsafe static cf* End(ik* vector, cf* result)
+  internal unsafe static short_vector_const_iterator* End(short_vector* vector, short_vector_const_iterator* result)
   {
     *(int*)result = *(int*)((byte*)vector + 4);
     return result;
   }
 
-  internal unsafe static jn* GetAllocator(ik* vector, jn* result)
+  internal unsafe static short_allocator* GetAllocator(short_vector* vector, short_allocator* result)
   {
     return result;
   }
 
   [SpecialName]
-  internal unsafe static jn* AssignAllocator(jn* target, jn* source)
+  internal unsafe static short_allocator* AssignAllocator(short_allocator* target, short_allocator* source)
   {
     return target;
   }
 
-  internal unsafe static cd* InitializeIterator(cd* iterator, byte* _Parg, _Container_base0* _Pvector)
+  internal unsafe static byte_vector_const_iterator* InitializeIterator(byte_vector_const_iterator* iterator, byte* _Parg, _Container_base0* _Pvector)
   {
     *(int*)iterator = (int)_Parg;
     return iterator;
   }
 
-  internal unsafe static cf* InitializeIterator(cf* iterator, short* _Parg, _Container_base0* _Pvector)
+  internal unsafe static short_vector_const_iterator* InitializeIterator(short_vector_const_iterator* iterator, short* _Parg, _Container_base0* _Pvector)
   {
     *(int*)iterator = (int)_Parg;
     return iterator;
   }
 
-  internal unsafe static ck* InitializeIterator(ck* iterator, short* _Parg, _Container_base0* _Pvector)
+  internal unsafe static short_vector_iterator* InitializeIterator(short_vector_iterator* iterator, short* _Parg, _Container_base0* _Pvector)
   {
     *(int*)iterator = (int)_Parg;
     return iterator;
   }
 
-  internal unsafe static uint SerializePair(Endian endian, sbyte* pBuffer, dk* first, dk* second)
+  internal unsafe static uint SerializePair(Endian endian, sbyte* pBuffer, @string* first, @string* second)
   {
     // The second value is written directly after the byte count the first one reports, and the
     // result is the combined count.
@@ -334,14 +334,14 @@ internal partial class Module1
     return cyn(endian, pBuffer + (int)written, second) + written;
   }
 
-  internal unsafe static uint PairSize(dk* first, dk* second)
+  internal unsafe static uint PairSize(@string* first, @string* second)
   {
     // Equals the sum of ElementSize for both: (a + 4) + (b + 4). Example: fields of 10 and 6 at
     // offset 16 give 24.
     return (uint)(*(int*)((byte*)second + 16) + *(int*)((byte*)first + 16) + 8);
   }
 
-  internal unsafe static eh* InitializeShared(eh* pointer, lv* _Px)
+  internal unsafe static variant_shared_ptr* InitializeShared(variant_shared_ptr* pointer, StorageVariant* _Px)
   {
     *(int*)pointer = 0;
     *(int*)((byte*)pointer + 4) = 0;
@@ -349,38 +349,38 @@ internal partial class Module1
     return pointer;
   }
 
-  internal unsafe static dk* Forward(dk* _Arg)
+  internal unsafe static @string* Forward(@string* _Arg)
   {
     return _Arg;
   }
 
-  internal unsafe static eh* Forward(eh* _Arg)
+  internal unsafe static variant_shared_ptr* Forward(variant_shared_ptr* _Arg)
   {
     return _Arg;
   }
 
-  internal unsafe static lp* Forward(lp* _Arg)
+  internal unsafe static string_variant_pair* Forward(string_variant_pair* _Arg)
   {
     return _Arg;
   }
 
-  internal unsafe static eh* Move(eh* _Arg)
+  internal unsafe static variant_shared_ptr* Move(variant_shared_ptr* _Arg)
   {
     return _Arg;
   }
 
-  internal unsafe static uint Serialize(lv* value, Endian endian, sbyte* pBuffer)
+  internal unsafe static uint Serialize(StorageVariant* value, Endian endian, sbyte* pBuffer)
   {
     // The part handed to cqd starts 4 bytes into value; GetValuePointer uses the same offset.
-    return cqd((hn*)((byte*)value + 4), endian, pBuffer);
+    return cqd((DataStorage*)((byte*)value + 4), endian, pBuffer);
   }
 
-  internal unsafe static uint SerializedSize(lv* value)
+  internal unsafe static uint SerializedSize(StorageVariant* value)
   {
-    return cqe((hn*)((byte*)value + 4));
+    return cqe((DataStorage*)((byte*)value + 4));
   }
 
-  internal unsafe static void* GetValuePointer(lv* value)
+  internal unsafe static void* GetValuePointer(StorageVariant* value)
   {
     return (byte*)value + 4;
   }
@@ -397,7 +397,7 @@ internal partial class Module1
     return _Src;
   }
 
-  internal unsafe static byte* CopyBytes(byte* _First, byte* _Last, byte* _Dest, jf* _Al)
+  internal unsafe static byte* CopyBytes(byte* _First, byte* _Last, byte* _Dest, wrapped_byte_allocator* _Al)
   {
     // memmove allows _Dest to overlap the source. The result is one past the last byte written, so
     // an empty range returns _Dest.
@@ -411,7 +411,7 @@ internal partial class Module1
     return _Dest;
   }
 
-  internal unsafe static void ConstructByte(jd* allocator, byte* _Ptr, byte* value)
+  internal unsafe static void ConstructByte(byte_allocator* allocator, byte* _Ptr, byte* value)
   {
     byte* ptr = _Ptr;
     // Same construct-or-delete guard as ConstructNodePointer.
@@ -433,7 +433,7 @@ internal partial class Module1
     }
   }
 
-  internal unsafe static void AddDistance(dk* _First, dk* _Last, uint* _Off)
+  internal unsafe static void AddDistance(@string* _First, @string* _Last, uint* _Off)
   {
     *(int*)_Off = (int)(*(int*)_Off + ((byte*)_Last - (byte*)_First) / 24);
   }
@@ -443,16 +443,16 @@ internal partial class Module1
   /// _Last). Example: 5 elements with _Mid at index 2 give _First + 3. An empty side skips the work
   /// but still returns this position, which is _Last or _First.
   /// </summary>
-  internal unsafe static dk* Rotate(dk* _First, dk* _Mid, dk* _Last)
+  internal unsafe static @string* Rotate(@string* _First, @string* _Mid, @string* _Last)
   {
     if (_First != _Mid && _Mid != _Last)
     {
       RotateRange(_First, _Mid, _Last, null, null);
     }
-    return (dk*)((byte*)_First + ((byte*)_Last - (byte*)_Mid) / 24 * 24);
+    return (@string*)((byte*)_First + ((byte*)_Last - (byte*)_Mid) / 24 * 24);
   }
 
-  internal unsafe static void ConstructShort(jn* allocator, short* _Ptr, short* value)
+  internal unsafe static void ConstructShort(short_allocator* allocator, short* _Ptr, short* value)
   {
     short* ptr = _Ptr;
     // Same construct-or-delete guard as ConstructNodePointer.
@@ -489,7 +489,7 @@ internal partial class Module1
     return _Dest;
   }
 
-  internal unsafe static void ConstructCharPointer(im* allocator, sbyte** _Ptr, sbyte** value)
+  internal unsafe static void ConstructCharPointer(char_allocator* allocator, sbyte** _Ptr, sbyte** value)
   {
     sbyte** ptr = _Ptr;
     // Same construct-or-delete guard as ConstructNodePointer.
@@ -511,11 +511,11 @@ internal partial class Module1
     }
   }
 
-  internal unsafe static void DestroyCharPointer(im* allocator, sbyte** _Ptr)
+  internal unsafe static void DestroyCharPointer(char_allocator* allocator, sbyte** _Ptr)
   {
   }
 
-  internal unsafe static void ConstructWideCharPointer(ix* allocator, char** _Ptr, char** value)
+  internal unsafe static void ConstructWideCharPointer(wchar_allocator* allocator, char** _Ptr, char** value)
   {
     char** ptr = _Ptr;
     // Same construct-or-delete guard as ConstructNodePointer.
@@ -537,17 +537,17 @@ internal partial class Module1
     }
   }
 
-  internal unsafe static void DestroyWideCharPointer(ix* allocator, char** _Ptr)
+  internal unsafe static void DestroyWideCharPointer(wchar_allocator* allocator, char** _Ptr)
   {
   }
 
-  internal unsafe static byte* MoveBytes(byte* _First, byte* _Last, byte* _Dest, jf* _Al)
+  internal unsafe static byte* MoveBytes(byte* _First, byte* _Last, byte* _Dest, wrapped_byte_allocator* _Al)
   {
     uint length = (uint)(_Last - _First);
     return (byte*)memmove(_Dest, _First, length) + (int)length;
   }
 
-  internal unsafe static void DestroyElement(kk* allocator, dk* _Ptr)
+  internal unsafe static void DestroyElement(wrapped_string_allocator* allocator, @string* _Ptr)
   {
     bwz(_Ptr, true, 0u);
   }
@@ -557,7 +557,7 @@ internal partial class Module1
     return _Src;
   }
 
-  internal unsafe static short* CopyShorts(short* _First, short* _Last, short* _Dest, jp* _Al)
+  internal unsafe static short* CopyShorts(short* _First, short* _Last, short* _Dest, wrapped_short_allocator* _Al)
   {
     // The length is in bytes: 3 shorts make 6.
     uint length = (uint)((_Last - _First) * 2);
@@ -570,17 +570,17 @@ internal partial class Module1
     return _Dest;
   }
 
-  internal unsafe static hn* Forward(hn* _Arg)
+  internal unsafe static DataStorage* Forward(DataStorage* _Arg)
   {
     return _Arg;
   }
 
-  internal unsafe static void DestroyNodeValue(mj* _Al, lo* _Ptr)
+  internal unsafe static void DestroyNodeValue(tree_node_allocator* _Al, map_value* _Ptr)
   {
     cli(_Ptr);
   }
 
-  internal unsafe static void DestroyNodePointer(mj* _Al, ma** _Ptr)
+  internal unsafe static void DestroyNodePointer(tree_node_allocator* _Al, tree_node** _Ptr)
   {
   }
 
@@ -589,14 +589,14 @@ internal partial class Module1
     return _Arg;
   }
 
-  internal unsafe static ma** Forward(ma** _Arg)
+  internal unsafe static tree_node** Forward(tree_node** _Arg)
   {
     return _Arg;
   }
 
-  internal unsafe static void ConstructNodePointer(mj* _Al, ma** _Ptr, ma** value)
+  internal unsafe static void ConstructNodePointer(tree_node_allocator* _Al, tree_node** _Ptr, tree_node** value)
   {
-    ma** ptr = _Ptr;
+    tree_node** ptr = _Ptr;
     // Same construct-or-delete guard as ConstructNodePointer.
     bool flag = false;
     try
@@ -616,17 +616,17 @@ internal partial class Module1
     }
   }
 
-  internal unsafe static gs* Move(gs* _Arg)
+  internal unsafe static byte_vector* Move(byte_vector* _Arg)
   {
     return _Arg;
   }
 
-  internal unsafe static ik* Move(ik* _Arg)
+  internal unsafe static short_vector* Move(short_vector* _Arg)
   {
     return _Arg;
   }
 
-  internal unsafe static dk* AllocateElements(uint _Count, dk* unusedHint)
+  internal unsafe static @string* AllocateElements(uint _Count, @string* unusedHint)
   {
     void* result = null;
     if (_Count != 0u)
@@ -641,17 +641,17 @@ internal partial class Module1
         return null;
       }
     }
-    return (dk*)result;
+    return (@string*)result;
   }
 
   [return: MarshalAs(UnmanagedType.U1)]
-  internal unsafe static bool AllocatorsEqual(jd* left, jd* right)
+  internal unsafe static bool AllocatorsEqual(byte_allocator* left, byte_allocator* right)
   {
     // Always true; no allocator state is compared.
     return true;
   }
 
-  internal unsafe static void AssignRange(gs* vector, cc _First, cc _Last)
+  internal unsafe static void AssignRange(byte_vector* vector, byte_iterator _First, byte_iterator _Last)
   {
     random_access_iterator_tag random_access_iterator_tag = new();
     // The random-access tag is passed to cxs through its forward_iterator_tag base.
@@ -660,51 +660,51 @@ internal partial class Module1
   }
 
   [return: MarshalAs(UnmanagedType.U1)]
-  internal unsafe static bool AllocatorsEqual(jn* left, jn* right)
+  internal unsafe static bool AllocatorsEqual(short_allocator* left, short_allocator* right)
   {
     return true;
   }
 
-  internal unsafe static void AssignRange(ik* vector, ce _First, ce _Last)
+  internal unsafe static void AssignRange(short_vector* vector, short_iterator _First, short_iterator _Last)
   {
     random_access_iterator_tag random_access_iterator_tag = new();
     forward_iterator_tag forward_iterator_tag = random_access_iterator_tag;
     cxv(vector, _First, _Last, forward_iterator_tag);
   }
 
-  internal unsafe static eh* InitializeEmpty(eh* pointer)
+  internal unsafe static variant_shared_ptr* InitializeEmpty(variant_shared_ptr* pointer)
   {
     *(int*)pointer = 0;
     *(int*)((byte*)pointer + 4) = 0;
     return pointer;
   }
 
-  internal unsafe static eh* MoveConstruct(eh* pointer, eh* _Right)
+  internal unsafe static variant_shared_ptr* MoveConstruct(variant_shared_ptr* pointer, variant_shared_ptr* _Right)
   {
-    MoveConstruct((jj*)pointer, (jj*)_Right);
+    MoveConstruct((variant_ptr_base*)pointer, (variant_ptr_base*)_Right);
     return pointer;
   }
 
-  internal unsafe static void FreeNode(jk* allocator, ma* _Newnode)
+  internal unsafe static void FreeNode(tree* allocator, tree_node* _Newnode)
   {
     // The value at offset 16 lives inside the node, so cli runs before the node's storage is
     // deleted.
-    cli((lo*)((byte*)_Newnode + 16));
+    cli((map_value*)((byte*)_Newnode + 16));
     delete(_Newnode);
   }
 
-  internal unsafe static void FreeNode(lx* allocator, ma* _Pnode)
+  internal unsafe static void FreeNode(tree_buy* allocator, tree_node* _Pnode)
   {
     delete(_Pnode);
   }
 
-  internal unsafe static bm* Destroy(bm* value)
+  internal unsafe static tree_iterator* Destroy(tree_iterator* value)
   {
-    cyh((md*)value);
+    cyh((tree_unchecked_iterator*)value);
     return value;
   }
 
-  internal unsafe static byte* Current(bg* iterator)
+  internal unsafe static byte* Current(byte_vector_iterator* iterator)
   {
     return (byte*)*(int*)iterator;
   }
@@ -713,7 +713,7 @@ internal partial class Module1
   /// The target is zeroed first, so the swap leaves _Right holding two zero words. The pair moves
   /// rather than being shared, and bdq is never called.
   /// </summary>
-  internal unsafe static jj* MoveConstruct(jj* pointer, jj* _Right)
+  internal unsafe static variant_ptr_base* MoveConstruct(variant_ptr_base* pointer, variant_ptr_base* _Right)
   {
     *(int*)pointer = 0;
     int* refCount = (int*)((byte*)pointer + 4);
@@ -730,25 +730,25 @@ internal partial class Module1
     return pointer;
   }
 
-  internal unsafe static br* Destroy(br* value)
+  internal unsafe static tree_const_iterator* Destroy(tree_const_iterator* value)
   {
-    cyh((md*)value);
+    cyh((tree_unchecked_iterator*)value);
     return value;
   }
 
-  internal unsafe static ck* Begin(ik* vector, ck* result)
+  internal unsafe static short_vector_iterator* Begin(short_vector* vector, short_vector_iterator* result)
   {
     *(int*)result = *(int*)vector;
     return result;
   }
 
-  internal unsafe static ck* End(ik* vector, ck* result)
+  internal unsafe static short_vector_iterator* End(short_vector* vector, short_vector_iterator* result)
   {
     *(int*)result = *(int*)((byte*)vector + 4);
     return result;
   }
 
-  internal unsafe static jp* SelectAllocatorForCopy(jp* allocator, jp* result)
+  internal unsafe static wrapped_short_allocator* SelectAllocatorForCopy(wrapped_short_allocator* allocator, wrapped_short_allocator* result)
   {
     return result;
   }
@@ -756,7 +756,7 @@ internal partial class Module1
   /// <summary>
   /// Swaps both words between the two pointers; a self-swap is skipped.
   /// </summary>
-  internal unsafe static void Swap(jj* pointer, jj* _Right)
+  internal unsafe static void Swap(variant_ptr_base* pointer, variant_ptr_base* _Right)
   {
     if (pointer != _Right)
     {
@@ -769,17 +769,17 @@ internal partial class Module1
     }
   }
 
-  internal unsafe static jp* CopyAllocator(jp* allocator, jn* _Right)
+  internal unsafe static wrapped_short_allocator* CopyAllocator(wrapped_short_allocator* allocator, short_allocator* _Right)
   {
     return allocator;
   }
 
-  internal unsafe static jn* CopyAllocator(jn* allocator, jn* _Al)
+  internal unsafe static short_allocator* CopyAllocator(short_allocator* allocator, short_allocator* _Al)
   {
     return allocator;
   }
 
-  internal unsafe static jn* SelectAllocatorForCopy(jn* allocator, jn* result)
+  internal unsafe static short_allocator* SelectAllocatorForCopy(short_allocator* allocator, short_allocator* result)
   {
     return result;
   }
@@ -810,20 +810,20 @@ internal partial class Module1
     }
   }
 
-  internal unsafe static uint ElementSize(dk* t)
+  internal unsafe static uint ElementSize(@string* t)
   {
     // The field at offset 16 plus 4; PairSize adds two of these.
     return (uint)(*(int*)((byte*)t + 16) + 4);
   }
 
-  internal unsafe static uint ItemSize(dk* t)
+  internal unsafe static uint ItemSize(@string* t)
   {
     return (uint)(*(int*)((byte*)t + 16) + 4);
   }
 
-  internal unsafe static void ConstructNodeValue(mi* allocator, lo* _Ptr, lp* value)
+  internal unsafe static void ConstructNodeValue(wrapped_tree_node_allocator* allocator, map_value* _Ptr, string_variant_pair* value)
   {
-    lo* ptr = _Ptr;
+    map_value* ptr = _Ptr;
     // Same guard, with dcm doing the construction; a throw from dcm reaches delete.
     bool flag = false;
     try
@@ -843,34 +843,34 @@ internal partial class Module1
     }
   }
 
-  internal unsafe static lo* Forward(lo* _Arg)
+  internal unsafe static map_value* Forward(map_value* _Arg)
   {
     return _Arg;
   }
 
-  internal unsafe static uint Serialize(Endian endian, sbyte* pBuffer, hn* t)
+  internal unsafe static uint Serialize(Endian endian, sbyte* pBuffer, DataStorage* t)
   {
     return cqd(t, endian, pBuffer);
   }
 
-  internal unsafe static uint SerializedSize(hn* t)
+  internal unsafe static uint SerializedSize(DataStorage* t)
   {
     return cqe(t);
   }
 
-  internal unsafe static mp* InitializeDynamicCast(mp* pointer, eh* _Other, _Dynamic_tag* _Tag)
+  internal unsafe static mp* InitializeDynamicCast(mp* pointer, variant_shared_ptr* _Other, _Dynamic_tag* _Tag)
   {
     *(int*)pointer = 0;
     *(int*)((byte*)pointer + 4) = 0;
-    das((mt*)pointer, (jj*)_Other, _Tag);
+    das((mt*)pointer, (variant_ptr_base*)_Other, _Tag);
     return pointer;
   }
 
-  internal unsafe static mr* InitializeDynamicCast(mr* pointer, eh* _Other, _Dynamic_tag* _Tag)
+  internal unsafe static mr* InitializeDynamicCast(mr* pointer, variant_shared_ptr* _Other, _Dynamic_tag* _Tag)
   {
     *(int*)pointer = 0;
     *(int*)((byte*)pointer + 4) = 0;
-    dat((mu*)pointer, (jj*)_Other, _Tag);
+    dat((mu*)pointer, (variant_ptr_base*)_Other, _Tag);
     return pointer;
   }
 
@@ -880,45 +880,45 @@ internal partial class Module1
     return _Scalar_ptr_iterator_tag;
   }
 
-  internal unsafe static byte* CopyBytes(byte* _First, byte* _Last, byte* _Dest, jf* _Al, _Scalar_ptr_iterator_tag category)
+  internal unsafe static byte* CopyBytes(byte* _First, byte* _Last, byte* _Dest, wrapped_byte_allocator* _Al, _Scalar_ptr_iterator_tag category)
   {
     uint length = (uint)(_Last - _First);
     return (byte*)memmove(_Dest, _First, length) + (int)length;
   }
 
-  internal unsafe static void AddDistance(dk* _First, dk* _Last, uint* _Off, random_access_iterator_tag category)
+  internal unsafe static void AddDistance(@string* _First, @string* _Last, uint* _Off, random_access_iterator_tag category)
   {
     *(int*)_Off = (int)(*(int*)_Off + ((byte*)_Last - (byte*)_First) / 24);
   }
 
-  internal unsafe static dk* UninitializedMove(dk* _First, dk* _Last, dk* _Dest, kk* _Al)
+  internal unsafe static @string* UninitializedMove(@string* _First, @string* _Last, @string* _Dest, wrapped_string_allocator* _Al)
   {
     _Nonscalar_ptr_iterator_tag nonscalar_ptr_iterator_tag = new();
     return dcb(_First, _Last, _Dest, _Al, null, nonscalar_ptr_iterator_tag);
   }
 
-  internal unsafe static dk* UninitializedCopy(dk* _First, dk* _Last, dk* _Dest, kk* _Al)
+  internal unsafe static @string* UninitializedCopy(@string* _First, @string* _Last, @string* _Dest, wrapped_string_allocator* _Al)
   {
     _Nonscalar_ptr_iterator_tag nonscalar_ptr_iterator_tag = new();
     return dcc(_First, _Last, _Dest, _Al, nonscalar_ptr_iterator_tag);
   }
 
-  internal unsafe static dk* Unchecked(dk* _Src)
+  internal unsafe static @string* Unchecked(@string* _Src)
   {
     return _Src;
   }
 
-  internal unsafe static random_access_iterator_tag* IteratorCategory(random_access_iterator_tag* result, dk** iterator)
+  internal unsafe static random_access_iterator_tag* IteratorCategory(random_access_iterator_tag* result, @string** iterator)
   {
     return result;
   }
 
-  internal unsafe static void Rotate(dk* _First, dk* _Mid, dk* _Last, random_access_iterator_tag category)
+  internal unsafe static void Rotate(@string* _First, @string* _Mid, @string* _Last, random_access_iterator_tag category)
   {
     RotateRange(_First, _Mid, _Last, null, null);
   }
 
-  internal unsafe static int Distance(dk* _First, dk* _Last)
+  internal unsafe static int Distance(@string* _First, @string* _Last)
   {
     return (int)(((byte*)_Last - (byte*)_First) / 24);
   }
@@ -926,7 +926,7 @@ internal partial class Module1
   /// <summary>
   /// _Off counts 24-byte elements; a negative _Off moves back.
   /// </summary>
-  internal unsafe static void Advance(dk** _Where, int _Off)
+  internal unsafe static void Advance(@string** _Where, int _Off)
   {
     *(int*)_Where = *(int*)_Where + _Off * 24;
   }
@@ -936,13 +936,13 @@ internal partial class Module1
     return null;
   }
 
-  internal unsafe static byte* CopyBytes(byte* _First, byte* _Last, byte* _Dest, jf* _Al, byte* valueTag, _Scalar_ptr_iterator_tag category)
+  internal unsafe static byte* CopyBytes(byte* _First, byte* _Last, byte* _Dest, wrapped_byte_allocator* _Al, byte* valueTag, _Scalar_ptr_iterator_tag category)
   {
     uint length = (uint)(_Last - _First);
     return (byte*)memmove(_Dest, _First, length) + (int)length;
   }
 
-  internal unsafe static void DestroyElement(ij* _Al, dk* _Ptr)
+  internal unsafe static void DestroyElement(string_allocator* _Al, @string* _Ptr)
   {
     bwz(_Ptr, true, 0u);
   }
@@ -952,25 +952,25 @@ internal partial class Module1
     return null;
   }
 
-  internal unsafe static short* CopyShorts(short* _First, short* _Last, short* _Dest, jp* _Al, short* valueTag, _Scalar_ptr_iterator_tag category)
+  internal unsafe static short* CopyShorts(short* _First, short* _Last, short* _Dest, wrapped_short_allocator* _Al, short* valueTag, _Scalar_ptr_iterator_tag category)
   {
     // The length is in bytes, two per short.
     uint length = (uint)((_Last - _First) * 2);
     return (short*)((byte*)memmove(_Dest, _First, length) + (int)length);
   }
 
-  internal unsafe static void DestroyNodeValueAt(mj* allocator, lo* _Ptr)
+  internal unsafe static void DestroyNodeValueAt(tree_node_allocator* allocator, map_value* _Ptr)
   {
     cli(_Ptr);
   }
 
-  internal unsafe static void DestroyNodePointerAt(mj* allocator, ma** _Ptr)
+  internal unsafe static void DestroyNodePointerAt(tree_node_allocator* allocator, tree_node** _Ptr)
   {
   }
 
-  internal unsafe static void ConstructNodePointerAt(mj* allocator, ma** _Ptr, ma** value)
+  internal unsafe static void ConstructNodePointerAt(tree_node_allocator* allocator, tree_node** _Ptr, tree_node** value)
   {
-    ma** ptr = _Ptr;
+    tree_node** ptr = _Ptr;
     // Same construct-or-delete guard as ConstructNodePointer.
     bool flag = false;
     try
@@ -990,22 +990,22 @@ internal partial class Module1
     }
   }
 
-  internal unsafe static random_access_iterator_tag* IteratorCategory(random_access_iterator_tag* result, cc* iterator)
+  internal unsafe static random_access_iterator_tag* IteratorCategory(random_access_iterator_tag* result, byte_iterator* iterator)
   {
     return result;
   }
 
-  internal unsafe static random_access_iterator_tag* IteratorCategory(random_access_iterator_tag* result, ce* iterator)
+  internal unsafe static random_access_iterator_tag* IteratorCategory(random_access_iterator_tag* result, short_iterator* iterator)
   {
     return result;
   }
 
-  internal unsafe static eh* ForwardPointer(eh* _Arg)
+  internal unsafe static variant_shared_ptr* ForwardPointer(variant_shared_ptr* _Arg)
   {
     return _Arg;
   }
 
-  internal unsafe static jj* Forward(jj* _Arg)
+  internal unsafe static variant_ptr_base* Forward(variant_ptr_base* _Arg)
   {
     return _Arg;
   }
@@ -1014,7 +1014,7 @@ internal partial class Module1
   /// Bit 0 of flags decides whether the storage is also deleted. cli runs either way, and the same
   /// address is returned.
   /// </summary>
-  internal unsafe static void* DestroyAndFree(lo* node, uint flags)
+  internal unsafe static void* DestroyAndFree(map_value* node, uint flags)
   {
     cli(node);
     if ((flags & 1u) != 0u)
@@ -1024,7 +1024,7 @@ internal partial class Module1
     return node;
   }
 
-  internal unsafe static uint MaxSize(jk* allocator)
+  internal unsafe static uint MaxSize(tree* allocator)
   {
     // Same limit as the 48-byte node allocation guard.
     return 89478485u;
@@ -1044,28 +1044,28 @@ internal partial class Module1
     return pointer;
   }
 
-  internal unsafe static uint MaxSize(mi* allocator)
+  internal unsafe static uint MaxSize(wrapped_tree_node_allocator* allocator)
   {
     return 89478485u;
   }
 
-  internal unsafe static uint MaxSize(mj* _Al)
+  internal unsafe static uint MaxSize(tree_node_allocator* _Al)
   {
     return 89478485u;
   }
 
-  internal unsafe static uint MaxSizeOfAllocator(mj* allocator)
+  internal unsafe static uint MaxSizeOfAllocator(tree_node_allocator* allocator)
   {
     return 89478485u;
   }
 
-  internal unsafe static br* ToBase(ls* value)
+  internal unsafe static tree_const_iterator* ToBase(VariantMapIterator* value)
   {
-    return (br*)value;
+    return (tree_const_iterator*)value;
   }
 
   [return: MarshalAs(UnmanagedType.U1)]
-  internal unsafe static bool AreEqual(ls* value, ls* other)
+  internal unsafe static bool AreEqual(VariantMapIterator* value, VariantMapIterator* other)
   {
     // Only the first word is compared.
     return *(int*)value == *(int*)other;
@@ -1097,7 +1097,7 @@ internal partial class Module1
     }
   }
 
-  internal unsafe static void Reset(eh* pointer, lv* _Px, _Ref_count_base* _Rx)
+  internal unsafe static void Reset(variant_shared_ptr* pointer, StorageVariant* _Px, _Ref_count_base* _Rx)
   {
     // The old second word goes to bdq before both words are overwritten, because storing first
     // would lose it. A zero second word marks an empty pointer and is skipped.
@@ -1110,9 +1110,9 @@ internal partial class Module1
     *(int*)pointer = (int)_Px;
   }
 
-  internal unsafe static void ConstructNodeValue(mj* _Al, lo* _Ptr, lp* value)
+  internal unsafe static void ConstructNodeValue(tree_node_allocator* _Al, map_value* _Ptr, string_variant_pair* value)
   {
-    lo* ptr = _Ptr;
+    map_value* ptr = _Ptr;
     // Same guard, with dcm doing the construction.
     bool flag = false;
     try
@@ -1132,50 +1132,50 @@ internal partial class Module1
     }
   }
 
-  internal unsafe static ma* AttachValue(jk* allocator, ma* _Node, lo* value)
+  internal unsafe static tree_node* AttachValue(tree* allocator, tree_node* _Node, map_value* value)
   {
     return _Node;
   }
 
-  internal unsafe static bm* Forward(bm* _Arg)
+  internal unsafe static tree_iterator* Forward(tree_iterator* _Arg)
   {
     return _Arg;
   }
 
-  internal unsafe static bm* Move(bm* _Arg)
+  internal unsafe static tree_iterator* Move(tree_iterator* _Arg)
   {
     return _Arg;
   }
 
-  internal unsafe static dk* UninitializedMoveRange(dk* _First, dk* _Last, dk* _Dest, kk* _Al)
+  internal unsafe static @string* UninitializedMoveRange(@string* _First, @string* _Last, @string* _Dest, wrapped_string_allocator* _Al)
   {
     _Nonscalar_ptr_iterator_tag nonscalar_ptr_iterator_tag = new();
     return dcb(_First, _Last, _Dest, _Al, null, nonscalar_ptr_iterator_tag);
   }
 
-  internal unsafe static dk** StorePointer(dk** _Dest, dk* _Src)
+  internal unsafe static @string** StorePointer(@string** _Dest, @string* _Src)
   {
     *(int*)_Dest = (int)_Src;
     return _Dest;
   }
 
-  internal unsafe static dk* UncheckedSource(dk* _Src)
+  internal unsafe static @string* UncheckedSource(@string* _Src)
   {
     return _Src;
   }
 
-  internal unsafe static dk* UninitializedCopyRange(dk* _First, dk* _Last, dk* _Dest, kk* _Al)
+  internal unsafe static @string* UninitializedCopyRange(@string* _First, @string* _Last, @string* _Dest, wrapped_string_allocator* _Al)
   {
     _Nonscalar_ptr_iterator_tag nonscalar_ptr_iterator_tag = new();
     return dcc(_First, _Last, _Dest, _Al, nonscalar_ptr_iterator_tag);
   }
 
-  internal unsafe static int* DistanceTypeTag(dk* iterator)
+  internal unsafe static int* DistanceTypeTag(@string* iterator)
   {
     return null;
   }
 
-  internal unsafe static dk* ValueTypeTag(dk* iterator)
+  internal unsafe static @string* ValueTypeTag(@string* iterator)
   {
     return null;
   }
@@ -1185,7 +1185,7 @@ internal partial class Module1
   /// moving each slot shift places along, wrapping at the end. There are gcd(count, shift) such
   /// cycles, each count / gcd slots long.
   /// </summary>
-  internal unsafe static void RotateRange(dk* _First, dk* _Mid, dk* _Last, int* distanceTag, dk* valueTag)
+  internal unsafe static void RotateRange(@string* _First, @string* _Mid, @string* _Last, int* distanceTag, @string* valueTag)
   {
     int shift = (int)(((byte*)_Mid - (byte*)_First) / 24);
     int count = (int)(((byte*)_Last - (byte*)_First) / 24);
@@ -1209,14 +1209,14 @@ internal partial class Module1
       uint shiftBytes = (uint)(shift * 24);
       // Cycles start at slots gcd, gcd - 1, ..., 1. That covers every residue modulo gcd once, so
       // each slot is visited once. For count 6 and shift 4 the starts are slots 2 and 1.
-      dk* hole = (dk*)((byte*)_First + gcd * 24);
+      @string* hole = (@string*)((byte*)_First + gcd * 24);
       do
       {
-        dk* current = hole;
-        dk* next;
+        @string* current = hole;
+        @string* next;
         if ((byte*)hole + (int)shiftBytes != (byte*)_Last)
         {
-          next = (dk*)((byte*)hole + (int)shiftBytes);
+          next = (@string*)((byte*)hole + (int)shiftBytes);
         }
         else
         {
@@ -1231,26 +1231,26 @@ internal partial class Module1
           int remaining = (int)(((byte*)_Last - (byte*)next) / 24);
           // Steps shift elements ahead, wrapping past _Last back to _First. Example: with next at
           // slot 4 of 6 and shift 4, remaining is 2, so the step lands on slot 2.
-          dk* following = ((shift < remaining) ? ((dk*)((byte*)next + (int)shiftBytes)) : ((dk*)((byte*)_First + (shift - remaining) * 24)));
+          @string* following = ((shift < remaining) ? ((@string*)((byte*)next + (int)shiftBytes)) : ((@string*)((byte*)_First + (shift - remaining) * 24)));
           next = following;
         } while (next != hole);
         gcd--;
-        hole = (dk*)((byte*)hole - 24);
+        hole = (@string*)((byte*)hole - 24);
       } while (gcd > 0);
     }
   }
 
-  internal unsafe static void AddDistance(dk* _First, dk* _Last, int* _Off, random_access_iterator_tag category)
+  internal unsafe static void AddDistance(@string* _First, @string* _Last, int* _Off, random_access_iterator_tag category)
   {
     *_Off = (int)(*_Off + ((byte*)_Last - (byte*)_First) / 24);
   }
 
-  internal unsafe static void Advance(dk** _Where, int _Off, random_access_iterator_tag category)
+  internal unsafe static void Advance(@string** _Where, int _Off, random_access_iterator_tag category)
   {
     *(int*)_Where = *(int*)_Where + _Off * 24;
   }
 
-  internal unsafe static void DestroyElementAt(ij* allocator, dk* _Ptr)
+  internal unsafe static void DestroyElementAt(string_allocator* allocator, @string* _Ptr)
   {
     bwz(_Ptr, true, 0u);
   }
@@ -1258,7 +1258,7 @@ internal partial class Module1
   /// <summary>
   /// Same flag rule as for nodes: bit 0 adds the delete after bwz.
   /// </summary>
-  internal unsafe static void* DestroyAndFree(dk* element, uint flags)
+  internal unsafe static void* DestroyAndFree(@string* element, uint flags)
   {
     bwz(element, true, 0u);
     if ((flags & 1u) != 0u)
@@ -1268,12 +1268,12 @@ internal partial class Module1
     return element;
   }
 
-  internal unsafe static byte* Dereference(bg* iterator)
+  internal unsafe static byte* Dereference(byte_vector_iterator* iterator)
   {
     return (byte*)*(int*)iterator;
   }
 
-  internal unsafe static bg* Increment(bg* iterator)
+  internal unsafe static byte_vector_iterator* Increment(byte_vector_iterator* iterator)
   {
     *(int*)iterator = *(int*)iterator + 1;
     return iterator;
@@ -1302,12 +1302,12 @@ internal partial class Module1
     *(int*)pointer = 0;
   }
 
-  internal unsafe static short* Dereference(ck* iterator)
+  internal unsafe static short* Dereference(short_vector_iterator* iterator)
   {
     return (short*)*(int*)iterator;
   }
 
-  internal unsafe static ck* Increment(ck* iterator)
+  internal unsafe static short_vector_iterator* Increment(short_vector_iterator* iterator)
   {
     *(int*)iterator = *(int*)iterator + 2;
     return iterator;

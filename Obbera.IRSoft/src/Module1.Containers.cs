@@ -1,11 +1,11 @@
 internal partial class Module1
 {
-	internal unsafe static std.dk* bwu(std.dk* a, std.dk* _Right)
+	internal unsafe static std.@string* bwu(std.@string* a, std.@string* _Right)
 	{
 		return Module1.bln(a, _Right, 0u, uint.MaxValue);
 	}
 
-	internal unsafe static std.dk* bwv(std.dk* a, sbyte* _Ptr)
+	internal unsafe static std.@string* bwv(std.@string* a, sbyte* _Ptr)
 	{
 		// The length is counted up to the first zero byte, and an empty text skips the scan. For
 		// example, "abc" gives 3.
@@ -27,7 +27,7 @@ internal partial class Module1
 		return Module1.bwv(a, _Ptr, num);
 	}
 
-	internal unsafe static std.bd* bww(std.dk* a, std.bd* _0)
+	internal unsafe static std.string_iterator* bww(std.@string* a, std.string_iterator* _0)
 	{
 		// Capacity is at offset 20. Below 16 the text lives inline in the object; otherwise the
 		// first word points to it.
@@ -37,7 +37,7 @@ internal partial class Module1
 		return _0;
 	}
 
-	internal unsafe static std.bd* bwx(std.dk* a, std.bd* _0)
+	internal unsafe static std.string_iterator* bwx(std.@string* a, std.string_iterator* _0)
 	{
 		uint num = (uint)(*(int*)((long)a + 20L));
 		sbyte* ptr = (num < 16u) ? (sbyte*)a : (sbyte*)(*(int*)a);
@@ -45,23 +45,23 @@ internal partial class Module1
 		return _0;
 	}
 
-	internal unsafe static uint bwy(std.dk* a)
+	internal unsafe static uint bwy(std.@string* a)
 	{
 		return (uint)(*(int*)((long)a + 16L));
 	}
 
-	internal unsafe static std.im* bxa(std.im* a)
+	internal unsafe static std.char_allocator* bxa(std.char_allocator* a)
 	{
 		return a;
 	}
 
-	internal unsafe static void bxb(std.im* _0, sbyte* _Ptr, uint _2)
+	internal unsafe static void bxb(std.char_allocator* _0, sbyte* _Ptr, uint _2)
 	{
 		void* ptr = (void*)_Ptr;
 		delete(ptr);
 	}
 
-	internal unsafe static sbyte* bxc(std.im* _0, uint _Count)
+	internal unsafe static sbyte* bxc(std.char_allocator* _0, uint _Count)
 	{
 		bool result = false;
 		sbyte* result2 = null;
@@ -87,28 +87,28 @@ internal partial class Module1
 		return result2;
 	}
 
-	internal unsafe static std.io* bxd(std.io* a, std.im* _0)
+	internal unsafe static std.string_alloc* bxd(std.string_alloc* a, std.char_allocator* _0)
 	{
 		*(int*)((long)a + 16L) = 0;
 		*(int*)((long)a + 20L) = 0;
 		return a;
 	}
 
-	internal unsafe static void bxe(std.io* _0, std.ip* _Al)
+	internal unsafe static void bxe(std.string_alloc* _0, std.wrapped_char_allocator* _Al)
 	{
 	}
 
-	internal unsafe static std.ip* bxf(std.io* _0, std.ip* _1)
-	{
-		return _1;
-	}
-
-	internal unsafe static std.ip* bxg(std.ip* _0, std.ip* _1)
+	internal unsafe static std.wrapped_char_allocator* bxf(std.string_alloc* _0, std.wrapped_char_allocator* _1)
 	{
 		return _1;
 	}
 
-	internal unsafe static void bxi(std.dw* a, std.dw* _Right)
+	internal unsafe static std.wrapped_char_allocator* bxg(std.wrapped_char_allocator* _0, std.wrapped_char_allocator* _1)
+	{
+		return _1;
+	}
+
+	internal unsafe static void bxi(std.wstring* a, std.wstring* _Right)
 	{
 		// A capacity below 8 means the 16-bit characters sit inline at the start of the object.
 		// They are copied as length + 1 units so the terminator comes along.
@@ -154,35 +154,35 @@ internal partial class Module1
 		Module1.bxl(_Right, false, 0u);
 	}
 
-	internal unsafe static uint bxk(std.dw* a)
+	internal unsafe static uint bxk(std.wstring* a)
 	{
 		return (uint)(*(int*)((long)a + 16L));
 	}
 
-	internal unsafe static std.ix* bxm(std.ix* a)
+	internal unsafe static std.wchar_allocator* bxm(std.wchar_allocator* a)
 	{
 		return a;
 	}
 
-	internal unsafe static std.iy* bxn(std.iy* a, std.ix* _0)
+	internal unsafe static std.wstring_alloc* bxn(std.wstring_alloc* a, std.wchar_allocator* _0)
 	{
 		*(int*)((long)a + 16L) = 0;
 		*(int*)((long)a + 20L) = 0;
 		return a;
 	}
 
-	internal unsafe static std.iz* bxo(std.iy* _0, std.iz* _1)
+	internal unsafe static std.wrapped_wchar_allocator* bxo(std.wstring_alloc* _0, std.wrapped_wchar_allocator* _1)
 	{
 		return _1;
 	}
 
-	internal unsafe static void bxq(std.go* a)
+	internal unsafe static void bxq(std.stringbuf* a)
 	{
 		// Bit 0 of the word at offset 60 marks that this object must release its buffer. The bit
 		// is cleared at the end, so a second call frees nothing.
 		if ((*(int*)((long)a + 60L) & 1) != 0)
 		{
-			std.ft* ptr = (std.ft*)a;
+			std.streambuf* ptr = (std.streambuf*)a;
 			if (Module1.dmk(ptr) != null)
 			{
 				Module1.dmo(ptr);
@@ -195,19 +195,19 @@ internal partial class Module1
 			delete((void*)Module1.dmh(ptr));
 		}
 		// The pointers and the count are reset whether or not a buffer was released.
-		Module1.dmn((std.ft*)a, 0, 0, 0);
-		Module1.dmq((std.ft*)a, 0, 0);
+		Module1.dmn((std.streambuf*)a, 0, 0, 0);
+		Module1.dmq((std.streambuf*)a, 0, 0);
 		*(int*)((long)a + 56L) = 0;
 		*(int*)((long)a + 60L) = (*(int*)((long)a + 60L) & -2);
 	}
 
-	internal unsafe static std.bg* bxr(std.gs* a, std.bg* _0)
+	internal unsafe static std.byte_vector_iterator* bxr(std.byte_vector* a, std.byte_vector_iterator* _0)
 	{
 		*(int*)_0 = *(int*)a;
 		return _0;
 	}
 
-	internal unsafe static std.bg* bxs(std.gs* a, std.bg* _0)
+	internal unsafe static std.byte_vector_iterator* bxs(std.byte_vector* a, std.byte_vector_iterator* _0)
 	{
 		*(int*)_0 = *(int*)((long)a + 4L);
 		return _0;
@@ -216,12 +216,12 @@ internal partial class Module1
 	/// <summary>
 	/// True only for _Ptr in [first word, second word), so the second word itself is outside.
 	/// </summary>
-	internal unsafe static bool bxu(std.gs* a, byte* _Ptr)
+	internal unsafe static bool bxu(std.byte_vector* a, byte* _Ptr)
 	{
 		return !((ulong)_Ptr >= (ulong)(uint)(*(int*)((long)a + 4L)) || (ulong)(uint)(*(int*)a) > (ulong)_Ptr);
 	}
 
-	internal unsafe static void bxw(std.gs* a)
+	internal unsafe static void bxw(std.byte_vector* a)
 	{
 		// A block is only released while the first word is non-zero. All three words are zeroed
 		// afterwards, so repeated calls are harmless.
@@ -236,16 +236,16 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void bxx(std.gs* _0, byte* _First, byte* _Last)
+	internal unsafe static void bxx(std.byte_vector* _0, byte* _First, byte* _Last)
 	{
 	}
 
-	internal unsafe static std.jd* bxy(std.jd* a)
+	internal unsafe static std.byte_allocator* bxy(std.byte_allocator* a)
 	{
 		return a;
 	}
 
-	internal unsafe static std.je* bxz(std.je* a, std.jd* _0)
+	internal unsafe static std.byte_vector_alloc* bxz(std.byte_vector_alloc* a, std.byte_allocator* _0)
 	{
 		*(int*)a = 0;
 		*(int*)((long)a + 4L) = 0;
@@ -253,12 +253,12 @@ internal partial class Module1
 		return a;
 	}
 
-	internal unsafe static std.jf* bya(std.je* _0, std.jf* _1)
+	internal unsafe static std.wrapped_byte_allocator* bya(std.byte_vector_alloc* _0, std.wrapped_byte_allocator* _1)
 	{
 		return _1;
 	}
 
-	internal unsafe static std.jf* byb(std.jf* _0, std.jf* _1)
+	internal unsafe static std.wrapped_byte_allocator* byb(std.wrapped_byte_allocator* _0, std.wrapped_byte_allocator* _1)
 	{
 		return _1;
 	}
@@ -267,7 +267,7 @@ internal partial class Module1
 	/// Takes over all three words of _Right and then zeroes them, so only one of the two objects
 	/// frees the block.
 	/// </summary>
-	internal unsafe static void byc(std.es* a, std.es* _Right, std.bh _2)
+	internal unsafe static void byc(std.char_vector* a, std.char_vector* _Right, std.true_type _2)
 	{
 		Module1.dli((std._Container_base0*)a, (std._Container_base0*)_Right);
 		*(int*)a = *(int*)_Right;
@@ -278,7 +278,7 @@ internal partial class Module1
 		*(int*)((long)_Right + 8L) = 0;
 	}
 
-	internal unsafe static void bye(std.es* a)
+	internal unsafe static void bye(std.char_vector* a)
 	{
 		// Same release rule: only with a non-zero first word, and zeroed afterwards.
 		if (*(int*)a != 0)
@@ -292,7 +292,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static std.ji* byf(std.ji* a, std.im* _0)
+	internal unsafe static std.char_vector_alloc* byf(std.char_vector_alloc* a, std.char_allocator* _0)
 	{
 		*(int*)a = 0;
 		*(int*)((long)a + 4L) = 0;
@@ -300,12 +300,12 @@ internal partial class Module1
 		return a;
 	}
 
-	internal unsafe static std.ip* byg(std.ji* _0, std.ip* _1)
+	internal unsafe static std.wrapped_char_allocator* byg(std.char_vector_alloc* _0, std.wrapped_char_allocator* _1)
 	{
 		return _1;
 	}
 
-	internal unsafe static void byh(std.eh* a, std.eh* _Other)
+	internal unsafe static void byh(std.variant_shared_ptr* a, std.variant_shared_ptr* _Other)
 	{
 		// Both words are exchanged, the second first and then the first, so each object ends up
 		// with the other's pair.
@@ -317,19 +317,19 @@ internal partial class Module1
 		*(int*)_Other = (int)b;
 	}
 
-	internal unsafe static std.jj* byi(std.jj* a)
+	internal unsafe static std.variant_ptr_base* byi(std.variant_ptr_base* a)
 	{
 		*(int*)a = 0;
 		*(int*)((long)a + 4L) = 0;
 		return a;
 	}
 
-	internal unsafe static obbera.exp.Variant* byj(std.jj* a)
+	internal unsafe static obbera.exp.Variant* byj(std.variant_ptr_base* a)
 	{
 		return (obbera.exp.Variant*)(*(int*)a);
 	}
 
-	internal unsafe static void byk(std.jj* a)
+	internal unsafe static void byk(std.variant_ptr_base* a)
 	{
 		// bdq is called only when the second word is non-zero.
 		uint num = (uint)(*(int*)((long)a + 4L));
@@ -339,25 +339,25 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static uint byl(std.jk* a)
+	internal unsafe static uint byl(std.tree* a)
 	{
 		return (uint)(*(int*)((long)a + 4L));
 	}
 
-	internal unsafe static std.jl* bym(std.ii* a, std.jl* _0)
+	internal unsafe static std.string_vector_const_iterator* bym(std.string_vector* a, std.string_vector_const_iterator* _0)
 	{
 		*(int*)_0 = *(int*)a;
 		return _0;
 	}
 
-	internal unsafe static void byn(std.ii* a)
+	internal unsafe static void byn(std.string_vector* a)
 	{
 		// Every element is handed to car before the block itself is deleted. Deleting first would
 		// leave the elements' own storage behind.
 		if (*(int*)a != 0)
 		{
 			Module1.dlh((std._Container_base0*)a);
-			Module1.car(a, (std.dk*)(*(int*)a), (std.dk*)(*(int*)((long)a + 4L)));
+			Module1.car(a, (std.@string*)(*(int*)a), (std.@string*)(*(int*)((long)a + 4L)));
 			void* p = (void*)((long)((ulong)(*(int*)a)));
 			delete(p);
 			*(int*)a = 0;
@@ -366,7 +366,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static std.jm* byo(std.jm* a, std.ij* _0)
+	internal unsafe static std.string_vector_alloc* byo(std.string_vector_alloc* a, std.string_allocator* _0)
 	{
 		*(int*)a = 0;
 		*(int*)((long)a + 4L) = 0;
@@ -374,17 +374,17 @@ internal partial class Module1
 		return a;
 	}
 
-	internal unsafe static std.dk* byp(std.ay* a)
+	internal unsafe static std.@string* byp(std.string_pointer_pair* a)
 	{
-		return (std.dk*)(*(int*)a);
+		return (std.@string*)(*(int*)a);
 	}
 
-	internal unsafe static std.dk* byq(std.ay* a)
+	internal unsafe static std.@string* byq(std.string_pointer_pair* a)
 	{
-		return (std.dk*)(*(int*)((long)a + 4L));
+		return (std.@string*)(*(int*)((long)a + 4L));
 	}
 
-	internal unsafe static uint byr(std.ik* a)
+	internal unsafe static uint byr(std.short_vector* a)
 	{
 		// The byte distance is halved to count 16-bit elements. For example, 8 bytes apart gives
 		// 4.
@@ -394,12 +394,12 @@ internal partial class Module1
 	/// <summary>
 	/// Same half-open range check over 16-bit elements.
 	/// </summary>
-	internal unsafe static bool bys(std.ik* a, short* _Ptr)
+	internal unsafe static bool bys(std.short_vector* a, short* _Ptr)
 	{
 		return !((ulong)_Ptr >= (ulong)(uint)(*(int*)((long)a + 4L)) || (ulong)(uint)(*(int*)a) > (ulong)_Ptr);
 	}
 
-	internal unsafe static void byu(std.ik* a)
+	internal unsafe static void byu(std.short_vector* a)
 	{
 		// Same release rule as the byte version; only the element type differs.
 		if (*(int*)a != 0)
@@ -413,16 +413,16 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void byw(std.ik* _0, short* _First, short* _Last)
+	internal unsafe static void byw(std.short_vector* _0, short* _First, short* _Last)
 	{
 	}
 
-	internal unsafe static std.jn* byx(std.jn* a)
+	internal unsafe static std.short_allocator* byx(std.short_allocator* a)
 	{
 		return a;
 	}
 
-	internal unsafe static std.jo* byy(std.jo* a, std.jn* _0)
+	internal unsafe static std.short_vector_alloc* byy(std.short_vector_alloc* a, std.short_allocator* _0)
 	{
 		*(int*)a = 0;
 		*(int*)((long)a + 4L) = 0;
@@ -430,12 +430,12 @@ internal partial class Module1
 		return a;
 	}
 
-	internal unsafe static std.jp* byz(std.jo* _0, std.jp* _1)
+	internal unsafe static std.wrapped_short_allocator* byz(std.short_vector_alloc* _0, std.wrapped_short_allocator* _1)
 	{
 		return _1;
 	}
 
-	internal unsafe static void bzb(std.il* a)
+	internal unsafe static void bzb(std.float_vector* a)
 	{
 		// Same release rule as the byte version; only the element type differs.
 		if (*(int*)a != 0)
@@ -449,12 +449,12 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static std.js* bzc(std.js* a)
+	internal unsafe static std.float_allocator* bzc(std.float_allocator* a)
 	{
 		return a;
 	}
 
-	internal unsafe static std.jt* bzd(std.jt* a, std.js* _0)
+	internal unsafe static std.float_vector_alloc* bzd(std.float_vector_alloc* a, std.float_allocator* _0)
 	{
 		*(int*)a = 0;
 		*(int*)((long)a + 4L) = 0;
@@ -462,12 +462,12 @@ internal partial class Module1
 		return a;
 	}
 
-	internal unsafe static std.ju* bze(std.jt* _0, std.ju* _1)
+	internal unsafe static std.wrapped_float_allocator* bze(std.float_vector_alloc* _0, std.wrapped_float_allocator* _1)
 	{
 		return _1;
 	}
 
-	internal unsafe static std.gi* bzf(std.gi* a, long _Off)
+	internal unsafe static std.fpos* bzf(std.fpos* a, long _Off)
 	{
 		*(long*)a = _Off;
 		*(long*)((long)a + 8L) = 0L;
@@ -475,7 +475,7 @@ internal partial class Module1
 		return a;
 	}
 
-	internal unsafe static long bzg(std.gi* a)
+	internal unsafe static long bzg(std.fpos* a)
 	{
 		// The position is the sum of the two 64-bit fields. For example, a base of 100 and an
 		// offset of 5 give 105.
@@ -487,7 +487,7 @@ internal partial class Module1
 		return ((int)(*(byte*)((long)a + 4L))) != 0;
 	}
 
-	internal unsafe static std.dk* dvi(std.dk* a, std.dk* _Right)
+	internal unsafe static std.@string* dvi(std.@string* a, std.@string* _Right)
 	{
 		// Assigning an object to itself is skipped.
 		if (a != _Right)
@@ -501,7 +501,7 @@ internal partial class Module1
 	/// A null pointer is never inside the text. Otherwise the pointer must lie in [start, start +
 	/// length), and the terminator slot does not count.
 	/// </summary>
-	internal unsafe static bool bzn(std.dk* a, sbyte* _Ptr)
+	internal unsafe static bool bzn(std.@string* a, sbyte* _Ptr)
 	{
 		if (_Ptr != null)
 		{
@@ -519,17 +519,17 @@ internal partial class Module1
 		return false;
 	}
 
-	internal unsafe static std.ip* bzq(std.ip* a)
+	internal unsafe static std.wrapped_char_allocator* bzq(std.wrapped_char_allocator* a)
 	{
 		return a;
 	}
 
-	internal unsafe static std.ip* bzq(std.ip* a, std.im* _Right)
+	internal unsafe static std.wrapped_char_allocator* bzq(std.wrapped_char_allocator* a, std.char_allocator* _Right)
 	{
 		return a;
 	}
 
-	internal unsafe static sbyte* bzr(std.ip* _0, uint _Count)
+	internal unsafe static sbyte* bzr(std.wrapped_char_allocator* _0, uint _Count)
 	{
 		bool result = false;
 		sbyte* result2 = null;
@@ -554,18 +554,18 @@ internal partial class Module1
 		return result2;
 	}
 
-	internal unsafe static void bzs(std.ip* _0, sbyte* _Ptr, uint _Count)
+	internal unsafe static void bzs(std.wrapped_char_allocator* _0, sbyte* _Ptr, uint _Count)
 	{
 		void* ptr = (void*)_Ptr;
 		delete(ptr);
 	}
 
-	internal unsafe static std.im* bzt(std.im* a, std.im* _Al)
+	internal unsafe static std.char_allocator* bzt(std.char_allocator* a, std.char_allocator* _Al)
 	{
 		return a;
 	}
 
-	internal unsafe static std.iu* bzu(std.iu* a)
+	internal unsafe static std.string_val* bzu(std.string_val* a)
 	{
 		*(int*)((long)a + 16L) = 0;
 		*(int*)((long)a + 20L) = 0;
@@ -576,7 +576,7 @@ internal partial class Module1
 	/// Stores the new length and writes a 16-bit zero just past it. For example, a new size of 3
 	/// puts the terminator at byte offset 6.
 	/// </summary>
-	internal unsafe static void bzv(std.dw* a, uint _Newsize)
+	internal unsafe static void bzv(std.wstring* a, uint _Newsize)
 	{
 		*(int*)((long)a + 16L) = (int)_Newsize;
 		uint num = (uint)(*(int*)((long)a + 20L));
@@ -589,7 +589,7 @@ internal partial class Module1
 	/// Same containment check for 16-bit text, where the inline threshold is 8 and the length is
 	/// doubled to bytes.
 	/// </summary>
-	internal unsafe static bool bzx(std.dw* a, char* _Ptr)
+	internal unsafe static bool bzx(std.wstring* a, char* _Ptr)
 	{
 		if (_Ptr != null)
 		{
@@ -607,40 +607,40 @@ internal partial class Module1
 		return false;
 	}
 
-	internal unsafe static std.iz* bzy(std.iz* a)
+	internal unsafe static std.wrapped_wchar_allocator* bzy(std.wrapped_wchar_allocator* a)
 	{
 		return a;
 	}
 
-	internal unsafe static void bzz(std.iz* _0, char* _Ptr, uint _2)
+	internal unsafe static void bzz(std.wrapped_wchar_allocator* _0, char* _Ptr, uint _2)
 	{
 		void* ptr = (void*)_Ptr;
 		delete(ptr);
 	}
 
-	internal unsafe static std.jc* caa(std.jc* a)
+	internal unsafe static std.wstring_val* caa(std.wstring_val* a)
 	{
 		*(int*)((long)a + 16L) = 0;
 		*(int*)((long)a + 20L) = 0;
 		return a;
 	}
 
-	internal unsafe static uint cab(std.gs* a)
+	internal unsafe static uint cab(std.byte_vector* a)
 	{
 		// The room left is the distance from the second word to the third, in bytes.
 		return (uint)(*(int*)((long)a + 8L) - *(int*)((long)a + 4L));
 	}
 
-	internal unsafe static uint cac(std.gs* _0)
+	internal unsafe static uint cac(std.byte_vector* _0)
 	{
 		return uint.MaxValue;
 	}
 
-	internal unsafe static void cad(std.gs* _0, byte* _First, byte* _Last)
+	internal unsafe static void cad(std.byte_vector* _0, byte* _First, byte* _Last)
 	{
 	}
 
-	internal unsafe static uint cae(std.gs* a, uint _Count)
+	internal unsafe static uint cae(std.byte_vector* a, uint _Count)
 	{
 		// The current capacity is the distance from the first word to the third; it grows by half
 		// of it. For example, 10 bytes becomes 15, and a request for 20 gets 20.
@@ -672,17 +672,17 @@ internal partial class Module1
 		return num4;
 	}
 
-	internal unsafe static std.jf* cah(std.jf* a)
+	internal unsafe static std.wrapped_byte_allocator* cah(std.wrapped_byte_allocator* a)
 	{
 		return a;
 	}
 
-	internal unsafe static std.jf* cah(std.jf* a, std.jd* _Right)
+	internal unsafe static std.wrapped_byte_allocator* cah(std.wrapped_byte_allocator* a, std.byte_allocator* _Right)
 	{
 		return a;
 	}
 
-	internal unsafe static byte* cai(std.jf* _0, uint _Count)
+	internal unsafe static byte* cai(std.wrapped_byte_allocator* _0, uint _Count)
 	{
 		bool result = false;
 		byte* result2 = null;
@@ -707,18 +707,18 @@ internal partial class Module1
 		return result2;
 	}
 
-	internal unsafe static void caj(std.jf* _0, byte* _Ptr, uint _Count)
+	internal unsafe static void caj(std.wrapped_byte_allocator* _0, byte* _Ptr, uint _Count)
 	{
 		void* ptr = (void*)_Ptr;
 		delete(ptr);
 	}
 
-	internal unsafe static std.jd* cak(std.jd* a, std.jd* _Al)
+	internal unsafe static std.byte_allocator* cak(std.byte_allocator* a, std.byte_allocator* _Al)
 	{
 		return a;
 	}
 
-	internal unsafe static std.ka* cal(std.ka* a)
+	internal unsafe static std.byte_vector_val* cal(std.byte_vector_val* a)
 	{
 		*(int*)a = 0;
 		*(int*)((long)a + 4L) = 0;
@@ -726,16 +726,16 @@ internal partial class Module1
 		return a;
 	}
 
-	internal unsafe static uint cam(std.es* _0)
+	internal unsafe static uint cam(std.char_vector* _0)
 	{
 		return uint.MaxValue;
 	}
 
-	internal unsafe static void can(std.es* _0, sbyte* _First, sbyte* _Last)
+	internal unsafe static void can(std.char_vector* _0, sbyte* _First, sbyte* _Last)
 	{
 	}
 
-	internal unsafe static std.kj* cap(std.kj* a)
+	internal unsafe static std.char_vector_val* cap(std.char_vector_val* a)
 	{
 		*(int*)a = 0;
 		*(int*)((long)a + 4L) = 0;
@@ -743,7 +743,7 @@ internal partial class Module1
 		return a;
 	}
 
-	internal unsafe static void caq(std.jj* a, std.jj* _Right)
+	internal unsafe static void caq(std.variant_ptr_base* a, std.variant_ptr_base* _Right)
 	{
 		// Same two-word exchange as the swap above.
 		int num = *(int*)((long)a + 4L);
@@ -754,33 +754,33 @@ internal partial class Module1
 		*(int*)_Right = (int)b;
 	}
 
-	internal unsafe static void car(std.ii* _0, std.dk* _First, std.dk* _Last)
+	internal unsafe static void car(std.string_vector* _0, std.@string* _First, std.@string* _Last)
 	{
 		// Elements are 24 bytes apart, and an empty range (_First == _Last) does nothing.
-		std.dk* ptr = _First;
+		std.@string* ptr = _First;
 		if (_First != _Last)
 		{
 			do
 			{
 				Module1.bwz(ptr, true, 0u);
-				ptr = (std.dk*)((long)ptr + 24L);
+				ptr = (std.@string*)((long)ptr + 24L);
 			}
 			while (ptr != _Last);
 		}
 	}
 
-	internal unsafe static std.kk* cas(std.jm* _0, std.kk* _1)
+	internal unsafe static std.wrapped_string_allocator* cas(std.string_vector_alloc* _0, std.wrapped_string_allocator* _1)
 	{
 		return _1;
 	}
 
-	internal unsafe static void cat(std.kk* _0, std.dk* _Ptr, uint _2)
+	internal unsafe static void cat(std.wrapped_string_allocator* _0, std.@string* _Ptr, uint _2)
 	{
 		void* ptr = (void*)_Ptr;
 		delete(ptr);
 	}
 
-	internal unsafe static std.kn* cau(std.kn* a)
+	internal unsafe static std.string_vector_val* cau(std.string_vector_val* a)
 	{
 		*(int*)a = 0;
 		*(int*)((long)a + 4L) = 0;
@@ -788,22 +788,22 @@ internal partial class Module1
 		return a;
 	}
 
-	internal unsafe static uint cav(std.ik* a)
+	internal unsafe static uint cav(std.short_vector* a)
 	{
 		// The room left in 16-bit elements. For example, a 6-byte gap gives 3.
 		return (uint)((*(int*)((long)a + 8L) - *(int*)((long)a + 4L)) >> 1);
 	}
 
-	internal unsafe static uint caw(std.ik* _0)
+	internal unsafe static uint caw(std.short_vector* _0)
 	{
 		return 2147483647u;
 	}
 
-	internal unsafe static void cax(std.ik* _0, short* _First, short* _Last)
+	internal unsafe static void cax(std.short_vector* _0, short* _First, short* _Last)
 	{
 	}
 
-	internal unsafe static uint cay(std.ik* a, uint _Count)
+	internal unsafe static uint cay(std.short_vector* a, uint _Count)
 	{
 		// Same growth rule as above, but counted in 16-bit elements. For example, 24 bytes is 12
 		// elements, so the grown size is 18.
@@ -835,18 +835,18 @@ internal partial class Module1
 		return num4;
 	}
 
-	internal unsafe static std.jp* cbb(std.jp* a)
+	internal unsafe static std.wrapped_short_allocator* cbb(std.wrapped_short_allocator* a)
 	{
 		return a;
 	}
 
-	internal unsafe static void cbc(std.jp* _0, short* _Ptr, uint _2)
+	internal unsafe static void cbc(std.wrapped_short_allocator* _0, short* _Ptr, uint _2)
 	{
 		void* ptr = (void*)_Ptr;
 		delete(ptr);
 	}
 
-	internal unsafe static std.ko* cbd(std.ko* a)
+	internal unsafe static std.short_vector_val* cbd(std.short_vector_val* a)
 	{
 		*(int*)a = 0;
 		*(int*)((long)a + 4L) = 0;
@@ -854,21 +854,21 @@ internal partial class Module1
 		return a;
 	}
 
-	internal unsafe static uint cbe(std.il* _0)
+	internal unsafe static uint cbe(std.float_vector* _0)
 	{
 		return 1073741823u;
 	}
 
-	internal unsafe static void cbf(std.il* _0, float* _First, float* _Last)
+	internal unsafe static void cbf(std.float_vector* _0, float* _First, float* _Last)
 	{
 	}
 
-	internal unsafe static std.ju* cbh(std.ju* a)
+	internal unsafe static std.wrapped_float_allocator* cbh(std.wrapped_float_allocator* a)
 	{
 		return a;
 	}
 
-	internal unsafe static float* cbi(std.ju* _0, uint _Count)
+	internal unsafe static float* cbi(std.wrapped_float_allocator* _0, uint _Count)
 	{
 		bool result = false;
 		float* result2 = null;
@@ -895,13 +895,13 @@ internal partial class Module1
 		return result2;
 	}
 
-	internal unsafe static void cbj(std.ju* _0, float* _Ptr, uint _Count)
+	internal unsafe static void cbj(std.wrapped_float_allocator* _0, float* _Ptr, uint _Count)
 	{
 		void* ptr = (void*)_Ptr;
 		delete(ptr);
 	}
 
-	internal unsafe static std.kp* cbk(std.kp* a)
+	internal unsafe static std.float_vector_val* cbk(std.float_vector_val* a)
 	{
 		*(int*)a = 0;
 		*(int*)((long)a + 4L) = 0;
@@ -909,87 +909,87 @@ internal partial class Module1
 		return a;
 	}
 
-	internal unsafe static std.bd* cbl(std.bd* a, sbyte* _Parg, std._Container_base0* _Pstring)
+	internal unsafe static std.string_iterator* cbl(std.string_iterator* a, sbyte* _Parg, std._Container_base0* _Pstring)
 	{
 		*(int*)a = (int)_Parg;
 		return a;
 	}
 
-	internal unsafe static std.bg* cbo(std.bg* a, byte* _Parg, std._Container_base0* _Pvector)
+	internal unsafe static std.byte_vector_iterator* cbo(std.byte_vector_iterator* a, byte* _Parg, std._Container_base0* _Pvector)
 	{
 		*(int*)a = (int)_Parg;
 		return a;
 	}
 
-	internal unsafe static std.jl* cbp(std.jl* a, std.dk* _Parg, std._Container_base0* _Pvector)
+	internal unsafe static std.string_vector_const_iterator* cbp(std.string_vector_const_iterator* a, std.@string* _Parg, std._Container_base0* _Pvector)
 	{
 		*(int*)a = (int)_Parg;
 		return a;
 	}
 
-	internal unsafe static std.dk* bwv(std.dk* a, std.dk* _Right)
+	internal unsafe static std.@string* bwv(std.@string* a, std.@string* _Right)
 	{
 		return Module1.bwv(a, _Right, 0u, uint.MaxValue);
 	}
 
-	internal unsafe static uint cbq(std.dk* _0)
+	internal unsafe static uint cbq(std.@string* _0)
 	{
 		return 4294967294u;
 	}
 
-	internal unsafe static std.im* cbt(std.im* _0, std.im* _1)
+	internal unsafe static std.char_allocator* cbt(std.char_allocator* _0, std.char_allocator* _1)
 	{
 		return _1;
 	}
 
-	internal unsafe static std.im* bxa(std.im* a, std.im* _0)
+	internal unsafe static std.char_allocator* bxa(std.char_allocator* a, std.char_allocator* _0)
 	{
 		return a;
 	}
 
-	internal unsafe static uint cbu(std.ip* _0)
+	internal unsafe static uint cbu(std.wrapped_char_allocator* _0)
 	{
 		return uint.MaxValue;
 	}
 
-	internal unsafe static uint cbw(std.dw* _0)
+	internal unsafe static uint cbw(std.wstring* _0)
 	{
 		return 2147483646u;
 	}
 
-	internal unsafe static std.ix* bxm(std.ix* a, std.ix* _0)
+	internal unsafe static std.wchar_allocator* bxm(std.wchar_allocator* a, std.wchar_allocator* _0)
 	{
 		return a;
 	}
 
-	internal unsafe static void cca(std.ix* _0, char* _Ptr, uint _2)
+	internal unsafe static void cca(std.wchar_allocator* _0, char* _Ptr, uint _2)
 	{
 		void* ptr = (void*)_Ptr;
 		delete(ptr);
 	}
 
-	internal unsafe static uint ccb(std.gs* a)
+	internal unsafe static uint ccb(std.byte_vector* a)
 	{
 		return (uint)(*(int*)((long)a + 8L) - *(int*)a);
 	}
 
-	internal unsafe static std.jd* ccc(std.jd* _0, std.jd* _1)
+	internal unsafe static std.byte_allocator* ccc(std.byte_allocator* _0, std.byte_allocator* _1)
 	{
 		return _1;
 	}
 
-	internal unsafe static std.jd* bxy(std.jd* a, std.jd* _0)
+	internal unsafe static std.byte_allocator* bxy(std.byte_allocator* a, std.byte_allocator* _0)
 	{
 		return a;
 	}
 
-	internal unsafe static void ccd(std.jd* _0, byte* _Ptr, uint _2)
+	internal unsafe static void ccd(std.byte_allocator* _0, byte* _Ptr, uint _2)
 	{
 		void* ptr = (void*)_Ptr;
 		delete(ptr);
 	}
 
-	internal unsafe static byte* cce(std.jd* _0, uint _Count)
+	internal unsafe static byte* cce(std.byte_allocator* _0, uint _Count)
 	{
 		bool result = false;
 		byte* result2 = null;
@@ -1014,34 +1014,34 @@ internal partial class Module1
 		return result2;
 	}
 
-	internal unsafe static uint ccf(std.jf* _0)
+	internal unsafe static uint ccf(std.wrapped_byte_allocator* _0)
 	{
 		return uint.MaxValue;
 	}
 
-	internal unsafe static void ccg(std.ij* _0, std.dk* _Ptr, uint _2)
+	internal unsafe static void ccg(std.string_allocator* _0, std.@string* _Ptr, uint _2)
 	{
 		void* ptr = (void*)_Ptr;
 		delete(ptr);
 	}
 
-	internal unsafe static std.kk* cch(std.kk* a)
+	internal unsafe static std.wrapped_string_allocator* cch(std.wrapped_string_allocator* a)
 	{
 		return a;
 	}
 
-	internal unsafe static uint cci(std.ik* a)
+	internal unsafe static uint cci(std.short_vector* a)
 	{
 		return (uint)((*(int*)((long)a + 8L) - *(int*)a) >> 1);
 	}
 
-	internal unsafe static void ccj(std.jn* _0, short* _Ptr, uint _2)
+	internal unsafe static void ccj(std.short_allocator* _0, short* _Ptr, uint _2)
 	{
 		void* ptr = (void*)_Ptr;
 		delete(ptr);
 	}
 
-	internal unsafe static short* cck(std.jp* _0, uint _Count)
+	internal unsafe static short* cck(std.wrapped_short_allocator* _0, uint _Count)
 	{
 		bool result = false;
 		short* result2 = null;
@@ -1067,18 +1067,18 @@ internal partial class Module1
 		return result2;
 	}
 
-	internal unsafe static uint ccl(std.jp* _0)
+	internal unsafe static uint ccl(std.wrapped_short_allocator* _0)
 	{
 		return 2147483647u;
 	}
 
-	internal unsafe static void ccm(std.js* _0, float* _Ptr, uint _2)
+	internal unsafe static void ccm(std.float_allocator* _0, float* _Ptr, uint _2)
 	{
 		void* ptr = (void*)_Ptr;
 		delete(ptr);
 	}
 
-	internal unsafe static float* ccn(std.js* _0, uint _Count)
+	internal unsafe static float* ccn(std.float_allocator* _0, uint _Count)
 	{
 		bool result = false;
 		float* result2 = null;
@@ -1105,29 +1105,29 @@ internal partial class Module1
 		return result2;
 	}
 
-	internal unsafe static uint cco(std.ju* _0)
+	internal unsafe static uint cco(std.wrapped_float_allocator* _0)
 	{
 		return 1073741823u;
 	}
 
-	internal unsafe static std.bk* ccp(std.bk* a, sbyte* _Parg, std._Container_base0* _Pstring)
+	internal unsafe static std.string_const_iterator* ccp(std.string_const_iterator* a, sbyte* _Parg, std._Container_base0* _Pstring)
 	{
 		*(int*)a = (int)_Parg;
 		return a;
 	}
 
-	internal unsafe static std.bi* ccq(std.bi* a, std.dk* _Parg, std._Container_base0* _Pvector)
+	internal unsafe static std.string_vector_iterator* ccq(std.string_vector_iterator* a, std.@string* _Parg, std._Container_base0* _Pvector)
 	{
 		*(int*)a = (int)_Parg;
 		return a;
 	}
 
-	internal unsafe static uint ccr(std.im* _0)
+	internal unsafe static uint ccr(std.char_allocator* _0)
 	{
 		return uint.MaxValue;
 	}
 
-	internal unsafe static char* ccs(std.iz* _0, uint _Count)
+	internal unsafe static char* ccs(std.wrapped_wchar_allocator* _0, uint _Count)
 	{
 		bool result = false;
 		char* result2 = null;
@@ -1154,17 +1154,17 @@ internal partial class Module1
 		return result2;
 	}
 
-	internal unsafe static uint cct(std.iz* _0)
+	internal unsafe static uint cct(std.wrapped_wchar_allocator* _0)
 	{
 		return 2147483647u;
 	}
 
-	internal unsafe static uint ccu(std.jd* _0)
+	internal unsafe static uint ccu(std.byte_allocator* _0)
 	{
 		return uint.MaxValue;
 	}
 
-	internal unsafe static short* ccv(std.jn* _0, uint _Count)
+	internal unsafe static short* ccv(std.short_allocator* _0, uint _Count)
 	{
 		bool result = false;
 		short* result2 = null;
@@ -1189,22 +1189,22 @@ internal partial class Module1
 		return result2;
 	}
 
-	internal unsafe static uint ccw(std.jn* _0)
+	internal unsafe static uint ccw(std.short_allocator* _0)
 	{
 		return 2147483647u;
 	}
 
-	internal unsafe static uint ccx(std.js* _0)
+	internal unsafe static uint ccx(std.float_allocator* _0)
 	{
 		return 1073741823u;
 	}
 
-	internal unsafe static uint ccz(std.im* _0)
+	internal unsafe static uint ccz(std.char_allocator* _0)
 	{
 		return uint.MaxValue;
 	}
 
-	internal unsafe static char* cda(std.ix* _0, uint _Count)
+	internal unsafe static char* cda(std.wchar_allocator* _0, uint _Count)
 	{
 		bool result = false;
 		char* result2 = null;
@@ -1229,38 +1229,38 @@ internal partial class Module1
 		return result2;
 	}
 
-	internal unsafe static uint cdb(std.ix* _0)
+	internal unsafe static uint cdb(std.wchar_allocator* _0)
 	{
 		return 2147483647u;
 	}
 
-	internal unsafe static uint cdc(std.jd* _0)
+	internal unsafe static uint cdc(std.byte_allocator* _0)
 	{
 		return uint.MaxValue;
 	}
 
-	internal unsafe static uint cdd(std.jn* _0)
+	internal unsafe static uint cdd(std.short_allocator* _0)
 	{
 		return 2147483647u;
 	}
 
-	internal unsafe static uint cde(std.js* _0)
+	internal unsafe static uint cde(std.float_allocator* _0)
 	{
 		return 1073741823u;
 	}
 
-	internal unsafe static uint cdf(std.ix* _0)
+	internal unsafe static uint cdf(std.wchar_allocator* _0)
 	{
 		return 2147483647u;
 	}
 
-	internal unsafe static int cdg(std.bk* a, std.bk* _Right)
+	internal unsafe static int cdg(std.string_const_iterator* a, std.string_const_iterator* _Right)
 	{
 		// The difference of the two first words, so equal positions give 0.
 		return *(int*)a - *(int*)_Right;
 	}
 
-	internal unsafe static void cdh(std.bk* a, std.bk* _0)
+	internal unsafe static void cdh(std.string_const_iterator* a, std.string_const_iterator* _0)
 	{
 	}
 
@@ -1310,21 +1310,21 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static cv.kz* cdn(cv.kz* a, cv.kz* pt)
+	internal unsafe static cv.Point2f* cdn(cv.Point2f* a, cv.Point2f* pt)
 	{
 		*(float*)a = *(float*)pt;
 		*(float*)((long)a + 4L) = *(float*)((long)pt + 4L);
 		return a;
 	}
 
-	internal unsafe static cv.la* cdo(cv.la* a, cv.la* sz)
+	internal unsafe static cv.Size2f* cdo(cv.Size2f* a, cv.Size2f* sz)
 	{
 		*(float*)a = *(float*)sz;
 		*(float*)((long)a + 4L) = *(float*)((long)sz + 4L);
 		return a;
 	}
 
-	internal unsafe static cv.lc* cdp(cv.lc* a, cv.lc* v)
+	internal unsafe static cv.Scalar* cdp(cv.Scalar* a, cv.Scalar* v)
 	{
 		*(double*)a = *(double*)v;
 		*(double*)((long)a + 8L) = *(double*)((long)v + 8L);
@@ -1333,14 +1333,14 @@ internal partial class Module1
 		return a;
 	}
 
-	internal unsafe static cv.fk* cdq(cv.fk* a, cv.fk* pt)
+	internal unsafe static cv.Point* cdq(cv.Point* a, cv.Point* pt)
 	{
 		*(int*)a = *(int*)pt;
 		*(int*)((long)a + 4L) = *(int*)((long)pt + 4L);
 		return a;
 	}
 
-	internal unsafe static cv.fk* cdq(cv.fk* a, int _x, int _y)
+	internal unsafe static cv.Point* cdq(cv.Point* a, int _x, int _y)
 	{
 		*(int*)a = _x;
 		*(int*)((long)a + 4L) = _y;
@@ -1361,12 +1361,12 @@ internal partial class Module1
 		return a;
 	}
 
-	internal unsafe static void cgm(obbera.exp.hn* a)
+	internal unsafe static void cgm(obbera.exp.DataStorage* a)
 	{
-		Module1.cma((std.go*)(*(int*)((long)a + 4L)));
+		Module1.cma((std.stringbuf*)(*(int*)((long)a + 4L)));
 	}
 
-	internal unsafe static cv.et* cgo(cv.et* a, int _rows, int _cols)
+	internal unsafe static cv.Mat1f* cgo(cv.Mat1f* a, int _rows, int _cols)
 	{
 		Module1.beo((cv.Mat*)a, _rows, _cols, 5);
 		return a;
@@ -1377,7 +1377,7 @@ internal partial class Module1
 		return (void**)pp;
 	}
 
-	internal unsafe static bool cix(std.dk* _Left, std.dk* _Right)
+	internal unsafe static bool cix(std.@string* _Left, std.@string* _Right)
 	{
 		// The right side's data pointer is chosen by the same inline rule, capacity below 16.
 		// Equality holds only when blt reports 0.
@@ -1387,16 +1387,16 @@ internal partial class Module1
 		return Module1.blt(_Left, 0u, (uint)(*(int*)((long)_Left + 16L)), ptr, num) == 0;
 	}
 
-	internal unsafe static bool cix(std.dk* _Left, sbyte* _Right)
+	internal unsafe static bool cix(std.@string* _Left, sbyte* _Right)
 	{
 		return Module1.blt(_Left, _Right) == 0;
 	}
 
-	internal unsafe static bool cjj(obbera.exp.Bmt* a, std.dk* strKey, std.ik* value)
+	internal unsafe static bool cjj(obbera.exp.Bmt* a, std.@string* strKey, std.short_vector* value)
 	{
 		// The member at offset 36 receives the key and the output array. The result is whatever
 		// crt returns.
-		return Module1.crt((obbera.exp.hn*)((long)a + 36L), strKey, value);
+		return Module1.crt((obbera.exp.DataStorage*)((long)a + 36L), strKey, value);
 	}
 
 	internal unsafe static byte* cjq(cv.ln* _this, int i)
@@ -1405,23 +1405,23 @@ internal partial class Module1
 		return (byte*)_this + i;
 	}
 
-	internal unsafe static bool cjs(obbera.exp.Bmt* a, std.dk* strKey, std.gs* value)
+	internal unsafe static bool cjs(obbera.exp.Bmt* a, std.@string* strKey, std.byte_vector* value)
 	{
 		// Same forwarding as above, for a byte array through crx.
-		return Module1.crx((obbera.exp.hn*)((long)a + 36L), strKey, value);
+		return Module1.crx((obbera.exp.DataStorage*)((long)a + 36L), strKey, value);
 	}
 
-	internal unsafe static std.dk* cjt(std.dk* _Arg)
+	internal unsafe static std.@string* cjt(std.@string* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal unsafe static bool cju(std.ip* _0, std.ip* _1)
+	internal unsafe static bool cju(std.wrapped_char_allocator* _0, std.wrapped_char_allocator* _1)
 	{
 		return false;
 	}
 
-	internal unsafe static std.dw* cjw(std.dw* _Arg)
+	internal unsafe static std.wstring* cjw(std.wstring* _Arg)
 	{
 		return _Arg;
 	}

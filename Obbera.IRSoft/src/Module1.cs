@@ -367,7 +367,7 @@ partial class Module1
     static unsafe obbera.exp.quantity.prefix.Micro* beg(obbera.exp.quantity.prefix.Micro* self)
     {
         *(double*)self = 0.000001;
-        blk((std.dk*)((byte*)self + 8), *(sbyte**)bap);
+        blk((std.@string*)((byte*)self + 8), *(sbyte**)bap);
         return self;
     }
 
@@ -547,7 +547,7 @@ partial class Module1
         dlw((obbera.exp.quantity.TemperatureUnitBase*)self);
     }
 
-    static unsafe void bjw(cv.et* self)
+    static unsafe void bjw(cv.Mat1f* self)
     {
         ber((cv.Mat*)self);
         uint _P = (uint)*(int*)((byte*)self + 44);
@@ -615,7 +615,7 @@ partial class Module1
     /// Passing 0 and uint.MaxValue copies the whole of _Right.
     /// </summary>
     [SpecialName]
-    static unsafe std.dk* blk(std.dk* self, std.dk* _Right)
+    static unsafe std.@string* blk(std.@string* self, std.@string* _Right)
     {
         *(uint*)((byte*)self + 16) = 0;
         *(uint*)((byte*)self + 20) = 0;
@@ -624,7 +624,7 @@ partial class Module1
         return self;
     }
 
-    static unsafe std.dk* blk(std.dk* self)
+    static unsafe std.@string* blk(std.@string* self)
     {
         *(uint*)((byte*)self + 16) = 0;
         *(uint*)((byte*)self + 20) = 0;
@@ -632,7 +632,7 @@ partial class Module1
         return self;
     }
 
-    static unsafe std.dk* blk(std.dk* self, sbyte* _Ptr)
+    static unsafe std.@string* blk(std.@string* self, sbyte* _Ptr)
     {
         *(uint*)((byte*)self + 16) = 0;
         *(uint*)((byte*)self + 20) = 0;
@@ -653,7 +653,7 @@ partial class Module1
         return self;
     }
 
-    static unsafe std.dk* dvh(std.dk* self, std.dk* _Right)
+    static unsafe std.@string* dvh(std.@string* self, std.@string* _Right)
     {
         *(uint*)((byte*)self + 16) = 0;
         *(uint*)((byte*)self + 20) = 0;
@@ -662,7 +662,7 @@ partial class Module1
         return self;
     }
 
-    static unsafe std.dk* bll(std.dk* self, std.dk* _Right)
+    static unsafe std.@string* bll(std.@string* self, std.@string* _Right)
     {
         // Without the self check, bwz would release the text before bwt reads it.
         if (self != _Right)
@@ -673,17 +673,17 @@ partial class Module1
         return self;
     }
 
-    static unsafe void blm(std.dk* self)
+    static unsafe void blm(std.@string* self)
     {
         bwz(self, true, 0);
     }
 
-    static unsafe std.dk* bln(std.dk* self, std.dk* _Right)
+    static unsafe std.@string* bln(std.@string* self, std.@string* _Right)
     {
         return bln(self, _Right, 0, uint.MaxValue);
     }
 
-    static unsafe std.dk* bln(std.dk* self, sbyte* _Ptr)
+    static unsafe std.@string* bln(std.@string* self, sbyte* _Ptr)
     {
         sbyte* _Eos;
         uint _Count;
@@ -700,25 +700,25 @@ partial class Module1
         return bln(self, _Ptr, _Count);
     }
 
-    static unsafe uint blq(std.dk* self)
+    static unsafe uint blq(std.@string* self)
     {
         return *(uint*)((byte*)self + 16);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    static unsafe bool bls(std.dk* self)
+    static unsafe bool bls(std.@string* self)
     {
         return *(uint*)((byte*)self + 16) == 0;
     }
 
-    static unsafe int blt(std.dk* self, std.dk* _Right)
+    static unsafe int blt(std.@string* self, std.@string* _Right)
     {
         // A capacity of 16 or more means the first word holds a pointer to the text. Below that,
         // the text sits inline at offset 0.
         return blt(self, 0, *(uint*)((byte*)self + 16), *(uint*)((byte*)_Right + 20) >= 16 ? *(sbyte**)_Right : (sbyte*)_Right, *(uint*)((byte*)_Right + 16));
     }
 
-    static unsafe int blt(std.dk* self, sbyte* _Ptr)
+    static unsafe int blt(std.@string* self, sbyte* _Ptr)
     {
         sbyte* _Eos;
         uint _Count;
@@ -735,7 +735,7 @@ partial class Module1
         return blt(self, 0, *(uint*)((byte*)self + 16), _Ptr, _Count);
     }
 
-    static unsafe std.dw* blu(std.dw* self, char* _Ptr, uint _Count)
+    static unsafe std.wstring* blu(std.wstring* self, char* _Ptr, uint _Count)
     {
         *(uint*)((byte*)self + 16) = 0;
         *(uint*)((byte*)self + 20) = 0;
@@ -744,7 +744,7 @@ partial class Module1
         return self;
     }
 
-    static unsafe std.dw* blu(std.dw* self, std.dw* _Right)
+    static unsafe std.wstring* blu(std.wstring* self, std.wstring* _Right)
     {
         *(uint*)((byte*)self + 16) = 0;
         *(uint*)((byte*)self + 20) = 0;
@@ -753,7 +753,7 @@ partial class Module1
         return self;
     }
 
-    static unsafe void blv(std.dw* self)
+    static unsafe void blv(std.wstring* self)
     {
         bxl(self, true, 0);
     }
@@ -762,7 +762,7 @@ partial class Module1
     /// Converts a wide-character count to bytes. Counts whose doubling would overflow saturate to
     /// uint.MaxValue; for example, 0x80000000 characters give uint.MaxValue.
     /// </summary>
-    static unsafe msclr.interop.details.gl* blx(msclr.interop.details.gl* self, uint _size)
+    static unsafe msclr.interop.details.wchar_buffer* blx(msclr.interop.details.wchar_buffer* self, uint _size)
     {
         uint _Bytes;
         if (_size <= unchecked((uint)int.MaxValue))
@@ -777,28 +777,28 @@ partial class Module1
         return self;
     }
 
-    static unsafe void bly(msclr.interop.details.gl* self)
+    static unsafe void bly(msclr.interop.details.wchar_buffer* self)
     {
         dro(*(int*)self);
     }
 
-    static unsafe char* blz(msclr.interop.details.gl* self)
+    static unsafe char* blz(msclr.interop.details.wchar_buffer* self)
     {
         return *(char**)self;
     }
 
-    static unsafe msclr.interop.details.gm* bma(msclr.interop.details.gm* self, uint _size)
+    static unsafe msclr.interop.details.char_buffer* bma(msclr.interop.details.char_buffer* self, uint _size)
     {
         *(int*)self = drl(_size);
         return self;
     }
 
-    static unsafe void bmb(msclr.interop.details.gm* self)
+    static unsafe void bmb(msclr.interop.details.char_buffer* self)
     {
         dro(*(int*)self);
     }
 
-    static unsafe sbyte* bmc(msclr.interop.details.gm* self)
+    static unsafe sbyte* bmc(msclr.interop.details.char_buffer* self)
     {
         return *(sbyte**)self;
     }
@@ -807,7 +807,7 @@ partial class Module1
     /// Hands the buffer to the caller and clears the held pointer, so bmb no longer passes it to
     /// dro.
     /// </summary>
-    static unsafe sbyte* bmd(msclr.interop.details.gm* self)
+    static unsafe sbyte* bmd(msclr.interop.details.char_buffer* self)
     {
         sbyte* _Ptr = *(sbyte**)self;
         *(sbyte**)self = null;
@@ -819,14 +819,14 @@ partial class Module1
     /// Putting back -1 only steps back one position. A different character is refused when bit 2 of
     /// the mode word at +60 is set. Returns -1 on failure.
     /// </summary>
-    static unsafe int bmg(std.go* self, int _Meta)
+    static unsafe int bmg(std.stringbuf* self, int _Meta)
     {
-        if (dmi((std.ft*)self) != null && dmi((std.ft*)self) > dmh((std.ft*)self))
+        if (dmi((std.streambuf*)self) != null && dmi((std.streambuf*)self) > dmh((std.streambuf*)self))
         {
             bool _CanPutBack = true;
             if (-1 != _Meta)
             {
-                sbyte* _Hereptr = dmi((std.ft*)self) - 1;
+                sbyte* _Hereptr = dmi((std.streambuf*)self) - 1;
                 if ((sbyte)_Meta != *_Hereptr && (*(int*)((byte*)self + 60) & 2) != 0)
                 {
                     _CanPutBack = false;
@@ -834,10 +834,10 @@ partial class Module1
             }
             if (_CanPutBack)
             {
-                dmm((std.ft*)self, -1);
+                dmm((std.streambuf*)self, -1);
                 if (-1 != _Meta)
                 {
-                    *dmi((std.ft*)self) = (sbyte)_Meta;
+                    *dmi((std.streambuf*)self) = (sbyte)_Meta;
                 }
                 // A successful put-back of -1 reports 0, so success is never mistaken for the -1
                 // failure value.
@@ -858,24 +858,24 @@ partial class Module1
     /// Returns the next byte without consuming it. The byte is read as unsigned, so 0xFF gives 255
     /// and cannot collide with -1.
     /// </summary>
-    static unsafe int bmh(std.go* self)
+    static unsafe int bmh(std.stringbuf* self)
     {
-        if (dmi((std.ft*)self) == null)
+        if (dmi((std.streambuf*)self) == null)
         {
             return -1;
         }
-        else if (dmi((std.ft*)self) < dml((std.ft*)self))
+        else if (dmi((std.streambuf*)self) < dml((std.streambuf*)self))
         {
-            return (byte)*dmi((std.ft*)self);
+            return (byte)*dmi((std.streambuf*)self);
         }
-        else if ((*(int*)((byte*)self + 60) & 4) == 0 && dmk((std.ft*)self) != null && (dmk((std.ft*)self) > dmi((std.ft*)self) || *(sbyte**)((byte*)self + 56) > dmi((std.ft*)self)))
+        else if ((*(int*)((byte*)self + 60) & 4) == 0 && dmk((std.streambuf*)self) != null && (dmk((std.streambuf*)self) > dmi((std.streambuf*)self) || *(sbyte**)((byte*)self + 56) > dmi((std.streambuf*)self)))
         {
-            if (*(sbyte**)((byte*)self + 56) < dmk((std.ft*)self))
+            if (*(sbyte**)((byte*)self + 56) < dmk((std.streambuf*)self))
             {
-                *(sbyte**)((byte*)self + 56) = dmk((std.ft*)self);
+                *(sbyte**)((byte*)self + 56) = dmk((std.streambuf*)self);
             }
-            dmn((std.ft*)self, dmh((std.ft*)self), dmi((std.ft*)self), *(sbyte**)((byte*)self + 56));
-            return (byte)*dmi((std.ft*)self);
+            dmn((std.streambuf*)self, dmh((std.streambuf*)self), dmi((std.streambuf*)self), *(sbyte**)((byte*)self + 56));
+            return (byte)*dmi((std.streambuf*)self);
         }
         else
         {
@@ -883,7 +883,7 @@ partial class Module1
         }
     }
 
-    static unsafe std.gs* bmk(std.gs* self)
+    static unsafe std.byte_vector* bmk(std.byte_vector* self)
     {
         *(uint*)self = 0;
         *(uint*)((byte*)self + 4) = 0;
@@ -895,7 +895,7 @@ partial class Module1
     /// _Val may point into this vector's own storage. Growing can move the storage, so the offset
     /// is saved first and the element is read back through the new base.
     /// </summary>
-    static unsafe void bml(std.gs* self, byte* _Val)
+    static unsafe void bml(std.byte_vector* self, byte* _Val)
     {
         byte* _Tmp = null;
         byte* _Last = *(byte**)((byte*)self + 4);
@@ -931,17 +931,17 @@ partial class Module1
         }
     }
 
-    static unsafe void bmm(std.gs* self)
+    static unsafe void bmm(std.byte_vector* self)
     {
         bxw(self);
     }
 
-    static unsafe uint bmn(std.gs* self)
+    static unsafe uint bmn(std.byte_vector* self)
     {
         return (uint)(*(int*)((byte*)self + 4) - *(int*)self);
     }
 
-    static unsafe byte* bmo(std.gs* self, uint _Pos)
+    static unsafe byte* bmo(std.byte_vector* self, uint _Pos)
     {
         return *(byte**)self + _Pos;
     }
@@ -949,7 +949,7 @@ partial class Module1
     /// <summary>
     /// After the three words are taken over, _Right is zeroed, so only self refers to the storage.
     /// </summary>
-    static unsafe std.es* bmp(std.es* self, std.es* _Right)
+    static unsafe std.char_vector* bmp(std.char_vector* self, std.char_vector* _Right)
     {
         *(uint*)self = 0;
         *(uint*)((byte*)self + 4) = 0;
@@ -964,31 +964,31 @@ partial class Module1
         return self;
     }
 
-    static unsafe void bmq(std.es* self)
+    static unsafe void bmq(std.char_vector* self)
     {
         bye(self);
     }
 
-    static unsafe uint bmr(std.es* self)
+    static unsafe uint bmr(std.char_vector* self)
     {
         return (uint)(*(int*)((byte*)self + 4) - *(int*)self);
     }
 
-    static unsafe sbyte* bms(std.es* self, uint _Pos)
+    static unsafe sbyte* bms(std.char_vector* self, uint _Pos)
     {
         return *(sbyte**)self + _Pos;
     }
 
     [SpecialName]
-    static unsafe std.eh* bmt(std.eh* self, std.eh* _Other)
+    static unsafe std.variant_shared_ptr* bmt(std.variant_shared_ptr* self, std.variant_shared_ptr* _Other)
     {
         *(uint*)self = 0;
         *(uint*)((byte*)self + 4) = 0;
-        ckd((std.jj*)self, (std.jj*)_Other);
+        ckd((std.variant_ptr_base*)self, (std.variant_ptr_base*)_Other);
         return self;
     }
 
-    static unsafe void bmu(std.eh* self)
+    static unsafe void bmu(std.variant_shared_ptr* self)
     {
         uint _Tmp = *(uint*)((byte*)self + 4);
         if (_Tmp != 0)
@@ -997,13 +997,13 @@ partial class Module1
         }
     }
 
-    static unsafe obbera.exp.Variant* bmw(std.eh* self)
+    static unsafe obbera.exp.Variant* bmw(std.variant_shared_ptr* self)
     {
         return *(obbera.exp.Variant**)self;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    static unsafe bool bmx(std.eh* self)
+    static unsafe bool bmx(std.variant_shared_ptr* self)
     {
         return *(uint*)self != 0;
     }
@@ -1012,10 +1012,10 @@ partial class Module1
     /// If construction throws, the 8-byte block is freed and the exception is rethrown. A null
     /// allocation yields null without calling cgk.
     /// </summary>
-    static unsafe obbera.exp.DataStorageBase* bra(obbera.exp.hn* self)
+    static unsafe obbera.exp.DataStorageBase* bra(obbera.exp.DataStorage* self)
     {
-        obbera.exp.hn* _Tmp = (obbera.exp.hn*)@new(8);
-        obbera.exp.hn* result;
+        obbera.exp.DataStorage* _Tmp = (obbera.exp.DataStorage*)@new(8);
+        obbera.exp.DataStorage* result;
         try
         {
             if (_Tmp != null)
@@ -1035,35 +1035,35 @@ partial class Module1
         return (obbera.exp.DataStorageBase*)result;
     }
 
-    static unsafe void bua(std.ii* self)
+    static unsafe void bua(std.string_vector* self)
     {
         byn(self);
     }
 
-    static unsafe uint bub(std.ii* self)
+    static unsafe uint bub(std.string_vector* self)
     {
         // Element stride is 24 bytes.
         return (uint)((*(int*)((byte*)self + 4) - *(int*)self) / 24);
     }
 
-    static unsafe std.dk* buc(std.ii* self, uint _Pos)
+    static unsafe std.@string* buc(std.string_vector* self, uint _Pos)
     {
-        return (std.dk*)(*(byte**)self + _Pos * 24);
+        return (std.@string*)(*(byte**)self + _Pos * 24);
     }
 
-    static unsafe std.ij* bud(std.ij* self)
+    static unsafe std.string_allocator* bud(std.string_allocator* self)
     {
         return self;
     }
 
-    static unsafe std.ay* bue(std.ay* self, std.dk* _First_arg, std.dk* _Last_arg)
+    static unsafe std.string_pointer_pair* bue(std.string_pointer_pair* self, std.@string* _First_arg, std.@string* _Last_arg)
     {
-        *(std.dk**)self = _First_arg;
-        *(std.dk**)((byte*)self + 4) = _Last_arg;
+        *(std.@string**)self = _First_arg;
+        *(std.@string**)((byte*)self + 4) = _Last_arg;
         return self;
     }
 
-    static unsafe std.ik* bup(std.ik* self)
+    static unsafe std.short_vector* bup(std.short_vector* self)
     {
         *(uint*)self = 0;
         *(uint*)((byte*)self + 4) = 0;
@@ -1074,7 +1074,7 @@ partial class Module1
     /// <summary>
     /// Same in-place safe append as the byte vector, with offsets counted in shorts.
     /// </summary>
-    static unsafe void buq(std.ik* self, short* _Val)
+    static unsafe void buq(std.short_vector* self, short* _Val)
     {
         short* _Tmp = null;
         short* _Last = *(short**)((byte*)self + 4);
@@ -1110,23 +1110,23 @@ partial class Module1
         }
     }
 
-    static unsafe void bur(std.ik* self)
+    static unsafe void bur(std.short_vector* self)
     {
         byu(self);
     }
 
-    static unsafe void buu(std.il* self)
+    static unsafe void buu(std.float_vector* self)
     {
         bzb(self);
     }
 
-    static unsafe uint buv(std.il* self)
+    static unsafe uint buv(std.float_vector* self)
     {
         // Element stride is 4 bytes, one float.
         return (uint)((*(int*)((byte*)self + 4) - *(int*)self) >> 2);
     }
 
-    static unsafe float* buw(std.il* self, uint _Pos)
+    static unsafe float* buw(std.float_vector* self, uint _Pos)
     {
         return *(float**)self + _Pos;
     }
@@ -1136,32 +1136,32 @@ partial class Module1
     /// </summary>
     static unsafe void buy(obbera.exp.quantity.prefix.None* self)
     {
-        bwz((std.dk*)((byte*)self + 8), true, 0);
+        bwz((std.@string*)((byte*)self + 8), true, 0);
     }
 
     static unsafe void bvl(obbera.exp.quantity.prefix.Milli* self)
     {
-        bwz((std.dk*)((byte*)self + 8), true, 0);
+        bwz((std.@string*)((byte*)self + 8), true, 0);
     }
 
     static unsafe void bvn(obbera.exp.quantity.prefix.Micro* self)
     {
-        bwz((std.dk*)((byte*)self + 8), true, 0);
+        bwz((std.@string*)((byte*)self + 8), true, 0);
     }
 
     static unsafe void bvp(obbera.exp.quantity.prefix.Kilo* self)
     {
-        bwz((std.dk*)((byte*)self + 8), true, 0);
+        bwz((std.@string*)((byte*)self + 8), true, 0);
     }
 
     static unsafe void bwc(obbera.exp.quantity.prefix.Hecto* self)
     {
-        bwz((std.dk*)((byte*)self + 8), true, 0);
+        bwz((std.@string*)((byte*)self + 8), true, 0);
     }
 
     static unsafe void bwf(obbera.exp.quantity.prefix.Mega* self)
     {
-        bwz((std.dk*)((byte*)self + 8), true, 0);
+        bwz((std.@string*)((byte*)self + 8), true, 0);
     }
 
     /// <summary>
@@ -1169,7 +1169,7 @@ partial class Module1
     /// terminator included, are copied. Otherwise the heap pointer is taken and _Right's pointer is
     /// cleared.
     /// </summary>
-    static unsafe void bwt(std.dk* self, std.dk* _Right)
+    static unsafe void bwt(std.@string* self, std.@string* _Right)
     {
         if (*(uint*)((byte*)_Right + 20) < 16)
         {

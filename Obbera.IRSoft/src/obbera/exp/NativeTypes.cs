@@ -24,15 +24,15 @@ namespace obbera.exp
 
     public struct Variant { }
 
-    public struct hn { }
+    public struct DataStorage { }
 
     public struct lq { }
 
-    public struct ls { }
+    public struct VariantMapIterator { }
 
     public struct lt { }
 
-    public struct lv { }
+    public struct StorageVariant { }
 
     public struct mq { }
 

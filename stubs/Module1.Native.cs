@@ -62,22 +62,22 @@ internal partial class Module1
         }
     }
 
-    internal static void dne()
+    internal static void ThrowBadAlloc()
     {
         throw new OutOfMemoryException("bad allocation");
     }
 
-    internal static unsafe void drf(uint _Ptr)
+    internal static unsafe void Free(uint _Ptr)
     {
         delete((void*)_Ptr);
     }
 
-    internal static unsafe int drl(uint _Size)
+    internal static unsafe int Allocate(uint _Size)
     {
-        return (int)ckm(_Size, null);
+        return (int)AllocateChars(_Size, null);
     }
 
-    internal static unsafe void dro(int _Ptr)
+    internal static unsafe void Free(int _Ptr)
     {
         delete((void*)(uint)_Ptr);
     }
@@ -85,7 +85,7 @@ internal partial class Module1
     /// <summary>
     /// Adds _Val atomically to the count at the 32-bit address _Ptr and returns the new count.
     /// </summary>
-    internal static unsafe int drh(long _Ptr, int _Val)
+    internal static unsafe int AtomicAdd(long _Ptr, int _Val)
     {
         return Interlocked.Add(ref *(int*)_Ptr, _Val);
     }
@@ -142,11 +142,11 @@ internal partial class Module1
     /// <summary>
     /// An exception keeps its message's address at +4 and at +8 whether it owns that text.
     /// </summary>
-    internal static unsafe void drp(std.exception* self)
+    internal static unsafe void Destroy(std.exception* self)
     {
         if (*((byte*)self + 8) != 0)
         {
-            dro(*(int*)((byte*)self + 4));
+            Free(*(int*)((byte*)self + 4));
         }
         *(int*)((byte*)self + 4) = 0;
         *((byte*)self + 8) = 0;
@@ -154,7 +154,7 @@ internal partial class Module1
 
     internal static unsafe void __ExceptionPtrCopy(void* _Dest, void* _Src)
     {
-        ckd((std.variant_ptr_base*)_Dest, (std.variant_ptr_base*)_Src);
+        Reset((std.variant_ptr_base*)_Dest, (std.variant_ptr_base*)_Src);
     }
 
     // Strings.
@@ -181,14 +181,14 @@ internal partial class Module1
         {
             return StringText(self);
         }
-        if (_Newsize > cbq(self))
+        if (_Newsize > MaxSize(self))
         {
             throw new ArgumentOutOfRangeException("string too long");
         }
         uint grown = capacity + capacity / 2;
-        uint newCapacity = Math.Max(_Newsize | 15, grown < capacity ? 0 : Math.Min(grown, cbq(self)));
-        sbyte* text = ckm(newCapacity + 1, null);
-        bbh(text, StringText(self), *(uint*)((byte*)self + 16) + 1);
+        uint newCapacity = Math.Max(_Newsize | 15, grown < capacity ? 0 : Math.Min(grown, MaxSize(self)));
+        sbyte* text = AllocateChars(newCapacity + 1, null);
+        MoveChars(text, StringText(self), *(uint*)((byte*)self + 16) + 1);
         if (capacity >= 16)
         {
             delete(*(sbyte**)self);
@@ -202,22 +202,22 @@ internal partial class Module1
     /// Frees the heap text (when _Built and it has one), keeping its first _Newsize characters
     /// inline, and leaves the string in the inline state with length _Newsize.
     /// </summary>
-    internal static unsafe void bwz(std.@string* self, bool _Built, uint _Newsize)
+    internal static unsafe void Tidy(std.@string* self, bool _Built, uint _Newsize)
     {
         if (_Built && *(uint*)((byte*)self + 20) >= 16)
         {
             sbyte* text = *(sbyte**)self;
-            bbh((sbyte*)self, text, _Newsize);
+            MoveChars((sbyte*)self, text, _Newsize);
             delete(text);
         }
         *(uint*)((byte*)self + 20) = 15;
         SetStringSize(self, _Newsize);
     }
 
-    internal static unsafe std.@string* bwv(std.@string* self, sbyte* _Ptr, uint _Count)
+    internal static unsafe std.@string* Assign(std.@string* self, sbyte* _Ptr, uint _Count)
     {
         // A source inside the text is never moved: it is no longer than the capacity.
-        bbh(ReserveString(self, _Count), _Ptr, _Count);
+        MoveChars(ReserveString(self, _Count), _Ptr, _Count);
         SetStringSize(self, _Count);
         return self;
     }
@@ -233,58 +233,58 @@ internal partial class Module1
         return StringText(_Right) + _Roff;
     }
 
-    internal static unsafe std.@string* bwv(std.@string* self, std.@string* _Right, uint _Roff, uint _Count)
+    internal static unsafe std.@string* Assign(std.@string* self, std.@string* _Right, uint _Roff, uint _Count)
     {
         sbyte* text = Substring(_Right, _Roff, ref _Count);
-        return bwv(self, text, _Count);
+        return Assign(self, text, _Count);
     }
 
     /// <summary>
     /// Inserts _Count characters at _Off. A source inside the string itself is copied aside first.
     /// </summary>
-    internal static unsafe std.@string* clo(std.@string* self, uint _Off, sbyte* _Ptr, uint _Count)
+    internal static unsafe std.@string* Insert(std.@string* self, uint _Off, sbyte* _Ptr, uint _Count)
     {
         uint size = *(uint*)((byte*)self + 16);
         if (_Off > size)
         {
             throw new ArgumentOutOfRangeException("invalid string position");
         }
-        if (_Count > cbq(self) - size)
+        if (_Count > MaxSize(self) - size)
         {
             throw new ArgumentOutOfRangeException("string too long");
         }
-        sbyte[] aside = bzn(self, _Ptr) ? new sbyte[_Count] : null;
+        sbyte[] aside = Inside(self, _Ptr) ? new sbyte[_Count] : null;
         fixed (sbyte* copy = aside)
         {
             if (aside != null)
             {
-                _Ptr = bbh(copy, _Ptr, _Count);
+                _Ptr = MoveChars(copy, _Ptr, _Count);
             }
             sbyte* text = ReserveString(self, size + _Count);
-            bbh(text + _Off + _Count, text + _Off, size - _Off);
-            bbh(text + _Off, _Ptr, _Count);
+            MoveChars(text + _Off + _Count, text + _Off, size - _Off);
+            MoveChars(text + _Off, _Ptr, _Count);
             SetStringSize(self, size + _Count);
         }
         return self;
     }
 
-    internal static unsafe std.@string* bln(std.@string* self, sbyte* _Ptr, uint _Count)
+    internal static unsafe std.@string* Append(std.@string* self, sbyte* _Ptr, uint _Count)
     {
-        return clo(self, *(uint*)((byte*)self + 16), _Ptr, _Count);
+        return Insert(self, *(uint*)((byte*)self + 16), _Ptr, _Count);
     }
 
-    internal static unsafe std.@string* bln(std.@string* self, std.@string* _Right, uint _Roff, uint _Count)
+    internal static unsafe std.@string* Append(std.@string* self, std.@string* _Right, uint _Roff, uint _Count)
     {
         sbyte* text = Substring(_Right, _Roff, ref _Count);
-        return bln(self, text, _Count);
+        return Append(self, text, _Count);
     }
 
     /// <summary>
     /// Compares _N0 characters from _Off with _Count characters at _Ptr: -1, 0 or 1.
     /// </summary>
-    internal static unsafe int blt(std.@string* self, uint _Off, uint _N0, sbyte* _Ptr, uint _Count)
+    internal static unsafe int Compare(std.@string* self, uint _Off, uint _N0, sbyte* _Ptr, uint _Count)
     {
-        // Not through bbe, which reaches the second text by a 32-bit distance: a string on the
+        // Not through CompareChars, which reaches the second text by a 32-bit distance: a string on the
         // stack lies farther from the heap than that in a 64-bit process.
         byte* text = (byte*)Substring(self, _Off, ref _N0);
         uint length = Math.Min(_N0, _Count);
@@ -301,7 +301,7 @@ internal partial class Module1
     /// <summary>
     /// The wide string: 8 characters inline below a capacity of 8, length at 16, capacity at 20.
     /// </summary>
-    internal static unsafe void bxl(std.wstring* self, bool _Built, uint _Newsize)
+    internal static unsafe void Tidy(std.wstring* self, bool _Built, uint _Newsize)
     {
         if (_Built && *(uint*)((byte*)self + 20) >= 8)
         {
@@ -310,21 +310,21 @@ internal partial class Module1
             delete(text);
         }
         *(uint*)((byte*)self + 20) = 7;
-        bzv(self, _Newsize);
+        SetStringSize(self, _Newsize);
     }
 
-    internal static unsafe std.wstring* bxj(std.wstring* self, char* _Ptr, uint _Count)
+    internal static unsafe std.wstring* Assign(std.wstring* self, char* _Ptr, uint _Count)
     {
         uint capacity = *(uint*)((byte*)self + 20);
-        if (_Count > cbw(self))
+        if (_Count > MaxSize(self))
         {
             throw new ArgumentOutOfRangeException("string too long");
         }
         if (_Count > capacity)
         {
-            char* text = clc((_Count | 7) + 1, null);
+            char* text = AllocateWideChars((_Count | 7) + 1, null);
             wmemmove(text, _Ptr, _Count);
-            bxl(self, true, 0);
+            Tidy(self, true, 0);
             *(char**)self = text;
             *(uint*)((byte*)self + 20) = _Count | 7;
         }
@@ -332,7 +332,7 @@ internal partial class Module1
         {
             wmemmove(capacity < 8 ? (char*)self : *(char**)self, _Ptr, _Count);
         }
-        bzv(self, _Count);
+        SetStringSize(self, _Count);
         return self;
     }
 
@@ -341,42 +341,42 @@ internal partial class Module1
     /// <summary>
     /// Makes room for _Count more bytes, moving the bytes to a larger block when needed.
     /// </summary>
-    internal static unsafe void bxv(std.byte_vector* self, uint _Count)
+    internal static unsafe void ReserveMore(std.byte_vector* self, uint _Count)
     {
-        uint size = bmn(self);
-        if (cab(self) >= _Count)
+        uint size = Size(self);
+        if (UnusedCapacity(self) >= _Count)
         {
             return;
         }
-        if (_Count > cac(self) - size)
+        if (_Count > MaxSize(self) - size)
         {
             throw new ArgumentOutOfRangeException("vector too long");
         }
-        uint capacity = cae(self, size + _Count);
+        uint capacity = CalculateGrowth(self, size + _Count);
         byte* first = (byte*)*(uint*)self;
-        byte* block = ckz(capacity, null);
-        ckr(self, first, first + size, block);
+        byte* block = AllocateBytes(capacity, null);
+        UninitializedMove(self, first, first + size, block);
         delete(first);
         *(uint*)self = (uint)block;
         *(uint*)((byte*)self + 4) = (uint)(block + size);
         *(uint*)((byte*)self + 8) = (uint)(block + capacity);
     }
 
-    internal static unsafe void byt(std.short_vector* self, uint _Count)
+    internal static unsafe void ReserveMore(std.short_vector* self, uint _Count)
     {
-        uint size = byr(self);
-        if (cav(self) >= _Count)
+        uint size = Size(self);
+        if (UnusedCapacity(self) >= _Count)
         {
             return;
         }
-        if (_Count > caw(self) - size)
+        if (_Count > MaxSize(self) - size)
         {
             throw new ArgumentOutOfRangeException("vector too long");
         }
-        uint capacity = cay(self, size + _Count);
+        uint capacity = CalculateGrowth(self, size + _Count);
         short* first = (short*)*(uint*)self;
-        short* block = clb(capacity, null);
-        ckx(self, first, first + size, block);
+        short* block = AllocateShorts(capacity, null);
+        UninitializedMove(self, first, first + size, block);
         delete(first);
         *(uint*)self = (uint)block;
         *(uint*)((byte*)self + 4) = (uint)(block + size);
@@ -386,51 +386,51 @@ internal partial class Module1
     /// <summary>
     /// Replaces the bytes with those of [_First, _Last).
     /// </summary>
-    internal static unsafe void cxs(std.byte_vector* self, std.byte_iterator _First, std.byte_iterator _Last, std.forward_iterator_tag tag)
+    internal static unsafe void AssignRange(std.byte_vector* self, std.byte_iterator _First, std.byte_iterator _Last, std.forward_iterator_tag tag)
     {
         uint count = _Last._Ptr - _First._Ptr;
         *(uint*)((byte*)self + 4) = *(uint*)self;
-        bxv(self, count);
+        ReserveMore(self, count);
         byte* first = (byte*)*(uint*)self;
-        *(uint*)((byte*)self + 4) = (uint)ckr(self, (byte*)_First._Ptr, (byte*)_Last._Ptr, first);
+        *(uint*)((byte*)self + 4) = (uint)UninitializedMove(self, (byte*)_First._Ptr, (byte*)_Last._Ptr, first);
     }
 
-    internal static unsafe void cxv(std.short_vector* self, std.short_iterator _First, std.short_iterator _Last, std.forward_iterator_tag tag)
+    internal static unsafe void AssignRange(std.short_vector* self, std.short_iterator _First, std.short_iterator _Last, std.forward_iterator_tag tag)
     {
         uint count = (_Last._Ptr - _First._Ptr) / 2;
         *(uint*)((byte*)self + 4) = *(uint*)self;
-        byt(self, count);
+        ReserveMore(self, count);
         short* first = (short*)*(uint*)self;
-        *(uint*)((byte*)self + 4) = (uint)ckx(self, (short*)_First._Ptr, (short*)_Last._Ptr, first);
+        *(uint*)((byte*)self + 4) = (uint)UninitializedMove(self, (short*)_First._Ptr, (short*)_Last._Ptr, first);
     }
 
     /// <summary>
     /// Iterator bookkeeping of checked containers; without debug iterators there is none.
     /// </summary>
-    internal static unsafe void dlh(std._Container_base0* self)
+    internal static unsafe void OrphanAll(std._Container_base0* self)
     {
     }
 
-    internal static unsafe void dli(std._Container_base0* self, std._Container_base0* _Right)
+    internal static unsafe void SwapAll(std._Container_base0* self, std._Container_base0* _Right)
     {
     }
 
     // Strings in ranges of 24-byte elements.
 
-    internal static unsafe std.@string* dcb(std.@string* _First, std.@string* _Last, std.@string* _Dest, std.wrapped_string_allocator* _Al, std.@string* valueTag, std._Nonscalar_ptr_iterator_tag tag)
+    internal static unsafe std.@string* UninitializedMove(std.@string* _First, std.@string* _Last, std.@string* _Dest, std.wrapped_string_allocator* _Al, std.@string* valueTag, std._Nonscalar_ptr_iterator_tag tag)
     {
         for (; _First != _Last; _First = (std.@string*)((byte*)_First + 24), _Dest = (std.@string*)((byte*)_Dest + 24))
         {
-            dvh(_Dest, _First);
+            MoveConstruct(_Dest, _First);
         }
         return _Dest;
     }
 
-    internal static unsafe std.@string* dcc(std.@string* _First, std.@string* _Last, std.@string* _Dest, std.wrapped_string_allocator* _Al, std._Nonscalar_ptr_iterator_tag tag)
+    internal static unsafe std.@string* UninitializedCopy(std.@string* _First, std.@string* _Last, std.@string* _Dest, std.wrapped_string_allocator* _Al, std._Nonscalar_ptr_iterator_tag tag)
     {
         for (; _First != _Last; _First = (std.@string*)((byte*)_First + 24), _Dest = (std.@string*)((byte*)_Dest + 24))
         {
-            blk(_Dest, _First);
+            Initialize(_Dest, _First);
         }
         return _Dest;
     }
@@ -438,11 +438,11 @@ internal partial class Module1
     /// <summary>
     /// Swaps two strings. None points into itself, so their 24 bytes swap as they are.
     /// </summary>
-    internal static unsafe void dcx(std.@string* _Left, std.@string* _Right)
+    internal static unsafe void Swap(std.@string* _Left, std.@string* _Right)
     {
         for (int i = 0; i < 24; i++)
         {
-            ctu((sbyte*)_Left + i, (sbyte*)_Right + i);
+            Swap((sbyte*)_Left + i, (sbyte*)_Right + i);
         }
     }
 
@@ -466,7 +466,7 @@ internal partial class Module1
         return *((byte*)node + 13) != 0;
     }
 
-    internal static unsafe std.tree_node* cpv(std.tree_alloc* self)
+    internal static unsafe std.tree_node* BuyHeadNode(std.tree_alloc* self)
     {
         std.tree_node* head = AllocateNodes(1, null);
         SetLink(head, 0, head);
@@ -480,7 +480,7 @@ internal partial class Module1
     /// <summary>
     /// Steps the iterator to the next node in key order; the last node steps to the head.
     /// </summary>
-    internal static unsafe void con(std.tree_unchecked_iterator* self)
+    internal static unsafe void Increment(std.tree_unchecked_iterator* self)
     {
         std.tree_node* node = (std.tree_node*)*(uint*)self;
         if (IsHead(node))
@@ -507,7 +507,7 @@ internal partial class Module1
     /// <summary>
     /// Steps the iterator to the previous node; the head steps to the largest node.
     /// </summary>
-    internal static unsafe void cyh(std.tree_unchecked_iterator* self)
+    internal static unsafe void Decrement(std.tree_unchecked_iterator* self)
     {
         std.tree_node* node = (std.tree_node*)*(uint*)self;
         if (IsHead(node))
@@ -537,13 +537,13 @@ internal partial class Module1
     /// <summary>
     /// The node whose key equals _Keyval, or the head.
     /// </summary>
-    internal static unsafe std.tree_node* coy(std.tree* self, std.@string* _Keyval)
+    internal static unsafe std.tree_node* FindNode(std.tree* self, std.@string* _Keyval)
     {
         std.tree_node* head = (std.tree_node*)*(uint*)self;
         std.tree_node* found = head;
         for (std.tree_node* node = Link(head, 4); !IsHead(node);)
         {
-            if (ctn((std.@string*)((byte*)node + 16), _Keyval))
+            if (StringLess((std.@string*)((byte*)node + 16), _Keyval))
             {
                 node = Link(node, 8);
             }
@@ -553,25 +553,25 @@ internal partial class Module1
                 node = Link(node, 0);
             }
         }
-        return found == head || ctn(_Keyval, (std.@string*)((byte*)found + 16)) ? head : found;
+        return found == head || StringLess(_Keyval, (std.@string*)((byte*)found + 16)) ? head : found;
     }
 
-    internal static unsafe void dcm(std.map_value* self, std.string_variant_pair* value)
+    internal static unsafe void Initialize(std.map_value* self, std.string_variant_pair* value)
     {
-        dvh((std.@string*)self, (std.@string*)value);
+        MoveConstruct((std.@string*)self, (std.@string*)value);
         MoveConstruct((std.variant_ptr_base*)((byte*)self + 24), (std.variant_ptr_base*)((byte*)value + 24));
     }
 
-    internal static unsafe void cli(std.map_value* self)
+    internal static unsafe void Destroy(std.map_value* self)
     {
-        bmu((std.variant_shared_ptr*)((byte*)self + 24));
-        bwz((std.@string*)self, true, 0);
+        Destroy((std.variant_shared_ptr*)((byte*)self + 24));
+        Tidy((std.@string*)self, true, 0);
     }
 
     /// <summary>
     /// A new node holding _Val, linked to the head on every side.
     /// </summary>
-    internal static unsafe std.tree_node* cvr(std.tree_buy* self, std.string_variant_pair* _Val)
+    internal static unsafe std.tree_node* BuyNode(std.tree_buy* self, std.string_variant_pair* _Val)
     {
         std.tree_node* head = (std.tree_node*)*(uint*)self;
         std.tree_node* node = AllocateNodes(1, null);
@@ -580,7 +580,7 @@ internal partial class Module1
         SetLink(node, 8, head);
         *((byte*)node + 12) = 0;
         *((byte*)node + 13) = 0;
-        dcm((std.map_value*)((byte*)node + 16), _Val);
+        Initialize((std.map_value*)((byte*)node + 16), _Val);
         return node;
     }
 
@@ -589,7 +589,7 @@ internal partial class Module1
     /// there already, the new node is freed and result holds the existing node and false. A key
     /// equal to others goes after them, or before them with _Leftish.
     /// </summary>
-    internal static unsafe std.tree_insert_result* cvs(std.tree* self, std.tree_insert_result* result, bool _Leftish, std.map_value* _Val, std.tree_node* _Newnode)
+    internal static unsafe std.tree_insert_result* InsertNode(std.tree* self, std.tree_insert_result* result, bool _Leftish, std.map_value* _Val, std.tree_node* _Newnode)
     {
         std.tree_node* head = (std.tree_node*)*(uint*)self;
         std.@string* key = (std.@string*)_Val;
@@ -599,15 +599,15 @@ internal partial class Module1
         {
             parent = node;
             std.@string* nodeKey = (std.@string*)((byte*)node + 16);
-            addLeft = _Leftish ? !ctn(nodeKey, key) : ctn(key, nodeKey);
+            addLeft = _Leftish ? !StringLess(nodeKey, key) : StringLess(key, nodeKey);
         }
         uint before = (uint)parent;
         if (addLeft)
         {
-            cyh((std.tree_unchecked_iterator*)&before);
+            Decrement((std.tree_unchecked_iterator*)&before);
         }
         bool hasBefore = !addLeft || parent != Link(head, 0);
-        if (hasBefore && !ctn((std.@string*)(before + 16), key))
+        if (hasBefore && !StringLess((std.@string*)(before + 16), key))
         {
             FreeNode(self, _Newnode);
             *(uint*)result = before;
@@ -647,20 +647,20 @@ internal partial class Module1
     // Shared pointers: the object's address at +0 and the count block's at +4. A count block of 16
     // bytes holds the use count at +4, the weak count at +8 and the object's address at +12.
 
-    internal static unsafe void ckd(std.variant_ptr_base* self, std.variant_ptr_base* _Other)
+    internal static unsafe void Reset(std.variant_ptr_base* self, std.variant_ptr_base* _Other)
     {
         uint block = *(uint*)((byte*)_Other + 4);
         if (block != 0)
         {
-            drh(block + 4, 1);
+            AtomicAdd(block + 4, 1);
         }
         *(uint*)self = *(uint*)_Other;
         *(uint*)((byte*)self + 4) = block;
     }
 
-    internal static unsafe void cyq(std.variant_shared_ptr* self, obbera.exp.StorageVariant* _Px)
+    internal static unsafe void Reset(std.variant_shared_ptr* self, obbera.exp.StorageVariant* _Px)
     {
-        byte* block = (byte*)ckm(16, null);
+        byte* block = (byte*)AllocateChars(16, null);
         *(uint*)block = 0;
         *(uint*)(block + 4) = 1;
         *(uint*)(block + 8) = 1;
@@ -671,14 +671,14 @@ internal partial class Module1
     /// <summary>
     /// Drops one use: the last frees the object, and the block goes with the last weak reference.
     /// </summary>
-    internal static unsafe void bdq(uint _Rep)
+    internal static unsafe void ReleaseReference(uint _Rep)
     {
-        if (drh(_Rep + 4, -1) == 0)
+        if (AtomicAdd(_Rep + 4, -1) == 0)
         {
-            drf(*(uint*)(_Rep + 12));
-            if (drh(_Rep + 8, -1) == 0)
+            Free(*(uint*)(_Rep + 12));
+            if (AtomicAdd(_Rep + 8, -1) == 0)
             {
-                drf(_Rep);
+                Free(_Rep);
             }
         }
     }
@@ -687,62 +687,62 @@ internal partial class Module1
     /// The dynamic casts of a stored value: values carry no type of their own here, so every value
     /// is taken as the kind asked for and shared.
     /// </summary>
-    internal static unsafe void das(std.mt* self, std.variant_ptr_base* _Other, std._Dynamic_tag* _Tag)
+    internal static unsafe void DynamicCast(std.mt* self, std.variant_ptr_base* _Other, std._Dynamic_tag* _Tag)
     {
-        ckd((std.variant_ptr_base*)self, _Other);
+        Reset((std.variant_ptr_base*)self, _Other);
     }
 
-    internal static unsafe void dat(std.mu* self, std.variant_ptr_base* _Other, std._Dynamic_tag* _Tag)
+    internal static unsafe void DynamicCast(std.mu* self, std.variant_ptr_base* _Other, std._Dynamic_tag* _Tag)
     {
-        ckd((std.variant_ptr_base*)self, _Other);
+        Reset((std.variant_ptr_base*)self, _Other);
     }
 
     // Stream buffers: the get area's start, position and end at +4, +8, +12, the put area's start,
     // position and end at +16, +20, +24, as 32-bit addresses.
 
-    internal static unsafe sbyte* dmh(std.streambuf* self)
+    internal static unsafe sbyte* EBack(std.streambuf* self)
     {
         return (sbyte*)*(uint*)((byte*)self + 4);
     }
 
-    internal static unsafe sbyte* dmi(std.streambuf* self)
+    internal static unsafe sbyte* GPtr(std.streambuf* self)
     {
         return (sbyte*)*(uint*)((byte*)self + 8);
     }
 
-    internal static unsafe sbyte* dml(std.streambuf* self)
+    internal static unsafe sbyte* EGPtr(std.streambuf* self)
     {
         return (sbyte*)*(uint*)((byte*)self + 12);
     }
 
-    internal static unsafe sbyte* dmk(std.streambuf* self)
+    internal static unsafe sbyte* PPtr(std.streambuf* self)
     {
         return (sbyte*)*(uint*)((byte*)self + 20);
     }
 
-    internal static unsafe sbyte* dmo(std.streambuf* self)
+    internal static unsafe sbyte* EPPtr(std.streambuf* self)
     {
         return (sbyte*)*(uint*)((byte*)self + 24);
     }
 
-    internal static unsafe void dmm(std.streambuf* self, int _Off)
+    internal static unsafe void GBump(std.streambuf* self, int _Off)
     {
         *(int*)((byte*)self + 8) += _Off;
     }
 
-    internal static unsafe void dmn(std.streambuf* self, int _First, int _Next, int _Last)
+    internal static unsafe void SetG(std.streambuf* self, int _First, int _Next, int _Last)
     {
         *(int*)((byte*)self + 4) = _First;
         *(int*)((byte*)self + 8) = _Next;
         *(int*)((byte*)self + 12) = _Last;
     }
 
-    internal static unsafe void dmn(std.streambuf* self, sbyte* _First, sbyte* _Next, sbyte* _Last)
+    internal static unsafe void SetG(std.streambuf* self, sbyte* _First, sbyte* _Next, sbyte* _Last)
     {
-        dmn(self, (int)_First, (int)_Next, (int)_Last);
+        SetG(self, (int)_First, (int)_Next, (int)_Last);
     }
 
-    internal static unsafe void dmq(std.streambuf* self, int _First, int _Last)
+    internal static unsafe void SetP(std.streambuf* self, int _First, int _Last)
     {
         *(int*)((byte*)self + 16) = _First;
         *(int*)((byte*)self + 20) = _First;
@@ -752,15 +752,15 @@ internal partial class Module1
     /// <summary>
     /// Tears down a string stream buffer: its own text goes.
     /// </summary>
-    internal static unsafe void cma(std.stringbuf* self)
+    internal static unsafe void Destroy(std.stringbuf* self)
     {
-        bxq(self);
+        Tidy(self);
     }
 
     /// <summary>
     /// Tears down a stream: it lets go of its buffer (+40) and of the stream tied to it (+44).
     /// </summary>
-    internal static unsafe void cmq(std.basic_ios* self)
+    internal static unsafe void Destroy(std.basic_ios* self)
     {
         *(int*)((byte*)self + 40) = 0;
         *(int*)((byte*)self + 44) = 0;
@@ -769,9 +769,9 @@ internal partial class Module1
     /// <summary>
     /// Tears down a stream's base: the locale it holds at +36 is freed.
     /// </summary>
-    internal static unsafe void dmb(std.gb* self)
+    internal static unsafe void Destroy(std.gb* self)
     {
-        dro(*(int*)((byte*)self + 36));
+        Free(*(int*)((byte*)self + 36));
         *(int*)((byte*)self + 36) = 0;
     }
 
@@ -782,12 +782,12 @@ internal partial class Module1
     /// <summary>
     /// Drops this matrix's reference to its data; the last one frees it. The matrix is empty after.
     /// </summary>
-    internal static unsafe void ber(cv.Mat* self)
+    internal static unsafe void Release(cv.Mat* self)
     {
         uint refcount = *(uint*)((byte*)self + 20);
-        if (refcount != 0 && drh(refcount, -1) == 0)
+        if (refcount != 0 && AtomicAdd(refcount, -1) == 0)
         {
-            drf(*(uint*)((byte*)self + 24));
+            Free(*(uint*)((byte*)self + 24));
         }
         for (int offset = 16; offset <= 32; offset += 4)
         {
@@ -803,7 +803,7 @@ internal partial class Module1
     /// <summary>
     /// The number of elements: the product of all sizes.
     /// </summary>
-    internal static unsafe uint beu(cv.Mat* self)
+    internal static unsafe uint Total(cv.Mat* self)
     {
         int dims = *(int*)((byte*)self + 4);
         if (dims <= 2)
@@ -823,9 +823,9 @@ internal partial class Module1
     /// Makes a _Rows by _Cols matrix of the given type (depth in the low 3 bits, channels - 1 above
     /// them), its data and reference count (1) in one block.
     /// </summary>
-    internal static unsafe void beo(cv.Mat* self, int _Rows, int _Cols, int _Type)
+    internal static unsafe void Create(cv.Mat* self, int _Rows, int _Cols, int _Type)
     {
-        ben(self);
+        InitializeEmpty(self);
         *(uint*)((byte*)self + 40) = (uint)((byte*)self + 8);
         *(uint*)((byte*)self + 44) = (uint)((byte*)self + 48);
         uint elementSize = (uint)((((_Type >> 3) & 511) + 1) * new[] { 1, 1, 2, 2, 4, 4, 8, 2 }[_Type & 7]);
@@ -840,7 +840,7 @@ internal partial class Module1
         {
             return;
         }
-        byte* data = ckz(total + 4, null);
+        byte* data = AllocateBytes(total + 4, null);
         *(int*)(data + total) = 1;
         *(uint*)((byte*)self + 16) = (uint)data;
         *(uint*)((byte*)self + 20) = (uint)(data + total);

@@ -9,7 +9,7 @@ internal partial class Module1
     /// <summary>
     /// The slot that holds the address of the micro prefix's symbol text.
     /// </summary>
-    internal static unsafe void* bap;
+    internal static unsafe void* microSymbol;
 
     /// <summary>
     /// A stored value (and a data storage alike) is one full-width pointer to a block from @new:
@@ -29,25 +29,25 @@ internal partial class Module1
     /// <summary>
     /// Copies the stored bytes of _Right into a block of self's own.
     /// </summary>
-    internal static unsafe DataStorage* cgk(DataStorage* self, DataStorage* _Right)
+    internal static unsafe DataStorage* Initialize(DataStorage* self, DataStorage* _Right)
     {
         byte* block = null;
         if (StoredBlock(_Right) != null)
         {
             uint size = StoredLength(_Right) + 4;
-            block = ckz(size, null);
+            block = AllocateBytes(size, null);
             memmove(block, StoredBlock(_Right), size);
         }
         *(byte**)self = block;
         return self;
     }
 
-    internal static unsafe void cvg(DataStorage* self, DataStorage* rvalue)
+    internal static unsafe void Assign(DataStorage* self, DataStorage* rvalue)
     {
         if (self != rvalue)
         {
             byte* old = StoredBlock(self);
-            cgk(self, rvalue);
+            Initialize(self, rvalue);
             delete(old);
         }
     }
@@ -68,7 +68,7 @@ internal partial class Module1
     /// <summary>
     /// The value's length, then its bytes, both in the given byte order. Returns the bytes written.
     /// </summary>
-    internal static unsafe uint cqd(DataStorage* self, Endian endian, sbyte* pBuffer)
+    internal static unsafe uint SerializeStorage(DataStorage* self, Endian endian, sbyte* pBuffer)
     {
         uint length = StoredLength(self);
         uint written = WriteLength(endian, pBuffer, length);
@@ -83,7 +83,7 @@ internal partial class Module1
         return written + length;
     }
 
-    internal static unsafe uint cqe(DataStorage* self)
+    internal static unsafe uint StorageSize(DataStorage* self)
     {
         return StoredLength(self) + 4;
     }
@@ -91,17 +91,17 @@ internal partial class Module1
     /// <summary>
     /// One string of a pair: its 4-byte length in the given byte order, then its bytes.
     /// </summary>
-    internal static unsafe uint cym(Endian endian, sbyte* pBuffer, std.@string* t)
+    internal static unsafe uint SerializeFirst(Endian endian, sbyte* pBuffer, std.@string* t)
     {
-        uint length = bwy(t);
+        uint length = Length(t);
         uint written = WriteLength(endian, pBuffer, length);
-        bbh(pBuffer + written, StringText(t), length);
+        MoveChars(pBuffer + written, StringText(t), length);
         return written + length;
     }
 
-    internal static unsafe uint cyn(Endian endian, sbyte* pBuffer, std.@string* t)
+    internal static unsafe uint SerializeSecond(Endian endian, sbyte* pBuffer, std.@string* t)
     {
-        return cym(endian, pBuffer, t);
+        return SerializeFirst(endian, pBuffer, t);
     }
 
     /// <summary>
@@ -117,57 +117,57 @@ internal partial class Module1
         return StoredBlock(value) + 4;
     }
 
-    internal static unsafe bool ctc(StorageVariant* self)
+    internal static unsafe bool ValueAsBool(StorageVariant* self)
     {
         return *VariantBytes(self, 1) != 0;
     }
 
-    internal static unsafe sbyte ctd(StorageVariant* self)
+    internal static unsafe sbyte ValueAsSByte(StorageVariant* self)
     {
         return *(sbyte*)VariantBytes(self, 1);
     }
 
-    internal static unsafe byte cte(StorageVariant* self)
+    internal static unsafe byte ValueAsByte(StorageVariant* self)
     {
         return *VariantBytes(self, 1);
     }
 
-    internal static unsafe short ctf(StorageVariant* self)
+    internal static unsafe short ValueAsInt16(StorageVariant* self)
     {
         return *(short*)VariantBytes(self, 2);
     }
 
-    internal static unsafe ushort ctg(StorageVariant* self)
+    internal static unsafe ushort ValueAsUInt16(StorageVariant* self)
     {
         return *(ushort*)VariantBytes(self, 2);
     }
 
-    internal static unsafe int cth(StorageVariant* self)
+    internal static unsafe int ValueAsInt32(StorageVariant* self)
     {
         return *(int*)VariantBytes(self, 4);
     }
 
-    internal static unsafe uint cti(StorageVariant* self)
+    internal static unsafe uint ValueAsUInt32(StorageVariant* self)
     {
         return *(uint*)VariantBytes(self, 4);
     }
 
-    internal static unsafe long ctj(StorageVariant* self)
+    internal static unsafe long ValueAsInt64(StorageVariant* self)
     {
         return *(long*)VariantBytes(self, 8);
     }
 
-    internal static unsafe ulong ctk(StorageVariant* self)
+    internal static unsafe ulong ValueAsUInt64(StorageVariant* self)
     {
         return *(ulong*)VariantBytes(self, 8);
     }
 
-    internal static unsafe float ctl(StorageVariant* self)
+    internal static unsafe float ValueAsSingle(StorageVariant* self)
     {
         return *(float*)VariantBytes(self, 4);
     }
 
-    internal static unsafe double ctm(StorageVariant* self)
+    internal static unsafe double ValueAsDouble(StorageVariant* self)
     {
         return *(double*)VariantBytes(self, 8);
     }
@@ -175,7 +175,7 @@ internal partial class Module1
     /// <summary>
     /// Marks the float (the byte at +4) as holding a value.
     /// </summary>
-    internal static unsafe void dlt(MarkedFloat* self)
+    internal static unsafe void MarkValid(MarkedFloat* self)
     {
         *((byte*)self + 4) = 1;
     }
@@ -183,9 +183,9 @@ internal partial class Module1
     /// <summary>
     /// A unit's teardown releases its symbol string at +8.
     /// </summary>
-    internal static unsafe void dlw(obbera.exp.quantity.TemperatureUnitBase* self)
+    internal static unsafe void Destroy(obbera.exp.quantity.TemperatureUnitBase* self)
     {
-        bwz((std.@string*)((byte*)self + 8), true, 0);
+        Tidy((std.@string*)((byte*)self + 8), true, 0);
     }
 
     // The image read from a BMT file, one block from @new: FileDateTime at 0, DeviceSerialNumber at
@@ -204,8 +204,8 @@ internal partial class Module1
         {
             throw new InvalidDataException(fileName + " is not a BMT file.");
         }
-        byte* image = ckz(44, null);
-        byte* storage = ckz((uint)file.Length - 4, null);
+        byte* image = AllocateBytes(44, null);
+        byte* storage = AllocateBytes((uint)file.Length - 4, null);
         *(byte**)(image + 36) = storage;
         try
         {
@@ -247,7 +247,7 @@ internal partial class Module1
         }
         catch
         {
-            bjx((IrImage*)image, 1);
+            DestroyAndFree((IrImage*)image, 1);
             throw;
         }
         return (IrImage*)image;
@@ -316,10 +316,10 @@ internal partial class Module1
     /// <summary>
     /// Looks strKey up in the storage and, when found, fills the vector with its value as shorts.
     /// </summary>
-    internal static unsafe bool crt(DataStorage* self, std.@string* strKey, std.short_vector* value)
+    internal static unsafe bool GetValue(DataStorage* self, std.@string* strKey, std.short_vector* value)
     {
         uint length;
-        byte* found = FindStored(self, StringText(strKey), bwy(strKey), &length);
+        byte* found = FindStored(self, StringText(strKey), Length(strKey), &length);
         if (found != null)
         {
             AssignRange(value, new std.short_iterator { _Ptr = (uint)found }, new std.short_iterator { _Ptr = (uint)(found + length) });
@@ -330,10 +330,10 @@ internal partial class Module1
     /// <summary>
     /// Looks strKey up in the storage and, when found, fills the vector with its value's bytes.
     /// </summary>
-    internal static unsafe bool crx(DataStorage* self, std.@string* strKey, std.byte_vector* value)
+    internal static unsafe bool GetValue(DataStorage* self, std.@string* strKey, std.byte_vector* value)
     {
         uint length;
-        byte* found = FindStored(self, StringText(strKey), bwy(strKey), &length);
+        byte* found = FindStored(self, StringText(strKey), Length(strKey), &length);
         if (found != null)
         {
             AssignRange(value, new std.byte_iterator { _Ptr = (uint)found }, new std.byte_iterator { _Ptr = (uint)(found + length) });
@@ -342,7 +342,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The value's bytes for the key, read through cjs into a byte vector, or null when absent.
+    /// The value's bytes for the key, read through GetValue into a byte vector, or null when absent.
     /// </summary>
     internal static unsafe byte[] GetStoredValue(Bmt* self, string key)
     {
@@ -350,18 +350,18 @@ internal partial class Module1
         byte* keyBuffer = stackalloc byte[24];
         byte* vectorBuffer = stackalloc byte[12];
         std.@string* strKey = (std.@string*)keyBuffer;
-        std.byte_vector* value = bmk((std.byte_vector*)vectorBuffer);
+        std.byte_vector* value = Initialize((std.byte_vector*)vectorBuffer);
         fixed (byte* text = name)
         {
-            blk(strKey, (sbyte*)text, (uint)name.Length);
+            Initialize(strKey, (sbyte*)text, (uint)name.Length);
         }
         try
         {
-            if (!cjs(self, strKey, value))
+            if (!GetValue(self, strKey, value))
             {
                 return null;
             }
-            byte[] result = new byte[bmn(value)];
+            byte[] result = new byte[Size(value)];
             if (result.Length != 0)
             {
                 Marshal.Copy((IntPtr)(byte*)*(uint*)value, result, 0, result.Length);
@@ -370,15 +370,15 @@ internal partial class Module1
         }
         finally
         {
-            bmm(value);
-            blm(strKey);
+            Destroy(value);
+            Destroy(strKey);
         }
     }
 
     /// <summary>
     /// The image's destructor: frees its storage.
     /// </summary>
-    internal static unsafe void dqc(IrImage* self)
+    internal static unsafe void Destroy(IrImage* self)
     {
         delete(*(byte**)((byte*)self + 36));
         *(byte**)((byte*)self + 36) = null;

@@ -32,19 +32,19 @@ internal partial class Module1
   internal unsafe static tree_node* AllocateNodes(uint _Count, tree_node* unusedHint)
   {
     void* result = null;
-    // A zero count returns null without allocating and without calling dne.
+    // A zero count returns null without allocating and without calling ThrowBadAlloc.
     if (_Count != 0u)
     {
       // 89478485 is the largest count whose size in 48-byte nodes fits in 32 bits (89478485 * 48 =
       // 4294967280), so the multiplication cannot wrap. A larger count skips new and takes the
-      // failure path into dne.
+      // failure path into ThrowBadAlloc.
       if (89478485u >= _Count)
       {
         result = @new(_Count * 48u);
       }
       if (result == null)
       {
-        dne();
+        ThrowBadAlloc();
         return null;
       }
     }
@@ -100,7 +100,7 @@ internal partial class Module1
       }
       if (result == null)
       {
-        dne();
+        ThrowBadAlloc();
         return null;
       }
     }
@@ -109,11 +109,11 @@ internal partial class Module1
 
   internal unsafe static void ReleaseReference(mp* pointer)
   {
-    // Only a non-zero second word is passed to bdq; neither word is cleared here.
+    // Only a non-zero second word is passed to ReleaseReference; neither word is cleared here.
     uint refCount = (uint)(*(int*)((byte*)pointer + 4));
     if (refCount != 0u)
     {
-      bdq(refCount);
+      ReleaseReference(refCount);
     }
   }
 
@@ -133,7 +133,7 @@ internal partial class Module1
     uint refCount = (uint)(*(int*)((byte*)pointer + 4));
     if (refCount != 0u)
     {
-      bdq(refCount);
+      ReleaseReference(refCount);
     }
   }
 
@@ -168,7 +168,7 @@ internal partial class Module1
       }
       if (result == null)
       {
-        dne();
+        ThrowBadAlloc();
         return null;
       }
     }
@@ -194,7 +194,7 @@ internal partial class Module1
     uint refCount = (uint)(*(int*)((byte*)pointer + 4));
     if (refCount != 0u)
     {
-      bdq(refCount);
+      ReleaseReference(refCount);
     }
   }
 
@@ -208,15 +208,15 @@ internal partial class Module1
     uint refCount = (uint)(*(int*)((byte*)pointer + 4));
     if (refCount != 0u)
     {
-      bdq(refCount);
+      ReleaseReference(refCount);
     }
   }
 
   internal unsafe static void MoveAssign(byte_vector* target, byte_vector* _Right, false_type unusedTag)
   {
-    // dli sees both containers before any word moves. Afterwards _Right holds three zero words, so
+    // SwapAll sees both containers before any word moves. Afterwards _Right holds three zero words, so
     // only target refers to the storage.
-    dli((_Container_base0*)target, (_Container_base0*)_Right);
+    SwapAll((_Container_base0*)target, (_Container_base0*)_Right);
     *(int*)target = *(int*)_Right;
     *(int*)((byte*)target + 4) = *(int*)((byte*)_Right + 4);
     *(int*)((byte*)target + 8) = *(int*)((byte*)_Right + 8);
@@ -232,7 +232,7 @@ internal partial class Module1
 
   internal unsafe static void MoveAssign(short_vector* target, short_vector* _Right, false_type unusedTag)
   {
-    dli((_Container_base0*)target, (_Container_base0*)_Right);
+    SwapAll((_Container_base0*)target, (_Container_base0*)_Right);
     *(int*)target = *(int*)_Right;
     *(int*)((byte*)target + 4) = *(int*)((byte*)_Right + 4);
     *(int*)((byte*)target + 8) = *(int*)((byte*)_Right + 8);
@@ -243,7 +243,7 @@ internal partial class Module1
 
   internal unsafe static void MoveAssign(byte_vector* target, byte_vector* _Right, true_type unusedTag)
   {
-    dli((_Container_base0*)target, (_Container_base0*)_Right);
+    SwapAll((_Container_base0*)target, (_Container_base0*)_Right);
     *(int*)target = *(int*)_Right;
     *(int*)((byte*)target + 4) = *(int*)((byte*)_Right + 4);
     *(int*)((byte*)target + 8) = *(int*)((byte*)_Right + 8);
@@ -276,7 +276,7 @@ internal partial class Module1
 
   internal unsafe static void MoveAssign(short_vector* target, short_vector* _Right, true_type unusedTag)
   {
-    dli((_Container_base0*)target, (_Container_base0*)_Right);
+    SwapAll((_Container_base0*)target, (_Container_base0*)_Right);
     *(int*)target = *(int*)_Right;
     *(int*)((byte*)target + 4) = *(int*)((byte*)_Right + 4);
     *(int*)((byte*)target + 8) = *(int*)((byte*)_Right + 8);
@@ -330,8 +330,8 @@ internal partial class Module1
   {
     // The second value is written directly after the byte count the first one reports, and the
     // result is the combined count.
-    uint written = cym(endian, pBuffer, first);
-    return cyn(endian, pBuffer + (int)written, second) + written;
+    uint written = SerializeFirst(endian, pBuffer, first);
+    return SerializeSecond(endian, pBuffer + (int)written, second) + written;
   }
 
   internal unsafe static uint PairSize(@string* first, @string* second)
@@ -345,7 +345,7 @@ internal partial class Module1
   {
     *(int*)pointer = 0;
     *(int*)((byte*)pointer + 4) = 0;
-    cyq(pointer, _Px);
+    Reset(pointer, _Px);
     return pointer;
   }
 
@@ -371,13 +371,13 @@ internal partial class Module1
 
   internal unsafe static uint Serialize(StorageVariant* value, Endian endian, sbyte* pBuffer)
   {
-    // The part handed to cqd starts 4 bytes into value; GetValuePointer uses the same offset.
-    return cqd((DataStorage*)((byte*)value + 4), endian, pBuffer);
+    // The part handed to SerializeStorage starts 4 bytes into value; GetValuePointer uses the same offset.
+    return SerializeStorage((DataStorage*)((byte*)value + 4), endian, pBuffer);
   }
 
   internal unsafe static uint SerializedSize(StorageVariant* value)
   {
-    return cqe((DataStorage*)((byte*)value + 4));
+    return StorageSize((DataStorage*)((byte*)value + 4));
   }
 
   internal unsafe static void* GetValuePointer(StorageVariant* value)
@@ -388,7 +388,7 @@ internal partial class Module1
   internal unsafe static MarkedFloat* InitializeMarkedFloat(MarkedFloat* value, double initialValue)
   {
     *(float*)value = (float)initialValue;
-    dlt(value);
+    MarkValid(value);
     return value;
   }
 
@@ -549,7 +549,7 @@ internal partial class Module1
 
   internal unsafe static void DestroyElement(wrapped_string_allocator* allocator, @string* _Ptr)
   {
-    bwz(_Ptr, true, 0u);
+    Tidy(_Ptr, true, 0u);
   }
 
   internal unsafe static short* Unchecked(short* _Src)
@@ -577,7 +577,7 @@ internal partial class Module1
 
   internal unsafe static void DestroyNodeValue(tree_node_allocator* _Al, map_value* _Ptr)
   {
-    cli(_Ptr);
+    Destroy(_Ptr);
   }
 
   internal unsafe static void DestroyNodePointer(tree_node_allocator* _Al, tree_node** _Ptr)
@@ -637,7 +637,7 @@ internal partial class Module1
       }
       if (result == null)
       {
-        dne();
+        ThrowBadAlloc();
         return null;
       }
     }
@@ -654,9 +654,9 @@ internal partial class Module1
   internal unsafe static void AssignRange(byte_vector* vector, byte_iterator _First, byte_iterator _Last)
   {
     random_access_iterator_tag random_access_iterator_tag = new();
-    // The random-access tag is passed to cxs through its forward_iterator_tag base.
+    // The random-access tag is passed to AssignRange through its forward_iterator_tag base.
     forward_iterator_tag forward_iterator_tag = random_access_iterator_tag;
-    cxs(vector, _First, _Last, forward_iterator_tag);
+    AssignRange(vector, _First, _Last, forward_iterator_tag);
   }
 
   [return: MarshalAs(UnmanagedType.U1)]
@@ -669,7 +669,7 @@ internal partial class Module1
   {
     random_access_iterator_tag random_access_iterator_tag = new();
     forward_iterator_tag forward_iterator_tag = random_access_iterator_tag;
-    cxv(vector, _First, _Last, forward_iterator_tag);
+    AssignRange(vector, _First, _Last, forward_iterator_tag);
   }
 
   internal unsafe static variant_shared_ptr* InitializeEmpty(variant_shared_ptr* pointer)
@@ -687,9 +687,9 @@ internal partial class Module1
 
   internal unsafe static void FreeNode(tree* allocator, tree_node* _Newnode)
   {
-    // The value at offset 16 lives inside the node, so cli runs before the node's storage is
+    // The value at offset 16 lives inside the node, so Destroy runs before the node's storage is
     // deleted.
-    cli((map_value*)((byte*)_Newnode + 16));
+    Destroy((map_value*)((byte*)_Newnode + 16));
     delete(_Newnode);
   }
 
@@ -700,7 +700,7 @@ internal partial class Module1
 
   internal unsafe static tree_iterator* Destroy(tree_iterator* value)
   {
-    cyh((tree_unchecked_iterator*)value);
+    Decrement((tree_unchecked_iterator*)value);
     return value;
   }
 
@@ -711,7 +711,7 @@ internal partial class Module1
 
   /// <summary>
   /// The target is zeroed first, so the swap leaves _Right holding two zero words. The pair moves
-  /// rather than being shared, and bdq is never called.
+  /// rather than being shared, and ReleaseReference is never called.
   /// </summary>
   internal unsafe static variant_ptr_base* MoveConstruct(variant_ptr_base* pointer, variant_ptr_base* _Right)
   {
@@ -732,7 +732,7 @@ internal partial class Module1
 
   internal unsafe static tree_const_iterator* Destroy(tree_const_iterator* value)
   {
-    cyh((tree_unchecked_iterator*)value);
+    Decrement((tree_unchecked_iterator*)value);
     return value;
   }
 
@@ -824,13 +824,13 @@ internal partial class Module1
   internal unsafe static void ConstructNodeValue(wrapped_tree_node_allocator* allocator, map_value* _Ptr, string_variant_pair* value)
   {
     map_value* ptr = _Ptr;
-    // Same guard, with dcm doing the construction; a throw from dcm reaches delete.
+    // Same guard, with Initialize doing the construction; a throw from Initialize reaches delete.
     bool flag = false;
     try
     {
       if (_Ptr != null)
       {
-        dcm(_Ptr, value);
+        Initialize(_Ptr, value);
       }
       flag = true;
     }
@@ -850,19 +850,19 @@ internal partial class Module1
 
   internal unsafe static uint Serialize(Endian endian, sbyte* pBuffer, DataStorage* t)
   {
-    return cqd(t, endian, pBuffer);
+    return SerializeStorage(t, endian, pBuffer);
   }
 
   internal unsafe static uint SerializedSize(DataStorage* t)
   {
-    return cqe(t);
+    return StorageSize(t);
   }
 
   internal unsafe static mp* InitializeDynamicCast(mp* pointer, variant_shared_ptr* _Other, _Dynamic_tag* _Tag)
   {
     *(int*)pointer = 0;
     *(int*)((byte*)pointer + 4) = 0;
-    das((mt*)pointer, (variant_ptr_base*)_Other, _Tag);
+    DynamicCast((mt*)pointer, (variant_ptr_base*)_Other, _Tag);
     return pointer;
   }
 
@@ -870,7 +870,7 @@ internal partial class Module1
   {
     *(int*)pointer = 0;
     *(int*)((byte*)pointer + 4) = 0;
-    dat((mu*)pointer, (variant_ptr_base*)_Other, _Tag);
+    DynamicCast((mu*)pointer, (variant_ptr_base*)_Other, _Tag);
     return pointer;
   }
 
@@ -894,13 +894,13 @@ internal partial class Module1
   internal unsafe static @string* UninitializedMove(@string* _First, @string* _Last, @string* _Dest, wrapped_string_allocator* _Al)
   {
     _Nonscalar_ptr_iterator_tag nonscalar_ptr_iterator_tag = new();
-    return dcb(_First, _Last, _Dest, _Al, null, nonscalar_ptr_iterator_tag);
+    return UninitializedMove(_First, _Last, _Dest, _Al, null, nonscalar_ptr_iterator_tag);
   }
 
   internal unsafe static @string* UninitializedCopy(@string* _First, @string* _Last, @string* _Dest, wrapped_string_allocator* _Al)
   {
     _Nonscalar_ptr_iterator_tag nonscalar_ptr_iterator_tag = new();
-    return dcc(_First, _Last, _Dest, _Al, nonscalar_ptr_iterator_tag);
+    return UninitializedCopy(_First, _Last, _Dest, _Al, nonscalar_ptr_iterator_tag);
   }
 
   internal unsafe static @string* Unchecked(@string* _Src)
@@ -944,7 +944,7 @@ internal partial class Module1
 
   internal unsafe static void DestroyElement(string_allocator* _Al, @string* _Ptr)
   {
-    bwz(_Ptr, true, 0u);
+    Tidy(_Ptr, true, 0u);
   }
 
   internal unsafe static short* ValueTypeTag(short* iterator)
@@ -961,7 +961,7 @@ internal partial class Module1
 
   internal unsafe static void DestroyNodeValueAt(tree_node_allocator* allocator, map_value* _Ptr)
   {
-    cli(_Ptr);
+    Destroy(_Ptr);
   }
 
   internal unsafe static void DestroyNodePointerAt(tree_node_allocator* allocator, tree_node** _Ptr)
@@ -1011,12 +1011,12 @@ internal partial class Module1
   }
 
   /// <summary>
-  /// Bit 0 of flags decides whether the storage is also deleted. cli runs either way, and the same
+  /// Bit 0 of flags decides whether the storage is also deleted. Destroy runs either way, and the same
   /// address is returned.
   /// </summary>
   internal unsafe static void* DestroyAndFree(map_value* node, uint flags)
   {
-    cli(node);
+    Destroy(node);
     if ((flags & 1u) != 0u)
     {
       delete(node);
@@ -1099,12 +1099,12 @@ internal partial class Module1
 
   internal unsafe static void Reset(variant_shared_ptr* pointer, StorageVariant* _Px, _Ref_count_base* _Rx)
   {
-    // The old second word goes to bdq before both words are overwritten, because storing first
+    // The old second word goes to ReleaseReference before both words are overwritten, because storing first
     // would lose it. A zero second word marks an empty pointer and is skipped.
     uint refCount = (uint)(*(int*)((byte*)pointer + 4));
     if (refCount != 0u)
     {
-      bdq(refCount);
+      ReleaseReference(refCount);
     }
     *(int*)((byte*)pointer + 4) = (int)_Rx;
     *(int*)pointer = (int)_Px;
@@ -1113,13 +1113,13 @@ internal partial class Module1
   internal unsafe static void ConstructNodeValue(tree_node_allocator* _Al, map_value* _Ptr, string_variant_pair* value)
   {
     map_value* ptr = _Ptr;
-    // Same guard, with dcm doing the construction.
+    // Same guard, with Initialize doing the construction.
     bool flag = false;
     try
     {
       if (_Ptr != null)
       {
-        dcm(_Ptr, value);
+        Initialize(_Ptr, value);
       }
       flag = true;
     }
@@ -1150,7 +1150,7 @@ internal partial class Module1
   internal unsafe static @string* UninitializedMoveRange(@string* _First, @string* _Last, @string* _Dest, wrapped_string_allocator* _Al)
   {
     _Nonscalar_ptr_iterator_tag nonscalar_ptr_iterator_tag = new();
-    return dcb(_First, _Last, _Dest, _Al, null, nonscalar_ptr_iterator_tag);
+    return UninitializedMove(_First, _Last, _Dest, _Al, null, nonscalar_ptr_iterator_tag);
   }
 
   internal unsafe static @string** StorePointer(@string** _Dest, @string* _Src)
@@ -1167,7 +1167,7 @@ internal partial class Module1
   internal unsafe static @string* UninitializedCopyRange(@string* _First, @string* _Last, @string* _Dest, wrapped_string_allocator* _Al)
   {
     _Nonscalar_ptr_iterator_tag nonscalar_ptr_iterator_tag = new();
-    return dcc(_First, _Last, _Dest, _Al, nonscalar_ptr_iterator_tag);
+    return UninitializedCopy(_First, _Last, _Dest, _Al, nonscalar_ptr_iterator_tag);
   }
 
   internal unsafe static int* DistanceTypeTag(@string* iterator)
@@ -1224,9 +1224,9 @@ internal partial class Module1
         }
         do
         {
-          // dcx works on each neighbouring pair along the cycle; the cycle closes when next comes
+          // Swap works on each neighbouring pair along the cycle; the cycle closes when next comes
           // back to hole.
-          dcx(current, next);
+          Swap(current, next);
           current = next;
           int remaining = (int)(((byte*)_Last - (byte*)next) / 24);
           // Steps shift elements ahead, wrapping past _Last back to _First. Example: with next at
@@ -1252,15 +1252,15 @@ internal partial class Module1
 
   internal unsafe static void DestroyElementAt(string_allocator* allocator, @string* _Ptr)
   {
-    bwz(_Ptr, true, 0u);
+    Tidy(_Ptr, true, 0u);
   }
 
   /// <summary>
-  /// Same flag rule as for nodes: bit 0 adds the delete after bwz.
+  /// Same flag rule as for nodes: bit 0 adds the delete after Tidy.
   /// </summary>
   internal unsafe static void* DestroyAndFree(@string* element, uint flags)
   {
-    bwz(element, true, 0u);
+    Tidy(element, true, 0u);
     if ((flags & 1u) != 0u)
     {
       delete(element);
@@ -1281,11 +1281,11 @@ internal partial class Module1
 
   internal unsafe static void Reset(mt* pointer)
   {
-    // After bdq both words are zeroed, giving the same empty state that InitializeEmpty produces.
+    // After ReleaseReference both words are zeroed, giving the same empty state that InitializeEmpty produces.
     uint refCount = (uint)(*(int*)((byte*)pointer + 4));
     if (refCount != 0u)
     {
-      bdq(refCount);
+      ReleaseReference(refCount);
     }
     *(int*)((byte*)pointer + 4) = 0;
     *(int*)pointer = 0;
@@ -1296,7 +1296,7 @@ internal partial class Module1
     uint refCount = (uint)(*(int*)((byte*)pointer + 4));
     if (refCount != 0u)
     {
-      bdq(refCount);
+      ReleaseReference(refCount);
     }
     *(int*)((byte*)pointer + 4) = 0;
     *(int*)pointer = 0;

@@ -1,11 +1,11 @@
 internal partial class Module1
 {
-	internal unsafe static std.@string* bwu(std.@string* a, std.@string* _Right)
+	internal unsafe static std.@string* AppendAssign(std.@string* a, std.@string* _Right)
 	{
-		return Module1.bln(a, _Right, 0u, uint.MaxValue);
+		return Module1.Append(a, _Right, 0u, uint.MaxValue);
 	}
 
-	internal unsafe static std.@string* bwv(std.@string* a, sbyte* _Ptr)
+	internal unsafe static std.@string* Assign(std.@string* a, sbyte* _Ptr)
 	{
 		// The length is counted up to the first zero byte, and an empty text skips the scan. For
 		// example, "abc" gives 3.
@@ -24,10 +24,10 @@ internal partial class Module1
 			while (*ptr != 0);
 			num = (uint)((int)((long)ptr - (long)((ulong)_Ptr)));
 		}
-		return Module1.bwv(a, _Ptr, num);
+		return Module1.Assign(a, _Ptr, num);
 	}
 
-	internal unsafe static std.string_iterator* bww(std.@string* a, std.string_iterator* _0)
+	internal unsafe static std.string_iterator* Begin(std.@string* a, std.string_iterator* _0)
 	{
 		// Capacity is at offset 20. Below 16 the text lives inline in the object; otherwise the
 		// first word points to it.
@@ -37,7 +37,7 @@ internal partial class Module1
 		return _0;
 	}
 
-	internal unsafe static std.string_iterator* bwx(std.@string* a, std.string_iterator* _0)
+	internal unsafe static std.string_iterator* End(std.@string* a, std.string_iterator* _0)
 	{
 		uint num = (uint)(*(int*)((long)a + 20L));
 		sbyte* ptr = (num < 16u) ? (sbyte*)a : (sbyte*)(*(int*)a);
@@ -45,27 +45,27 @@ internal partial class Module1
 		return _0;
 	}
 
-	internal unsafe static uint bwy(std.@string* a)
+	internal unsafe static uint Length(std.@string* a)
 	{
 		return (uint)(*(int*)((long)a + 16L));
 	}
 
-	internal unsafe static std.char_allocator* bxa(std.char_allocator* a)
+	internal unsafe static std.char_allocator* Initialize(std.char_allocator* a)
 	{
 		return a;
 	}
 
-	internal unsafe static void bxb(std.char_allocator* _0, sbyte* _Ptr, uint _2)
+	internal unsafe static void Deallocate(std.char_allocator* _0, sbyte* _Ptr, uint _2)
 	{
 		void* ptr = (void*)_Ptr;
 		delete(ptr);
 	}
 
-	internal unsafe static sbyte* bxc(std.char_allocator* _0, uint _Count)
+	internal unsafe static sbyte* Allocate(std.char_allocator* _0, uint _Count)
 	{
 		bool result = false;
 		sbyte* result2 = null;
-		// A zero count returns null without allocating. If new returns null, control goes to dne.
+		// A zero count returns null without allocating. If new returns null, control goes to ThrowBadAlloc.
 		if (_Count == 0u)
 		{
 			result = false;
@@ -82,33 +82,33 @@ internal partial class Module1
 		}
 		if (result)
 		{
-			dne();
+			ThrowBadAlloc();
 		}
 		return result2;
 	}
 
-	internal unsafe static std.string_alloc* bxd(std.string_alloc* a, std.char_allocator* _0)
+	internal unsafe static std.string_alloc* Initialize(std.string_alloc* a, std.char_allocator* _0)
 	{
 		*(int*)((long)a + 16L) = 0;
 		*(int*)((long)a + 20L) = 0;
 		return a;
 	}
 
-	internal unsafe static void bxe(std.string_alloc* _0, std.wrapped_char_allocator* _Al)
+	internal unsafe static void FreeProxy(std.string_alloc* _0, std.wrapped_char_allocator* _Al)
 	{
 	}
 
-	internal unsafe static std.wrapped_char_allocator* bxf(std.string_alloc* _0, std.wrapped_char_allocator* _1)
-	{
-		return _1;
-	}
-
-	internal unsafe static std.wrapped_char_allocator* bxg(std.wrapped_char_allocator* _0, std.wrapped_char_allocator* _1)
+	internal unsafe static std.wrapped_char_allocator* GetAllocator(std.string_alloc* _0, std.wrapped_char_allocator* _1)
 	{
 		return _1;
 	}
 
-	internal unsafe static void bxi(std.wstring* a, std.wstring* _Right)
+	internal unsafe static std.wrapped_char_allocator* SelectAllocatorForCopy(std.wrapped_char_allocator* _0, std.wrapped_char_allocator* _1)
+	{
+		return _1;
+	}
+
+	internal unsafe static void AssignRvalue(std.wstring* a, std.wstring* _Right)
 	{
 		// A capacity below 8 means the 16-bit characters sit inline at the start of the object.
 		// They are copied as length + 1 units so the terminator comes along.
@@ -151,63 +151,63 @@ internal partial class Module1
 		}
 		*(int*)((long)a + 16L) = *(int*)((long)_Right + 16L);
 		*(int*)((long)a + 20L) = *(int*)((long)_Right + 20L);
-		Module1.bxl(_Right, false, 0u);
+		Module1.Tidy(_Right, false, 0u);
 	}
 
-	internal unsafe static uint bxk(std.wstring* a)
+	internal unsafe static uint Length(std.wstring* a)
 	{
 		return (uint)(*(int*)((long)a + 16L));
 	}
 
-	internal unsafe static std.wchar_allocator* bxm(std.wchar_allocator* a)
+	internal unsafe static std.wchar_allocator* Initialize(std.wchar_allocator* a)
 	{
 		return a;
 	}
 
-	internal unsafe static std.wstring_alloc* bxn(std.wstring_alloc* a, std.wchar_allocator* _0)
+	internal unsafe static std.wstring_alloc* Initialize(std.wstring_alloc* a, std.wchar_allocator* _0)
 	{
 		*(int*)((long)a + 16L) = 0;
 		*(int*)((long)a + 20L) = 0;
 		return a;
 	}
 
-	internal unsafe static std.wrapped_wchar_allocator* bxo(std.wstring_alloc* _0, std.wrapped_wchar_allocator* _1)
+	internal unsafe static std.wrapped_wchar_allocator* GetAllocator(std.wstring_alloc* _0, std.wrapped_wchar_allocator* _1)
 	{
 		return _1;
 	}
 
-	internal unsafe static void bxq(std.stringbuf* a)
+	internal unsafe static void Tidy(std.stringbuf* a)
 	{
 		// Bit 0 of the word at offset 60 marks that this object must release its buffer. The bit
 		// is cleared at the end, so a second call frees nothing.
 		if ((*(int*)((long)a + 60L) & 1) != 0)
 		{
 			std.streambuf* ptr = (std.streambuf*)a;
-			if (Module1.dmk(ptr) != null)
+			if (Module1.PPtr(ptr) != null)
 			{
-				Module1.dmo(ptr);
+				Module1.EPPtr(ptr);
 			}
 			else
 			{
-				Module1.dml(ptr);
+				Module1.EGPtr(ptr);
 			}
-			Module1.dmh(ptr);
-			delete((void*)Module1.dmh(ptr));
+			Module1.EBack(ptr);
+			delete((void*)Module1.EBack(ptr));
 		}
 		// The pointers and the count are reset whether or not a buffer was released.
-		Module1.dmn((std.streambuf*)a, 0, 0, 0);
-		Module1.dmq((std.streambuf*)a, 0, 0);
+		Module1.SetG((std.streambuf*)a, 0, 0, 0);
+		Module1.SetP((std.streambuf*)a, 0, 0);
 		*(int*)((long)a + 56L) = 0;
 		*(int*)((long)a + 60L) = (*(int*)((long)a + 60L) & -2);
 	}
 
-	internal unsafe static std.byte_vector_iterator* bxr(std.byte_vector* a, std.byte_vector_iterator* _0)
+	internal unsafe static std.byte_vector_iterator* Begin(std.byte_vector* a, std.byte_vector_iterator* _0)
 	{
 		*(int*)_0 = *(int*)a;
 		return _0;
 	}
 
-	internal unsafe static std.byte_vector_iterator* bxs(std.byte_vector* a, std.byte_vector_iterator* _0)
+	internal unsafe static std.byte_vector_iterator* End(std.byte_vector* a, std.byte_vector_iterator* _0)
 	{
 		*(int*)_0 = *(int*)((long)a + 4L);
 		return _0;
@@ -216,18 +216,18 @@ internal partial class Module1
 	/// <summary>
 	/// True only for _Ptr in [first word, second word), so the second word itself is outside.
 	/// </summary>
-	internal unsafe static bool bxu(std.byte_vector* a, byte* _Ptr)
+	internal unsafe static bool Inside(std.byte_vector* a, byte* _Ptr)
 	{
 		return !((ulong)_Ptr >= (ulong)(uint)(*(int*)((long)a + 4L)) || (ulong)(uint)(*(int*)a) > (ulong)_Ptr);
 	}
 
-	internal unsafe static void bxw(std.byte_vector* a)
+	internal unsafe static void Tidy(std.byte_vector* a)
 	{
 		// A block is only released while the first word is non-zero. All three words are zeroed
 		// afterwards, so repeated calls are harmless.
 		if (*(int*)a != 0)
 		{
-			Module1.dlh((std._Container_base0*)a);
+			Module1.OrphanAll((std._Container_base0*)a);
 			void* p = (void*)((long)((ulong)(*(int*)a)));
 			delete(p);
 			*(int*)a = 0;
@@ -236,16 +236,16 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void bxx(std.byte_vector* _0, byte* _First, byte* _Last)
+	internal unsafe static void DestroyRange(std.byte_vector* _0, byte* _First, byte* _Last)
 	{
 	}
 
-	internal unsafe static std.byte_allocator* bxy(std.byte_allocator* a)
+	internal unsafe static std.byte_allocator* Initialize(std.byte_allocator* a)
 	{
 		return a;
 	}
 
-	internal unsafe static std.byte_vector_alloc* bxz(std.byte_vector_alloc* a, std.byte_allocator* _0)
+	internal unsafe static std.byte_vector_alloc* Initialize(std.byte_vector_alloc* a, std.byte_allocator* _0)
 	{
 		*(int*)a = 0;
 		*(int*)((long)a + 4L) = 0;
@@ -253,12 +253,12 @@ internal partial class Module1
 		return a;
 	}
 
-	internal unsafe static std.wrapped_byte_allocator* bya(std.byte_vector_alloc* _0, std.wrapped_byte_allocator* _1)
+	internal unsafe static std.wrapped_byte_allocator* GetAllocator(std.byte_vector_alloc* _0, std.wrapped_byte_allocator* _1)
 	{
 		return _1;
 	}
 
-	internal unsafe static std.wrapped_byte_allocator* byb(std.wrapped_byte_allocator* _0, std.wrapped_byte_allocator* _1)
+	internal unsafe static std.wrapped_byte_allocator* SelectAllocatorForCopy(std.wrapped_byte_allocator* _0, std.wrapped_byte_allocator* _1)
 	{
 		return _1;
 	}
@@ -267,9 +267,9 @@ internal partial class Module1
 	/// Takes over all three words of _Right and then zeroes them, so only one of the two objects
 	/// frees the block.
 	/// </summary>
-	internal unsafe static void byc(std.char_vector* a, std.char_vector* _Right, std.true_type _2)
+	internal unsafe static void MoveAssign(std.char_vector* a, std.char_vector* _Right, std.true_type _2)
 	{
-		Module1.dli((std._Container_base0*)a, (std._Container_base0*)_Right);
+		Module1.SwapAll((std._Container_base0*)a, (std._Container_base0*)_Right);
 		*(int*)a = *(int*)_Right;
 		*(int*)((long)a + 4L) = *(int*)((long)_Right + 4L);
 		*(int*)((long)a + 8L) = *(int*)((long)_Right + 8L);
@@ -278,12 +278,12 @@ internal partial class Module1
 		*(int*)((long)_Right + 8L) = 0;
 	}
 
-	internal unsafe static void bye(std.char_vector* a)
+	internal unsafe static void Tidy(std.char_vector* a)
 	{
 		// Same release rule: only with a non-zero first word, and zeroed afterwards.
 		if (*(int*)a != 0)
 		{
-			Module1.dlh((std._Container_base0*)a);
+			Module1.OrphanAll((std._Container_base0*)a);
 			void* p = (void*)((long)((ulong)(*(int*)a)));
 			delete(p);
 			*(int*)a = 0;
@@ -292,7 +292,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static std.char_vector_alloc* byf(std.char_vector_alloc* a, std.char_allocator* _0)
+	internal unsafe static std.char_vector_alloc* Initialize(std.char_vector_alloc* a, std.char_allocator* _0)
 	{
 		*(int*)a = 0;
 		*(int*)((long)a + 4L) = 0;
@@ -300,12 +300,12 @@ internal partial class Module1
 		return a;
 	}
 
-	internal unsafe static std.wrapped_char_allocator* byg(std.char_vector_alloc* _0, std.wrapped_char_allocator* _1)
+	internal unsafe static std.wrapped_char_allocator* GetAllocator(std.char_vector_alloc* _0, std.wrapped_char_allocator* _1)
 	{
 		return _1;
 	}
 
-	internal unsafe static void byh(std.variant_shared_ptr* a, std.variant_shared_ptr* _Other)
+	internal unsafe static void Swap(std.variant_shared_ptr* a, std.variant_shared_ptr* _Other)
 	{
 		// Both words are exchanged, the second first and then the first, so each object ends up
 		// with the other's pair.
@@ -317,47 +317,47 @@ internal partial class Module1
 		*(int*)_Other = (int)b;
 	}
 
-	internal unsafe static std.variant_ptr_base* byi(std.variant_ptr_base* a)
+	internal unsafe static std.variant_ptr_base* InitializeEmpty(std.variant_ptr_base* a)
 	{
 		*(int*)a = 0;
 		*(int*)((long)a + 4L) = 0;
 		return a;
 	}
 
-	internal unsafe static obbera.exp.Variant* byj(std.variant_ptr_base* a)
+	internal unsafe static obbera.exp.Variant* Get(std.variant_ptr_base* a)
 	{
 		return (obbera.exp.Variant*)(*(int*)a);
 	}
 
-	internal unsafe static void byk(std.variant_ptr_base* a)
+	internal unsafe static void ReleaseReference(std.variant_ptr_base* a)
 	{
-		// bdq is called only when the second word is non-zero.
+		// ReleaseReference is called only when the second word is non-zero.
 		uint num = (uint)(*(int*)((long)a + 4L));
 		if (num != 0u)
 		{
-			Module1.bdq(num);
+			Module1.ReleaseReference(num);
 		}
 	}
 
-	internal unsafe static uint byl(std.tree* a)
+	internal unsafe static uint Size(std.tree* a)
 	{
 		return (uint)(*(int*)((long)a + 4L));
 	}
 
-	internal unsafe static std.string_vector_const_iterator* bym(std.string_vector* a, std.string_vector_const_iterator* _0)
+	internal unsafe static std.string_vector_const_iterator* Begin(std.string_vector* a, std.string_vector_const_iterator* _0)
 	{
 		*(int*)_0 = *(int*)a;
 		return _0;
 	}
 
-	internal unsafe static void byn(std.string_vector* a)
+	internal unsafe static void Tidy(std.string_vector* a)
 	{
-		// Every element is handed to car before the block itself is deleted. Deleting first would
+		// Every element is handed to DestroyElements before the block itself is deleted. Deleting first would
 		// leave the elements' own storage behind.
 		if (*(int*)a != 0)
 		{
-			Module1.dlh((std._Container_base0*)a);
-			Module1.car(a, (std.@string*)(*(int*)a), (std.@string*)(*(int*)((long)a + 4L)));
+			Module1.OrphanAll((std._Container_base0*)a);
+			Module1.DestroyElements(a, (std.@string*)(*(int*)a), (std.@string*)(*(int*)((long)a + 4L)));
 			void* p = (void*)((long)((ulong)(*(int*)a)));
 			delete(p);
 			*(int*)a = 0;
@@ -366,7 +366,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static std.string_vector_alloc* byo(std.string_vector_alloc* a, std.string_allocator* _0)
+	internal unsafe static std.string_vector_alloc* Initialize(std.string_vector_alloc* a, std.string_allocator* _0)
 	{
 		*(int*)a = 0;
 		*(int*)((long)a + 4L) = 0;
@@ -374,17 +374,17 @@ internal partial class Module1
 		return a;
 	}
 
-	internal unsafe static std.@string* byp(std.string_pointer_pair* a)
+	internal unsafe static std.@string* First(std.string_pointer_pair* a)
 	{
 		return (std.@string*)(*(int*)a);
 	}
 
-	internal unsafe static std.@string* byq(std.string_pointer_pair* a)
+	internal unsafe static std.@string* Last(std.string_pointer_pair* a)
 	{
 		return (std.@string*)(*(int*)((long)a + 4L));
 	}
 
-	internal unsafe static uint byr(std.short_vector* a)
+	internal unsafe static uint Size(std.short_vector* a)
 	{
 		// The byte distance is halved to count 16-bit elements. For example, 8 bytes apart gives
 		// 4.
@@ -394,17 +394,17 @@ internal partial class Module1
 	/// <summary>
 	/// Same half-open range check over 16-bit elements.
 	/// </summary>
-	internal unsafe static bool bys(std.short_vector* a, short* _Ptr)
+	internal unsafe static bool Inside(std.short_vector* a, short* _Ptr)
 	{
 		return !((ulong)_Ptr >= (ulong)(uint)(*(int*)((long)a + 4L)) || (ulong)(uint)(*(int*)a) > (ulong)_Ptr);
 	}
 
-	internal unsafe static void byu(std.short_vector* a)
+	internal unsafe static void Tidy(std.short_vector* a)
 	{
 		// Same release rule as the byte version; only the element type differs.
 		if (*(int*)a != 0)
 		{
-			Module1.dlh((std._Container_base0*)a);
+			Module1.OrphanAll((std._Container_base0*)a);
 			void* p = (void*)((long)((ulong)(*(int*)a)));
 			delete(p);
 			*(int*)a = 0;
@@ -413,16 +413,16 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void byw(std.short_vector* _0, short* _First, short* _Last)
+	internal unsafe static void DestroyRange(std.short_vector* _0, short* _First, short* _Last)
 	{
 	}
 
-	internal unsafe static std.short_allocator* byx(std.short_allocator* a)
+	internal unsafe static std.short_allocator* Initialize(std.short_allocator* a)
 	{
 		return a;
 	}
 
-	internal unsafe static std.short_vector_alloc* byy(std.short_vector_alloc* a, std.short_allocator* _0)
+	internal unsafe static std.short_vector_alloc* Initialize(std.short_vector_alloc* a, std.short_allocator* _0)
 	{
 		*(int*)a = 0;
 		*(int*)((long)a + 4L) = 0;
@@ -430,17 +430,17 @@ internal partial class Module1
 		return a;
 	}
 
-	internal unsafe static std.wrapped_short_allocator* byz(std.short_vector_alloc* _0, std.wrapped_short_allocator* _1)
+	internal unsafe static std.wrapped_short_allocator* GetAllocator(std.short_vector_alloc* _0, std.wrapped_short_allocator* _1)
 	{
 		return _1;
 	}
 
-	internal unsafe static void bzb(std.float_vector* a)
+	internal unsafe static void Tidy(std.float_vector* a)
 	{
 		// Same release rule as the byte version; only the element type differs.
 		if (*(int*)a != 0)
 		{
-			Module1.dlh((std._Container_base0*)a);
+			Module1.OrphanAll((std._Container_base0*)a);
 			void* p = (void*)((long)((ulong)(*(int*)a)));
 			delete(p);
 			*(int*)a = 0;
@@ -449,12 +449,12 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static std.float_allocator* bzc(std.float_allocator* a)
+	internal unsafe static std.float_allocator* Initialize(std.float_allocator* a)
 	{
 		return a;
 	}
 
-	internal unsafe static std.float_vector_alloc* bzd(std.float_vector_alloc* a, std.float_allocator* _0)
+	internal unsafe static std.float_vector_alloc* Initialize(std.float_vector_alloc* a, std.float_allocator* _0)
 	{
 		*(int*)a = 0;
 		*(int*)((long)a + 4L) = 0;
@@ -462,12 +462,12 @@ internal partial class Module1
 		return a;
 	}
 
-	internal unsafe static std.wrapped_float_allocator* bze(std.float_vector_alloc* _0, std.wrapped_float_allocator* _1)
+	internal unsafe static std.wrapped_float_allocator* GetAllocator(std.float_vector_alloc* _0, std.wrapped_float_allocator* _1)
 	{
 		return _1;
 	}
 
-	internal unsafe static std.fpos* bzf(std.fpos* a, long _Off)
+	internal unsafe static std.fpos* Initialize(std.fpos* a, long _Off)
 	{
 		*(long*)a = _Off;
 		*(long*)((long)a + 8L) = 0L;
@@ -475,24 +475,24 @@ internal partial class Module1
 		return a;
 	}
 
-	internal unsafe static long bzg(std.fpos* a)
+	internal unsafe static long Offset(std.fpos* a)
 	{
 		// The position is the sum of the two 64-bit fields. For example, a base of 100 and an
 		// offset of 5 give 105.
 		return *(long*)((long)a + 8L) + *(long*)a;
 	}
 
-	internal unsafe static bool bzj(std.dv.sentry* a)
+	internal unsafe static bool IsOk(std.dv.sentry* a)
 	{
 		return ((int)(*(byte*)((long)a + 4L))) != 0;
 	}
 
-	internal unsafe static std.@string* dvi(std.@string* a, std.@string* _Right)
+	internal unsafe static std.@string* CopyAssign(std.@string* a, std.@string* _Right)
 	{
 		// Assigning an object to itself is skipped.
 		if (a != _Right)
 		{
-			Module1.bwv(a, _Right, 0u, uint.MaxValue);
+			Module1.Assign(a, _Right, 0u, uint.MaxValue);
 		}
 		return a;
 	}
@@ -501,7 +501,7 @@ internal partial class Module1
 	/// A null pointer is never inside the text. Otherwise the pointer must lie in [start, start +
 	/// length), and the terminator slot does not count.
 	/// </summary>
-	internal unsafe static bool bzn(std.@string* a, sbyte* _Ptr)
+	internal unsafe static bool Inside(std.@string* a, sbyte* _Ptr)
 	{
 		if (_Ptr != null)
 		{
@@ -519,17 +519,17 @@ internal partial class Module1
 		return false;
 	}
 
-	internal unsafe static std.wrapped_char_allocator* bzq(std.wrapped_char_allocator* a)
+	internal unsafe static std.wrapped_char_allocator* Initialize(std.wrapped_char_allocator* a)
 	{
 		return a;
 	}
 
-	internal unsafe static std.wrapped_char_allocator* bzq(std.wrapped_char_allocator* a, std.char_allocator* _Right)
+	internal unsafe static std.wrapped_char_allocator* Initialize(std.wrapped_char_allocator* a, std.char_allocator* _Right)
 	{
 		return a;
 	}
 
-	internal unsafe static sbyte* bzr(std.wrapped_char_allocator* _0, uint _Count)
+	internal unsafe static sbyte* Allocate(std.wrapped_char_allocator* _0, uint _Count)
 	{
 		bool result = false;
 		sbyte* result2 = null;
@@ -549,23 +549,23 @@ internal partial class Module1
 		}
 		if (result)
 		{
-			dne();
+			ThrowBadAlloc();
 		}
 		return result2;
 	}
 
-	internal unsafe static void bzs(std.wrapped_char_allocator* _0, sbyte* _Ptr, uint _Count)
+	internal unsafe static void Deallocate(std.wrapped_char_allocator* _0, sbyte* _Ptr, uint _Count)
 	{
 		void* ptr = (void*)_Ptr;
 		delete(ptr);
 	}
 
-	internal unsafe static std.char_allocator* bzt(std.char_allocator* a, std.char_allocator* _Al)
+	internal unsafe static std.char_allocator* CopyAllocator(std.char_allocator* a, std.char_allocator* _Al)
 	{
 		return a;
 	}
 
-	internal unsafe static std.string_val* bzu(std.string_val* a)
+	internal unsafe static std.string_val* Initialize(std.string_val* a)
 	{
 		*(int*)((long)a + 16L) = 0;
 		*(int*)((long)a + 20L) = 0;
@@ -576,7 +576,7 @@ internal partial class Module1
 	/// Stores the new length and writes a 16-bit zero just past it. For example, a new size of 3
 	/// puts the terminator at byte offset 6.
 	/// </summary>
-	internal unsafe static void bzv(std.wstring* a, uint _Newsize)
+	internal unsafe static void SetStringSize(std.wstring* a, uint _Newsize)
 	{
 		*(int*)((long)a + 16L) = (int)_Newsize;
 		uint num = (uint)(*(int*)((long)a + 20L));
@@ -589,7 +589,7 @@ internal partial class Module1
 	/// Same containment check for 16-bit text, where the inline threshold is 8 and the length is
 	/// doubled to bytes.
 	/// </summary>
-	internal unsafe static bool bzx(std.wstring* a, char* _Ptr)
+	internal unsafe static bool Inside(std.wstring* a, char* _Ptr)
 	{
 		if (_Ptr != null)
 		{
@@ -607,40 +607,40 @@ internal partial class Module1
 		return false;
 	}
 
-	internal unsafe static std.wrapped_wchar_allocator* bzy(std.wrapped_wchar_allocator* a)
+	internal unsafe static std.wrapped_wchar_allocator* Initialize(std.wrapped_wchar_allocator* a)
 	{
 		return a;
 	}
 
-	internal unsafe static void bzz(std.wrapped_wchar_allocator* _0, char* _Ptr, uint _2)
+	internal unsafe static void Deallocate(std.wrapped_wchar_allocator* _0, char* _Ptr, uint _2)
 	{
 		void* ptr = (void*)_Ptr;
 		delete(ptr);
 	}
 
-	internal unsafe static std.wstring_val* caa(std.wstring_val* a)
+	internal unsafe static std.wstring_val* Initialize(std.wstring_val* a)
 	{
 		*(int*)((long)a + 16L) = 0;
 		*(int*)((long)a + 20L) = 0;
 		return a;
 	}
 
-	internal unsafe static uint cab(std.byte_vector* a)
+	internal unsafe static uint UnusedCapacity(std.byte_vector* a)
 	{
 		// The room left is the distance from the second word to the third, in bytes.
 		return (uint)(*(int*)((long)a + 8L) - *(int*)((long)a + 4L));
 	}
 
-	internal unsafe static uint cac(std.byte_vector* _0)
+	internal unsafe static uint MaxSize(std.byte_vector* _0)
 	{
 		return uint.MaxValue;
 	}
 
-	internal unsafe static void cad(std.byte_vector* _0, byte* _First, byte* _Last)
+	internal unsafe static void DestroyRangeAt(std.byte_vector* _0, byte* _First, byte* _Last)
 	{
 	}
 
-	internal unsafe static uint cae(std.byte_vector* a, uint _Count)
+	internal unsafe static uint CalculateGrowth(std.byte_vector* a, uint _Count)
 	{
 		// The current capacity is the distance from the first word to the third; it grows by half
 		// of it. For example, 10 bytes becomes 15, and a request for 20 gets 20.
@@ -672,17 +672,17 @@ internal partial class Module1
 		return num4;
 	}
 
-	internal unsafe static std.wrapped_byte_allocator* cah(std.wrapped_byte_allocator* a)
+	internal unsafe static std.wrapped_byte_allocator* Initialize(std.wrapped_byte_allocator* a)
 	{
 		return a;
 	}
 
-	internal unsafe static std.wrapped_byte_allocator* cah(std.wrapped_byte_allocator* a, std.byte_allocator* _Right)
+	internal unsafe static std.wrapped_byte_allocator* Initialize(std.wrapped_byte_allocator* a, std.byte_allocator* _Right)
 	{
 		return a;
 	}
 
-	internal unsafe static byte* cai(std.wrapped_byte_allocator* _0, uint _Count)
+	internal unsafe static byte* Allocate(std.wrapped_byte_allocator* _0, uint _Count)
 	{
 		bool result = false;
 		byte* result2 = null;
@@ -702,23 +702,23 @@ internal partial class Module1
 		}
 		if (result)
 		{
-			dne();
+			ThrowBadAlloc();
 		}
 		return result2;
 	}
 
-	internal unsafe static void caj(std.wrapped_byte_allocator* _0, byte* _Ptr, uint _Count)
+	internal unsafe static void Deallocate(std.wrapped_byte_allocator* _0, byte* _Ptr, uint _Count)
 	{
 		void* ptr = (void*)_Ptr;
 		delete(ptr);
 	}
 
-	internal unsafe static std.byte_allocator* cak(std.byte_allocator* a, std.byte_allocator* _Al)
+	internal unsafe static std.byte_allocator* CopyAllocator(std.byte_allocator* a, std.byte_allocator* _Al)
 	{
 		return a;
 	}
 
-	internal unsafe static std.byte_vector_val* cal(std.byte_vector_val* a)
+	internal unsafe static std.byte_vector_val* Initialize(std.byte_vector_val* a)
 	{
 		*(int*)a = 0;
 		*(int*)((long)a + 4L) = 0;
@@ -726,16 +726,16 @@ internal partial class Module1
 		return a;
 	}
 
-	internal unsafe static uint cam(std.char_vector* _0)
+	internal unsafe static uint MaxSize(std.char_vector* _0)
 	{
 		return uint.MaxValue;
 	}
 
-	internal unsafe static void can(std.char_vector* _0, sbyte* _First, sbyte* _Last)
+	internal unsafe static void DestroyRange(std.char_vector* _0, sbyte* _First, sbyte* _Last)
 	{
 	}
 
-	internal unsafe static std.char_vector_val* cap(std.char_vector_val* a)
+	internal unsafe static std.char_vector_val* Initialize(std.char_vector_val* a)
 	{
 		*(int*)a = 0;
 		*(int*)((long)a + 4L) = 0;
@@ -743,7 +743,7 @@ internal partial class Module1
 		return a;
 	}
 
-	internal unsafe static void caq(std.variant_ptr_base* a, std.variant_ptr_base* _Right)
+	internal unsafe static void SwapUnchecked(std.variant_ptr_base* a, std.variant_ptr_base* _Right)
 	{
 		// Same two-word exchange as the swap above.
 		int num = *(int*)((long)a + 4L);
@@ -754,7 +754,7 @@ internal partial class Module1
 		*(int*)_Right = (int)b;
 	}
 
-	internal unsafe static void car(std.string_vector* _0, std.@string* _First, std.@string* _Last)
+	internal unsafe static void DestroyElements(std.string_vector* _0, std.@string* _First, std.@string* _Last)
 	{
 		// Elements are 24 bytes apart, and an empty range (_First == _Last) does nothing.
 		std.@string* ptr = _First;
@@ -762,25 +762,25 @@ internal partial class Module1
 		{
 			do
 			{
-				Module1.bwz(ptr, true, 0u);
+				Module1.Tidy(ptr, true, 0u);
 				ptr = (std.@string*)((long)ptr + 24L);
 			}
 			while (ptr != _Last);
 		}
 	}
 
-	internal unsafe static std.wrapped_string_allocator* cas(std.string_vector_alloc* _0, std.wrapped_string_allocator* _1)
+	internal unsafe static std.wrapped_string_allocator* GetAllocator(std.string_vector_alloc* _0, std.wrapped_string_allocator* _1)
 	{
 		return _1;
 	}
 
-	internal unsafe static void cat(std.wrapped_string_allocator* _0, std.@string* _Ptr, uint _2)
+	internal unsafe static void Deallocate(std.wrapped_string_allocator* _0, std.@string* _Ptr, uint _2)
 	{
 		void* ptr = (void*)_Ptr;
 		delete(ptr);
 	}
 
-	internal unsafe static std.string_vector_val* cau(std.string_vector_val* a)
+	internal unsafe static std.string_vector_val* Initialize(std.string_vector_val* a)
 	{
 		*(int*)a = 0;
 		*(int*)((long)a + 4L) = 0;
@@ -788,22 +788,22 @@ internal partial class Module1
 		return a;
 	}
 
-	internal unsafe static uint cav(std.short_vector* a)
+	internal unsafe static uint UnusedCapacity(std.short_vector* a)
 	{
 		// The room left in 16-bit elements. For example, a 6-byte gap gives 3.
 		return (uint)((*(int*)((long)a + 8L) - *(int*)((long)a + 4L)) >> 1);
 	}
 
-	internal unsafe static uint caw(std.short_vector* _0)
+	internal unsafe static uint MaxSize(std.short_vector* _0)
 	{
 		return 2147483647u;
 	}
 
-	internal unsafe static void cax(std.short_vector* _0, short* _First, short* _Last)
+	internal unsafe static void DestroyRangeAt(std.short_vector* _0, short* _First, short* _Last)
 	{
 	}
 
-	internal unsafe static uint cay(std.short_vector* a, uint _Count)
+	internal unsafe static uint CalculateGrowth(std.short_vector* a, uint _Count)
 	{
 		// Same growth rule as above, but counted in 16-bit elements. For example, 24 bytes is 12
 		// elements, so the grown size is 18.
@@ -835,18 +835,18 @@ internal partial class Module1
 		return num4;
 	}
 
-	internal unsafe static std.wrapped_short_allocator* cbb(std.wrapped_short_allocator* a)
+	internal unsafe static std.wrapped_short_allocator* Initialize(std.wrapped_short_allocator* a)
 	{
 		return a;
 	}
 
-	internal unsafe static void cbc(std.wrapped_short_allocator* _0, short* _Ptr, uint _2)
+	internal unsafe static void Deallocate(std.wrapped_short_allocator* _0, short* _Ptr, uint _2)
 	{
 		void* ptr = (void*)_Ptr;
 		delete(ptr);
 	}
 
-	internal unsafe static std.short_vector_val* cbd(std.short_vector_val* a)
+	internal unsafe static std.short_vector_val* Initialize(std.short_vector_val* a)
 	{
 		*(int*)a = 0;
 		*(int*)((long)a + 4L) = 0;
@@ -854,21 +854,21 @@ internal partial class Module1
 		return a;
 	}
 
-	internal unsafe static uint cbe(std.float_vector* _0)
+	internal unsafe static uint MaxSize(std.float_vector* _0)
 	{
 		return 1073741823u;
 	}
 
-	internal unsafe static void cbf(std.float_vector* _0, float* _First, float* _Last)
+	internal unsafe static void DestroyRange(std.float_vector* _0, float* _First, float* _Last)
 	{
 	}
 
-	internal unsafe static std.wrapped_float_allocator* cbh(std.wrapped_float_allocator* a)
+	internal unsafe static std.wrapped_float_allocator* Initialize(std.wrapped_float_allocator* a)
 	{
 		return a;
 	}
 
-	internal unsafe static float* cbi(std.wrapped_float_allocator* _0, uint _Count)
+	internal unsafe static float* Allocate(std.wrapped_float_allocator* _0, uint _Count)
 	{
 		bool result = false;
 		float* result2 = null;
@@ -890,18 +890,18 @@ internal partial class Module1
 		}
 		if (result)
 		{
-			dne();
+			ThrowBadAlloc();
 		}
 		return result2;
 	}
 
-	internal unsafe static void cbj(std.wrapped_float_allocator* _0, float* _Ptr, uint _Count)
+	internal unsafe static void Deallocate(std.wrapped_float_allocator* _0, float* _Ptr, uint _Count)
 	{
 		void* ptr = (void*)_Ptr;
 		delete(ptr);
 	}
 
-	internal unsafe static std.float_vector_val* cbk(std.float_vector_val* a)
+	internal unsafe static std.float_vector_val* Initialize(std.float_vector_val* a)
 	{
 		*(int*)a = 0;
 		*(int*)((long)a + 4L) = 0;
@@ -909,87 +909,87 @@ internal partial class Module1
 		return a;
 	}
 
-	internal unsafe static std.string_iterator* cbl(std.string_iterator* a, sbyte* _Parg, std._Container_base0* _Pstring)
+	internal unsafe static std.string_iterator* InitializeIterator(std.string_iterator* a, sbyte* _Parg, std._Container_base0* _Pstring)
 	{
 		*(int*)a = (int)_Parg;
 		return a;
 	}
 
-	internal unsafe static std.byte_vector_iterator* cbo(std.byte_vector_iterator* a, byte* _Parg, std._Container_base0* _Pvector)
+	internal unsafe static std.byte_vector_iterator* InitializeIterator(std.byte_vector_iterator* a, byte* _Parg, std._Container_base0* _Pvector)
 	{
 		*(int*)a = (int)_Parg;
 		return a;
 	}
 
-	internal unsafe static std.string_vector_const_iterator* cbp(std.string_vector_const_iterator* a, std.@string* _Parg, std._Container_base0* _Pvector)
+	internal unsafe static std.string_vector_const_iterator* InitializeIterator(std.string_vector_const_iterator* a, std.@string* _Parg, std._Container_base0* _Pvector)
 	{
 		*(int*)a = (int)_Parg;
 		return a;
 	}
 
-	internal unsafe static std.@string* bwv(std.@string* a, std.@string* _Right)
+	internal unsafe static std.@string* Assign(std.@string* a, std.@string* _Right)
 	{
-		return Module1.bwv(a, _Right, 0u, uint.MaxValue);
+		return Module1.Assign(a, _Right, 0u, uint.MaxValue);
 	}
 
-	internal unsafe static uint cbq(std.@string* _0)
+	internal unsafe static uint MaxSize(std.@string* _0)
 	{
 		return 4294967294u;
 	}
 
-	internal unsafe static std.char_allocator* cbt(std.char_allocator* _0, std.char_allocator* _1)
+	internal unsafe static std.char_allocator* SelectAllocatorForCopy(std.char_allocator* _0, std.char_allocator* _1)
 	{
 		return _1;
 	}
 
-	internal unsafe static std.char_allocator* bxa(std.char_allocator* a, std.char_allocator* _0)
+	internal unsafe static std.char_allocator* Initialize(std.char_allocator* a, std.char_allocator* _0)
 	{
 		return a;
 	}
 
-	internal unsafe static uint cbu(std.wrapped_char_allocator* _0)
+	internal unsafe static uint MaxSize(std.wrapped_char_allocator* _0)
 	{
 		return uint.MaxValue;
 	}
 
-	internal unsafe static uint cbw(std.wstring* _0)
+	internal unsafe static uint MaxSize(std.wstring* _0)
 	{
 		return 2147483646u;
 	}
 
-	internal unsafe static std.wchar_allocator* bxm(std.wchar_allocator* a, std.wchar_allocator* _0)
+	internal unsafe static std.wchar_allocator* Initialize(std.wchar_allocator* a, std.wchar_allocator* _0)
 	{
 		return a;
 	}
 
-	internal unsafe static void cca(std.wchar_allocator* _0, char* _Ptr, uint _2)
+	internal unsafe static void Deallocate(std.wchar_allocator* _0, char* _Ptr, uint _2)
 	{
 		void* ptr = (void*)_Ptr;
 		delete(ptr);
 	}
 
-	internal unsafe static uint ccb(std.byte_vector* a)
+	internal unsafe static uint Capacity(std.byte_vector* a)
 	{
 		return (uint)(*(int*)((long)a + 8L) - *(int*)a);
 	}
 
-	internal unsafe static std.byte_allocator* ccc(std.byte_allocator* _0, std.byte_allocator* _1)
+	internal unsafe static std.byte_allocator* SelectAllocatorForCopy(std.byte_allocator* _0, std.byte_allocator* _1)
 	{
 		return _1;
 	}
 
-	internal unsafe static std.byte_allocator* bxy(std.byte_allocator* a, std.byte_allocator* _0)
+	internal unsafe static std.byte_allocator* Initialize(std.byte_allocator* a, std.byte_allocator* _0)
 	{
 		return a;
 	}
 
-	internal unsafe static void ccd(std.byte_allocator* _0, byte* _Ptr, uint _2)
+	internal unsafe static void Deallocate(std.byte_allocator* _0, byte* _Ptr, uint _2)
 	{
 		void* ptr = (void*)_Ptr;
 		delete(ptr);
 	}
 
-	internal unsafe static byte* cce(std.byte_allocator* _0, uint _Count)
+	internal unsafe static byte* Allocate(std.byte_allocator* _0, uint _Count)
 	{
 		bool result = false;
 		byte* result2 = null;
@@ -1009,39 +1009,39 @@ internal partial class Module1
 		}
 		if (result)
 		{
-			dne();
+			ThrowBadAlloc();
 		}
 		return result2;
 	}
 
-	internal unsafe static uint ccf(std.wrapped_byte_allocator* _0)
+	internal unsafe static uint MaxSize(std.wrapped_byte_allocator* _0)
 	{
 		return uint.MaxValue;
 	}
 
-	internal unsafe static void ccg(std.string_allocator* _0, std.@string* _Ptr, uint _2)
+	internal unsafe static void Deallocate(std.string_allocator* _0, std.@string* _Ptr, uint _2)
 	{
 		void* ptr = (void*)_Ptr;
 		delete(ptr);
 	}
 
-	internal unsafe static std.wrapped_string_allocator* cch(std.wrapped_string_allocator* a)
+	internal unsafe static std.wrapped_string_allocator* Initialize(std.wrapped_string_allocator* a)
 	{
 		return a;
 	}
 
-	internal unsafe static uint cci(std.short_vector* a)
+	internal unsafe static uint Capacity(std.short_vector* a)
 	{
 		return (uint)((*(int*)((long)a + 8L) - *(int*)a) >> 1);
 	}
 
-	internal unsafe static void ccj(std.short_allocator* _0, short* _Ptr, uint _2)
+	internal unsafe static void Deallocate(std.short_allocator* _0, short* _Ptr, uint _2)
 	{
 		void* ptr = (void*)_Ptr;
 		delete(ptr);
 	}
 
-	internal unsafe static short* cck(std.wrapped_short_allocator* _0, uint _Count)
+	internal unsafe static short* Allocate(std.wrapped_short_allocator* _0, uint _Count)
 	{
 		bool result = false;
 		short* result2 = null;
@@ -1062,23 +1062,23 @@ internal partial class Module1
 		}
 		if (result)
 		{
-			dne();
+			ThrowBadAlloc();
 		}
 		return result2;
 	}
 
-	internal unsafe static uint ccl(std.wrapped_short_allocator* _0)
+	internal unsafe static uint MaxSize(std.wrapped_short_allocator* _0)
 	{
 		return 2147483647u;
 	}
 
-	internal unsafe static void ccm(std.float_allocator* _0, float* _Ptr, uint _2)
+	internal unsafe static void Deallocate(std.float_allocator* _0, float* _Ptr, uint _2)
 	{
 		void* ptr = (void*)_Ptr;
 		delete(ptr);
 	}
 
-	internal unsafe static float* ccn(std.float_allocator* _0, uint _Count)
+	internal unsafe static float* Allocate(std.float_allocator* _0, uint _Count)
 	{
 		bool result = false;
 		float* result2 = null;
@@ -1100,34 +1100,34 @@ internal partial class Module1
 		}
 		if (result)
 		{
-			dne();
+			ThrowBadAlloc();
 		}
 		return result2;
 	}
 
-	internal unsafe static uint cco(std.wrapped_float_allocator* _0)
+	internal unsafe static uint MaxSize(std.wrapped_float_allocator* _0)
 	{
 		return 1073741823u;
 	}
 
-	internal unsafe static std.string_const_iterator* ccp(std.string_const_iterator* a, sbyte* _Parg, std._Container_base0* _Pstring)
+	internal unsafe static std.string_const_iterator* InitializeIterator(std.string_const_iterator* a, sbyte* _Parg, std._Container_base0* _Pstring)
 	{
 		*(int*)a = (int)_Parg;
 		return a;
 	}
 
-	internal unsafe static std.string_vector_iterator* ccq(std.string_vector_iterator* a, std.@string* _Parg, std._Container_base0* _Pvector)
+	internal unsafe static std.string_vector_iterator* InitializeIterator(std.string_vector_iterator* a, std.@string* _Parg, std._Container_base0* _Pvector)
 	{
 		*(int*)a = (int)_Parg;
 		return a;
 	}
 
-	internal unsafe static uint ccr(std.char_allocator* _0)
+	internal unsafe static uint MaxSize(std.char_allocator* _0)
 	{
 		return uint.MaxValue;
 	}
 
-	internal unsafe static char* ccs(std.wrapped_wchar_allocator* _0, uint _Count)
+	internal unsafe static char* Allocate(std.wrapped_wchar_allocator* _0, uint _Count)
 	{
 		bool result = false;
 		char* result2 = null;
@@ -1149,22 +1149,22 @@ internal partial class Module1
 		}
 		if (result)
 		{
-			dne();
+			ThrowBadAlloc();
 		}
 		return result2;
 	}
 
-	internal unsafe static uint cct(std.wrapped_wchar_allocator* _0)
+	internal unsafe static uint MaxSize(std.wrapped_wchar_allocator* _0)
 	{
 		return 2147483647u;
 	}
 
-	internal unsafe static uint ccu(std.byte_allocator* _0)
+	internal unsafe static uint MaxSize(std.byte_allocator* _0)
 	{
 		return uint.MaxValue;
 	}
 
-	internal unsafe static short* ccv(std.short_allocator* _0, uint _Count)
+	internal unsafe static short* Allocate(std.short_allocator* _0, uint _Count)
 	{
 		bool result = false;
 		short* result2 = null;
@@ -1184,27 +1184,27 @@ internal partial class Module1
 		}
 		if (result)
 		{
-			dne();
+			ThrowBadAlloc();
 		}
 		return result2;
 	}
 
-	internal unsafe static uint ccw(std.short_allocator* _0)
+	internal unsafe static uint MaxSize(std.short_allocator* _0)
 	{
 		return 2147483647u;
 	}
 
-	internal unsafe static uint ccx(std.float_allocator* _0)
+	internal unsafe static uint MaxSize(std.float_allocator* _0)
 	{
 		return 1073741823u;
 	}
 
-	internal unsafe static uint ccz(std.char_allocator* _0)
+	internal unsafe static uint MaxSizeOfAllocator(std.char_allocator* _0)
 	{
 		return uint.MaxValue;
 	}
 
-	internal unsafe static char* cda(std.wchar_allocator* _0, uint _Count)
+	internal unsafe static char* Allocate(std.wchar_allocator* _0, uint _Count)
 	{
 		bool result = false;
 		char* result2 = null;
@@ -1224,52 +1224,52 @@ internal partial class Module1
 		}
 		if (result)
 		{
-			dne();
+			ThrowBadAlloc();
 		}
 		return result2;
 	}
 
-	internal unsafe static uint cdb(std.wchar_allocator* _0)
+	internal unsafe static uint MaxSize(std.wchar_allocator* _0)
 	{
 		return 2147483647u;
 	}
 
-	internal unsafe static uint cdc(std.byte_allocator* _0)
+	internal unsafe static uint MaxSizeOfAllocator(std.byte_allocator* _0)
 	{
 		return uint.MaxValue;
 	}
 
-	internal unsafe static uint cdd(std.short_allocator* _0)
+	internal unsafe static uint MaxSizeOfAllocator(std.short_allocator* _0)
 	{
 		return 2147483647u;
 	}
 
-	internal unsafe static uint cde(std.float_allocator* _0)
+	internal unsafe static uint MaxSizeOfAllocator(std.float_allocator* _0)
 	{
 		return 1073741823u;
 	}
 
-	internal unsafe static uint cdf(std.wchar_allocator* _0)
+	internal unsafe static uint MaxSizeOfAllocator(std.wchar_allocator* _0)
 	{
 		return 2147483647u;
 	}
 
-	internal unsafe static int cdg(std.string_const_iterator* a, std.string_const_iterator* _Right)
+	internal unsafe static int Distance(std.string_const_iterator* a, std.string_const_iterator* _Right)
 	{
 		// The difference of the two first words, so equal positions give 0.
 		return *(int*)a - *(int*)_Right;
 	}
 
-	internal unsafe static void cdh(std.string_const_iterator* a, std.string_const_iterator* _0)
+	internal unsafe static void CheckCompatible(std.string_const_iterator* a, std.string_const_iterator* _0)
 	{
 	}
 
-	internal unsafe static void** cdi(IShellItem** pp)
+	internal unsafe static void** AsVoidPointers(IShellItem** pp)
 	{
 		return (void**)pp;
 	}
 
-	internal static double cdj(double _X, int _Y)
+	internal static double PowInt(double _X, int _Y)
 	{
 		// Computes _X to the power _Y by squaring, using the bits of the exponent. For example,
 		// 2^5 (binary 101) multiplies in 2, then 32, giving 32.
@@ -1310,21 +1310,21 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static cv.Point2f* cdn(cv.Point2f* a, cv.Point2f* pt)
+	internal unsafe static cv.Point2f* Initialize(cv.Point2f* a, cv.Point2f* pt)
 	{
 		*(float*)a = *(float*)pt;
 		*(float*)((long)a + 4L) = *(float*)((long)pt + 4L);
 		return a;
 	}
 
-	internal unsafe static cv.Size2f* cdo(cv.Size2f* a, cv.Size2f* sz)
+	internal unsafe static cv.Size2f* Initialize(cv.Size2f* a, cv.Size2f* sz)
 	{
 		*(float*)a = *(float*)sz;
 		*(float*)((long)a + 4L) = *(float*)((long)sz + 4L);
 		return a;
 	}
 
-	internal unsafe static cv.Scalar* cdp(cv.Scalar* a, cv.Scalar* v)
+	internal unsafe static cv.Scalar* Initialize(cv.Scalar* a, cv.Scalar* v)
 	{
 		*(double*)a = *(double*)v;
 		*(double*)((long)a + 8L) = *(double*)((long)v + 8L);
@@ -1333,100 +1333,100 @@ internal partial class Module1
 		return a;
 	}
 
-	internal unsafe static cv.Point* cdq(cv.Point* a, cv.Point* pt)
+	internal unsafe static cv.Point* Initialize(cv.Point* a, cv.Point* pt)
 	{
 		*(int*)a = *(int*)pt;
 		*(int*)((long)a + 4L) = *(int*)((long)pt + 4L);
 		return a;
 	}
 
-	internal unsafe static cv.Point* cdq(cv.Point* a, int _x, int _y)
+	internal unsafe static cv.Point* Initialize(cv.Point* a, int _x, int _y)
 	{
 		*(int*)a = _x;
 		*(int*)((long)a + 4L) = _y;
 		return a;
 	}
 
-	internal unsafe static obbera.exp.MarkedFloat* cdr(obbera.exp.MarkedFloat* a, float initialValue)
+	internal unsafe static obbera.exp.MarkedFloat* InitializeMarkedFloat(obbera.exp.MarkedFloat* a, float initialValue)
 	{
 		*(float*)a = initialValue;
-		Module1.dlt(a);
+		Module1.MarkValid(a);
 		return a;
 	}
 
-	internal unsafe static obbera.exp.MarkedFloat* cds(obbera.exp.MarkedFloat* a, int initialValue)
+	internal unsafe static obbera.exp.MarkedFloat* InitializeMarkedFloat(obbera.exp.MarkedFloat* a, int initialValue)
 	{
 		*(float*)a = (float)initialValue;
-		Module1.dlt(a);
+		Module1.MarkValid(a);
 		return a;
 	}
 
-	internal unsafe static void cgm(obbera.exp.DataStorage* a)
+	internal unsafe static void Destroy(obbera.exp.DataStorage* a)
 	{
-		Module1.cma((std.stringbuf*)(*(int*)((long)a + 4L)));
+		Module1.Destroy((std.stringbuf*)(*(int*)((long)a + 4L)));
 	}
 
-	internal unsafe static cv.Mat1f* cgo(cv.Mat1f* a, int _rows, int _cols)
+	internal unsafe static cv.Mat1f* Initialize(cv.Mat1f* a, int _rows, int _cols)
 	{
-		Module1.beo((cv.Mat*)a, _rows, _cols, 5);
+		Module1.Create((cv.Mat*)a, _rows, _cols, 5);
 		return a;
 	}
 
-	internal unsafe static void** cir(IThumbnailCache** pp)
+	internal unsafe static void** AsVoidPointers(IThumbnailCache** pp)
 	{
 		return (void**)pp;
 	}
 
-	internal unsafe static bool cix(std.@string* _Left, std.@string* _Right)
+	internal unsafe static bool StringsEqual(std.@string* _Left, std.@string* _Right)
 	{
 		// The right side's data pointer is chosen by the same inline rule, capacity below 16.
-		// Equality holds only when blt reports 0.
+		// Equality holds only when Compare reports 0.
 		uint num = (uint)(*(int*)((long)_Right + 16L));
 		uint num2 = (uint)(*(int*)((long)_Right + 20L));
 		sbyte* ptr = (num2 >= 16u) ? (sbyte*)(*(int*)_Right) : (sbyte*)_Right;
-		return Module1.blt(_Left, 0u, (uint)(*(int*)((long)_Left + 16L)), ptr, num) == 0;
+		return Module1.Compare(_Left, 0u, (uint)(*(int*)((long)_Left + 16L)), ptr, num) == 0;
 	}
 
-	internal unsafe static bool cix(std.@string* _Left, sbyte* _Right)
+	internal unsafe static bool StringsEqual(std.@string* _Left, sbyte* _Right)
 	{
-		return Module1.blt(_Left, _Right) == 0;
+		return Module1.Compare(_Left, _Right) == 0;
 	}
 
-	internal unsafe static bool cjj(obbera.exp.Bmt* a, std.@string* strKey, std.short_vector* value)
+	internal unsafe static bool GetValue(obbera.exp.Bmt* a, std.@string* strKey, std.short_vector* value)
 	{
 		// The member at offset 36 receives the key and the output array. The result is whatever
-		// crt returns.
-		return Module1.crt((obbera.exp.DataStorage*)((long)a + 36L), strKey, value);
+		// GetValue returns.
+		return Module1.GetValue((obbera.exp.DataStorage*)((long)a + 36L), strKey, value);
 	}
 
-	internal unsafe static byte* cjq(cv.ln* _this, int i)
+	internal unsafe static byte* At(cv.ln* _this, int i)
 	{
 		// i is a byte offset, not an element index.
 		return (byte*)_this + i;
 	}
 
-	internal unsafe static bool cjs(obbera.exp.Bmt* a, std.@string* strKey, std.byte_vector* value)
+	internal unsafe static bool GetValue(obbera.exp.Bmt* a, std.@string* strKey, std.byte_vector* value)
 	{
-		// Same forwarding as above, for a byte array through crx.
-		return Module1.crx((obbera.exp.DataStorage*)((long)a + 36L), strKey, value);
+		// Same forwarding as above, for a byte array through GetValue.
+		return Module1.GetValue((obbera.exp.DataStorage*)((long)a + 36L), strKey, value);
 	}
 
-	internal unsafe static std.@string* cjt(std.@string* _Arg)
+	internal unsafe static std.@string* Move(std.@string* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal unsafe static bool cju(std.wrapped_char_allocator* _0, std.wrapped_char_allocator* _1)
+	internal unsafe static bool AllocatorsDiffer(std.wrapped_char_allocator* _0, std.wrapped_char_allocator* _1)
 	{
 		return false;
 	}
 
-	internal unsafe static std.wstring* cjw(std.wstring* _Arg)
+	internal unsafe static std.wstring* Move(std.wstring* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal unsafe static byte* cjy(byte* _Val)
+	internal unsafe static byte* AddressOf(byte* _Val)
 	{
 		return _Val;
 	}

@@ -5,7 +5,7 @@ using cv;
 
 partial class Module1
 {
-    static WTS_FLAGS baz(WTS_FLAGS left, WTS_FLAGS right)
+    static WTS_FLAGS CombineFlags(WTS_FLAGS left, WTS_FLAGS right)
     {
         return (WTS_FLAGS)((uint)left | (uint)right);
     }
@@ -17,11 +17,11 @@ partial class Module1
 
     internal static double pow(double _X, int _Y)
     {
-        return cdj(_X, _Y);
+        return PowInt(_X, _Y);
     }
 
     [SpecialName]
-    static unsafe std.exception_ptr* bba(std.exception_ptr* self, std.exception_ptr* _Rhs)
+    static unsafe std.exception_ptr* Assign(std.exception_ptr* self, std.exception_ptr* _Rhs)
     {
         __ExceptionPtrCopy((void*)self, (void*)_Rhs);
         return self;
@@ -50,7 +50,7 @@ partial class Module1
     /// <summary>
     /// A zero count returns the destination without calling memmove.
     /// </summary>
-    static unsafe char* bbc(char* _First1, char* _First2, uint _Count)
+    static unsafe char* MoveChars(char* _First1, char* _First2, uint _Count)
     {
         if (_Count == 0)
         {
@@ -62,7 +62,7 @@ partial class Module1
         }
     }
 
-    static unsafe void bbd(char* _Left, char* _Right)
+    static unsafe void AssignChar(char* _Left, char* _Right)
     {
         *(ushort*)_Left = *(ushort*)_Right;
     }
@@ -71,7 +71,7 @@ partial class Module1
     /// Bytes are compared as unsigned even though the pointers are sbyte, so 0x80 sorts above 0x01.
     /// Returns -1, 0 or 1, and 0 for a zero count.
     /// </summary>
-    static unsafe int bbe(sbyte* _First1, sbyte* _First2, uint _Count)
+    static unsafe int CompareChars(sbyte* _First1, sbyte* _First2, uint _Count)
     {
         if (_Count == 0)
         {
@@ -123,7 +123,7 @@ partial class Module1
     /// <summary>
     /// Length up to the first zero byte; an empty string returns 0.
     /// </summary>
-    static unsafe uint bbf(sbyte* _First)
+    static unsafe uint TextLength(sbyte* _First)
     {
         sbyte* _Next = null;
         if (*_First == 0)
@@ -138,7 +138,7 @@ partial class Module1
     /// <summary>
     /// A zero count returns the destination without calling memmove.
     /// </summary>
-    static unsafe sbyte* bbh(sbyte* _First1, sbyte* _First2, uint _Count)
+    static unsafe sbyte* MoveChars(sbyte* _First1, sbyte* _First2, uint _Count)
     {
         if (_Count == 0)
         {
@@ -150,29 +150,29 @@ partial class Module1
         }
     }
 
-    static unsafe void bbi(sbyte* _Left, sbyte* _Right)
+    static unsafe void AssignChar(sbyte* _Left, sbyte* _Right)
     {
         *_Left = *_Right;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    static unsafe bool bbj(sbyte* _Left, sbyte* _Right)
+    static unsafe bool CharsEqual(sbyte* _Left, sbyte* _Right)
     {
         return *_Left == *_Right;
     }
 
-    static unsafe sbyte bbk(int* _Meta)
+    static unsafe sbyte ToChar(int* _Meta)
     {
         return (sbyte)*_Meta;
     }
 
-    static unsafe int bbl(sbyte* _Ch)
+    static unsafe int ToInt(sbyte* _Ch)
     {
         return (byte)*_Ch;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    static unsafe bool bbm(int* _Left, int* _Right)
+    static unsafe bool IntsEqual(int* _Left, int* _Right)
     {
         return *_Left == *_Right;
     }
@@ -180,7 +180,7 @@ partial class Module1
     /// <summary>
     /// Maps the end marker -1 to 0; any other value passes through unchanged.
     /// </summary>
-    static unsafe int bbn(int* _Meta)
+    static unsafe int NotEof(int* _Meta)
     {
         int _C = *_Meta;
         if (_C == -1)
@@ -189,19 +189,19 @@ partial class Module1
             return _C;
     }
 
-    static int bbo()
+    static int Eof()
     {
         return -1;
     }
 
-    static unsafe void bbp(std._Iterator_base0* self, void* unused)
+    static unsafe void Adopt(std._Iterator_base0* self, void* unused)
     {
     }
 
     /// <summary>
     /// Only the first word of a non-null parent is copied; a null parent leaves self untouched.
     /// </summary>
-    static unsafe void bbs(std._Iterator_base12* self, std._Container_base12* _Parent)
+    static unsafe void Adopt(std._Iterator_base12* self, std._Container_base12* _Parent)
     {
         if (_Parent != null)
         {
@@ -210,28 +210,28 @@ partial class Module1
     }
 
     [SpecialName]
-    static unsafe std.dj* bbu(std.dj* self, std.dj* other)
+    static unsafe std.dj* Assign(std.dj* self, std.dj* other)
     {
         return self;
     }
 
-    static unsafe void bbv(uint* _Counter, uint _Value)
+    static unsafe void SetCount(uint* _Counter, uint _Value)
     {
         *(int*)_Counter = (int)_Value;
     }
 
-    static unsafe void bbx(std.runtime_error* self)
+    static unsafe void Destroy(std.runtime_error* self)
     {
-        drp((std.exception*)self);
+        Destroy((std.exception*)self);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    static unsafe bool bcc(std.error_category* self, std.error_category* _Right)
+    static unsafe bool AreEqual(std.error_category* self, std.error_category* _Right)
     {
         return self == _Right;
     }
 
-    static unsafe int bce(std.error_code* self)
+    static unsafe int Value(std.error_code* self)
     {
         return *(int*)self;
     }
@@ -239,37 +239,37 @@ partial class Module1
     /// <summary>
     /// The code keeps the value in the first 4 bytes and the category pointer at +4.
     /// </summary>
-    static unsafe std.error_category* bcf(std.error_code* self)
+    static unsafe std.error_category* Category(std.error_code* self)
     {
         return *(std.error_category**)((byte*)self + 4);
     }
 
-    static unsafe std.error_condition* bcg(std.error_condition* self, int _Val, std.error_category* _Cat)
+    static unsafe std.error_condition* Initialize(std.error_condition* self, int _Val, std.error_category* _Cat)
     {
         *(int*)self = _Val;
         *(std.error_category**)((byte*)self + 4) = _Cat;
         return self;
     }
 
-    static unsafe int bch(std.error_condition* self)
+    static unsafe int Value(std.error_condition* self)
     {
         return *(int*)self;
     }
 
-    static unsafe std.error_category* bci(std.error_condition* self)
+    static unsafe std.error_category* Category(std.error_condition* self)
     {
         return *(std.error_category**)((byte*)self + 4);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    static unsafe bool bcj(std.error_condition* self, std.error_condition* _Right)
+    static unsafe bool AreEqual(std.error_condition* self, std.error_condition* _Right)
     {
         // Equal only when both refer to the same category object, compared by address, and hold
         // the same value.
         return *(int**)((byte*)self + 4) == *(int**)((byte*)_Right + 4) && *(int*)self == *(int*)_Right;
     }
 
-    static unsafe std.error_condition* bck(std.error_category* self, std.error_condition* result, int _Errval)
+    static unsafe std.error_condition* DefaultErrorCondition(std.error_category* self, std.error_condition* result, int _Errval)
     {
         *(int*)result = _Errval;
         *(std.error_category**)((byte*)result + 4) = self;
@@ -277,36 +277,36 @@ partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    static unsafe bool bcl(std.error_category* self, std.error_code* _Code, int _Errval)
+    static unsafe bool Equivalent(std.error_category* self, std.error_code* _Code, int _Errval)
     {
         // Matches only when the code's category is this very object and its value equals _Errval.
         return self == *(std.error_category**)((byte*)_Code + 4) && *(int*)_Code == _Errval;
     }
 
-    static unsafe void bcn(std._System_error* self)
+    static unsafe void Destroy(std._System_error* self)
     {
-        drp((std.exception*)self);
+        Destroy((std.exception*)self);
     }
 
-    static unsafe void bcp(std.system_error* self)
+    static unsafe void Destroy(std.system_error* self)
     {
-        drp((std.exception*)self);
+        Destroy((std.exception*)self);
     }
 
-    static unsafe void bdj(std.ios_base.failure* self)
+    static unsafe void Destroy(std.ios_base.failure* self)
     {
-        drp((std.exception*)self);
+        Destroy((std.exception*)self);
     }
 
     /// <summary>
     /// Always returns null, whatever typeInfo is.
     /// </summary>
-    static unsafe void* bds(std._Ref_count_base* self, type_info* typeInfo)
+    static unsafe void* GetDeleter(std._Ref_count_base* self, type_info* typeInfo)
     {
         return ((IntPtr)0).ToPointer();
     }
 
-    static unsafe void bdu(void* ptr, void* place)
+    static unsafe void PlacementDelete(void* ptr, void* place)
     {
     }
 
@@ -314,7 +314,7 @@ partial class Module1
     /// Returns the wide length of the converted text plus one slot for the terminator. A zero count
     /// returns 1. Counts above int.MaxValue are rejected because the conversion call takes an int.
     /// </summary>
-    static unsafe uint bdx(sbyte* _str, uint _count)
+    static unsafe uint WideBufferSize(sbyte* _str, uint _count)
     {
         if (_count > unchecked((uint)int.MaxValue))
         {
@@ -329,7 +329,7 @@ partial class Module1
         return result + 1;
     }
 
-    static unsafe void bdy(char* _dest, uint _size, sbyte* _src, uint _count)
+    static unsafe void ConvertToWide(char* _dest, uint _size, sbyte* _src, uint _count)
     {
         if (_size > unchecked((uint)int.MaxValue) || _count > unchecked((uint)int.MaxValue))
         {
@@ -349,30 +349,30 @@ partial class Module1
         }
     }
 
-    static unsafe std._Ignore* bed(std._Ignore* self)
+    static unsafe std._Ignore* Initialize(std._Ignore* self)
     {
         return self;
     }
 
     [SpecialName]
-    static unsafe std.dx* bee(std.dx* self, std.dx* other)
+    static unsafe std.dx* Assign(std.dx* self, std.dx* other)
     {
         return self;
     }
 
     /// <summary>
     /// The scale factor 0.000001 goes at offset 0. The symbol string at +8 is built from the text
-    /// that bap points to.
+    /// that microSymbol points to.
     /// </summary>
-    static unsafe obbera.exp.quantity.prefix.Micro* beg(obbera.exp.quantity.prefix.Micro* self)
+    static unsafe obbera.exp.quantity.prefix.Micro* Initialize(obbera.exp.quantity.prefix.Micro* self)
     {
         *(double*)self = 0.000001;
-        blk((std.@string*)((byte*)self + 8), *(sbyte**)bap);
+        Initialize((std.@string*)((byte*)self + 8), *(sbyte**)microSymbol);
         return self;
     }
 
     [SpecialName]
-    static unsafe ee* bel(ee* self, ee* other)
+    static unsafe ee* Assign(ee* self, ee* other)
     {
         *(double*)self = *(double*)other;
         *(double*)((byte*)self + 8) = *(double*)((byte*)other + 8);
@@ -382,7 +382,7 @@ partial class Module1
     }
 
     [SpecialName]
-    static unsafe FileNode* bem(FileNode* self, FileNode* node)
+    static unsafe FileNode* Assign(FileNode* self, FileNode* node)
     {
         *(int*)self = *(int*)node;
         *(int*)((byte*)self + 4) = *(int*)((byte*)node + 4);
@@ -390,10 +390,10 @@ partial class Module1
     }
 
     /// <summary>
-    /// The flag word gets a fixed constant whose low 12 bits are zero, so bes returns 0 right after
+    /// The flag word gets a fixed constant whose low 12 bits are zero, so Type returns 0 right after
     /// this. The size and data fields from offsets 4 to 36 are zeroed.
     /// </summary>
-    static unsafe void ben(Mat* self)
+    static unsafe void InitializeEmpty(Mat* self)
     {
         *(int*)self = 1124007936;
         *(int*)((byte*)self + 12) = 0;
@@ -408,54 +408,54 @@ partial class Module1
     }
 
     /// <summary>
-    /// After ber, the size buffer at +44 is freed only when it does not point at the inline storage
+    /// After Release, the size buffer at +44 is freed only when it does not point at the inline storage
     /// at +48.
     /// </summary>
-    static unsafe void bep(Mat* self)
+    static unsafe void Destroy(Mat* self)
     {
-        ber(self);
+        Release(self);
         uint _P = (uint)*(int*)((byte*)self + 44);
         if (_P != (uint)((byte*)self + 48))
         {
-            drf(_P);
+            Free(_P);
         }
     }
 
-    static unsafe int bes(Mat* self)
+    static unsafe int Type(Mat* self)
     {
         return *(int*)self & 4095;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    static unsafe bool bet(Mat* self)
+    static unsafe bool IsEmpty(Mat* self)
     {
-        // Counts as empty when the word at +16 is zero or beu reports 0.
-        return *(int*)((byte*)self + 16) == 0 || beu(self) == 0;
+        // Counts as empty when the word at +16 is zero or Total reports 0.
+        return *(int*)((byte*)self + 16) == 0 || Total(self) == 0;
     }
 
-    static unsafe cv.Mat.MSize* bev(cv.Mat.MSize* self, int* _p)
+    static unsafe cv.Mat.MSize* Initialize(cv.Mat.MSize* self, int* _p)
     {
         *(void**)self = _p;
         return self;
     }
 
-    static unsafe int* bew(cv.Mat.MSize* self, int i)
+    static unsafe int* At(cv.Mat.MSize* self, int i)
     {
         return *(int**)self + i;
     }
 
-    static unsafe uint* bey(cv.Mat.MStep* self, int i)
+    static unsafe uint* At(cv.Mat.MStep* self, int i)
     {
         return *(uint**)self + i;
     }
 
-    static unsafe uint* dvg(cv.Mat.MStep* self, int i)
+    static unsafe uint* ConstAt(cv.Mat.MStep* self, int i)
     {
         return *(uint**)self + i;
     }
 
     [SpecialName]
-    static unsafe cv.MatConstIterator* bez(MatConstIterator* self, MatConstIterator* it)
+    static unsafe cv.MatConstIterator* Assign(MatConstIterator* self, MatConstIterator* it)
     {
         *(int*)self = *(int*)it;
         *(int*)((byte*)self + 4) = *(int*)((byte*)it + 4);
@@ -466,33 +466,33 @@ partial class Module1
     }
 
     /// <summary>
-    /// Self takes the same pointer at +4 as m. When that pointer is non-null, drh is called with it
+    /// Self takes the same pointer at +4 as m. When that pointer is non-null, AtomicAdd is called with it
     /// and 1.
     /// </summary>
     [SpecialName]
-    static unsafe SparseMat* bfa(SparseMat* self, SparseMat* m)
+    static unsafe SparseMat* Assign(SparseMat* self, SparseMat* m)
     {
         *(int*)self = *(int*)m;
         int _Ptr = *(int*)((byte*)m + 4);
         *(int*)((byte*)self + 4) = _Ptr;
         if (_Ptr != 0)
         {
-            drh(_Ptr, 1);
+            AtomicAdd(_Ptr, 1);
         }
         return self;
     }
 
-    static unsafe void bfb(SparseMat* self)
+    static unsafe void AddReference(SparseMat* self)
     {
         uint _Ptr = (uint)*(int*)((byte*)self + 4);
         if (_Ptr != 0)
         {
-            drh(_Ptr, 1);
+            AtomicAdd(_Ptr, 1);
         }
     }
 
     [SpecialName]
-    static unsafe cv.SparseMatConstIterator* bfc(SparseMatConstIterator* self, SparseMatConstIterator* it)
+    static unsafe cv.SparseMatConstIterator* Assign(SparseMatConstIterator* self, SparseMatConstIterator* it)
     {
         *(int*)self = *(int*)it;
         *(int*)((byte*)self + 4) = *(int*)((byte*)it + 4);
@@ -501,7 +501,7 @@ partial class Module1
     }
 
     [SpecialName]
-    static unsafe cv.SparseMatIterator* bfd(SparseMatIterator* self, SparseMatIterator* it)
+    static unsafe cv.SparseMatIterator* Assign(SparseMatIterator* self, SparseMatIterator* it)
     {
         *(int*)self = *(int*)it;
         *(int*)((byte*)self + 4) = *(int*)((byte*)it + 4);
@@ -512,58 +512,58 @@ partial class Module1
     /// <summary>
     /// Every unit type here is torn down through the shared TemperatureUnitBase routine.
     /// </summary>
-    static unsafe void bfi(obbera.exp.quantity.unit.ei* self)
+    static unsafe void Destroy(obbera.exp.quantity.unit.ei* self)
     {
-        dlw((obbera.exp.quantity.TemperatureUnitBase*)self);
+        Destroy((obbera.exp.quantity.TemperatureUnitBase*)self);
     }
 
-    static unsafe void bfl(obbera.exp.quantity.unit.ej* self)
+    static unsafe void Destroy(obbera.exp.quantity.unit.ej* self)
     {
-        dlw((obbera.exp.quantity.TemperatureUnitBase*)self);
+        Destroy((obbera.exp.quantity.TemperatureUnitBase*)self);
     }
 
-    static unsafe void bfo(obbera.exp.quantity.unit.ek* self)
+    static unsafe void Destroy(obbera.exp.quantity.unit.ek* self)
     {
-        dlw((obbera.exp.quantity.TemperatureUnitBase*)self);
+        Destroy((obbera.exp.quantity.TemperatureUnitBase*)self);
     }
 
-    static unsafe void bfr(obbera.exp.quantity.unit.el* self)
+    static unsafe void Destroy(obbera.exp.quantity.unit.el* self)
     {
-        dlw((obbera.exp.quantity.TemperatureUnitBase*)self);
+        Destroy((obbera.exp.quantity.TemperatureUnitBase*)self);
     }
 
-    static unsafe void bfu(obbera.exp.quantity.unit.em* self)
+    static unsafe void Destroy(obbera.exp.quantity.unit.em* self)
     {
-        dlw((obbera.exp.quantity.TemperatureUnitBase*)self);
+        Destroy((obbera.exp.quantity.TemperatureUnitBase*)self);
     }
 
-    static unsafe void bfx(obbera.exp.quantity.unit.en* self)
+    static unsafe void Destroy(obbera.exp.quantity.unit.en* self)
     {
-        dlw((obbera.exp.quantity.TemperatureUnitBase*)self);
+        Destroy((obbera.exp.quantity.TemperatureUnitBase*)self);
     }
 
-    static unsafe void bga(obbera.exp.quantity.unit.eo* self)
+    static unsafe void Destroy(obbera.exp.quantity.unit.eo* self)
     {
-        dlw((obbera.exp.quantity.TemperatureUnitBase*)self);
+        Destroy((obbera.exp.quantity.TemperatureUnitBase*)self);
     }
 
-    static unsafe void bjw(cv.Mat1f* self)
+    static unsafe void Destroy(cv.Mat1f* self)
     {
-        ber((cv.Mat*)self);
+        Release((cv.Mat*)self);
         uint _P = (uint)*(int*)((byte*)self + 44);
         if (_P != (uint)((byte*)self + 48))
         {
-            drf(_P);
+            Free(_P);
         }
     }
 
     /// <summary>
-    /// Bit 0 of flags asks for the memory to be freed after dqc. The returned pointer is the
+    /// Bit 0 of flags asks for the memory to be freed after Destroy. The returned pointer is the
     /// original address either way.
     /// </summary>
-    internal static unsafe void* bjx(obbera.exp.IrImage* self, uint flags)
+    internal static unsafe void* DestroyAndFree(obbera.exp.IrImage* self, uint flags)
     {
-        dqc(self);
+        Destroy(self);
         if ((flags & 1) != 0)
         {
             delete((void*)self);
@@ -590,53 +590,53 @@ partial class Module1
         return ((red << 8) | green) << 8 | blue;
     }
 
-    static unsafe void bli(_InitializedFloatMap* self)
+    static unsafe void Destroy(_InitializedFloatMap* self)
     {
-        ber((cv.Mat*)self);
+        Release((cv.Mat*)self);
         uint _P = (uint)*(int*)((byte*)self + 44);
         if (_P != (uint)((byte*)self + 48))
         {
-            drf(_P);
+            Free(_P);
         }
     }
 
-    static unsafe void blj(cv.fl* self)
+    static unsafe void Destroy(cv.fl* self)
     {
-        ber((cv.Mat*)self);
+        Release((cv.Mat*)self);
         uint _P = (uint)*(int*)((byte*)self + 44);
         if (_P != (uint)((byte*)self + 48))
         {
-            drf(_P);
+            Free(_P);
         }
     }
 
     /// <summary>
-    /// Size at +16 and capacity at +20 are zeroed before bwz so bwz starts from an empty state.
+    /// Size at +16 and capacity at +20 are zeroed before Tidy so Tidy starts from an empty state.
     /// Passing 0 and uint.MaxValue copies the whole of _Right.
     /// </summary>
     [SpecialName]
-    static unsafe std.@string* blk(std.@string* self, std.@string* _Right)
+    static unsafe std.@string* Initialize(std.@string* self, std.@string* _Right)
     {
         *(uint*)((byte*)self + 16) = 0;
         *(uint*)((byte*)self + 20) = 0;
-        bwz(self, false, 0);
-        bwv(self, _Right, 0, uint.MaxValue);
+        Tidy(self, false, 0);
+        Assign(self, _Right, 0, uint.MaxValue);
         return self;
     }
 
-    static unsafe std.@string* blk(std.@string* self)
+    static unsafe std.@string* Initialize(std.@string* self)
     {
         *(uint*)((byte*)self + 16) = 0;
         *(uint*)((byte*)self + 20) = 0;
-        bwz(self, false, 0);
+        Tidy(self, false, 0);
         return self;
     }
 
-    static unsafe std.@string* blk(std.@string* self, sbyte* _Ptr)
+    static unsafe std.@string* Initialize(std.@string* self, sbyte* _Ptr)
     {
         *(uint*)((byte*)self + 16) = 0;
         *(uint*)((byte*)self + 20) = 0;
-        bwz(self, false, 0);
+        Tidy(self, false, 0);
         sbyte* _Eos;
         uint _Count;
         if (*_Ptr == 0)
@@ -649,41 +649,41 @@ partial class Module1
             {}
             _Count = (uint)(_Eos - _Ptr);
         }
-        bwv(self, _Ptr, _Count);
+        Assign(self, _Ptr, _Count);
         return self;
     }
 
-    static unsafe std.@string* dvh(std.@string* self, std.@string* _Right)
+    static unsafe std.@string* MoveConstruct(std.@string* self, std.@string* _Right)
     {
         *(uint*)((byte*)self + 16) = 0;
         *(uint*)((byte*)self + 20) = 0;
-        bwz(self, false, 0);
-        bwt(self, _Right);
+        Tidy(self, false, 0);
+        AssignRvalue(self, _Right);
         return self;
     }
 
-    static unsafe std.@string* bll(std.@string* self, std.@string* _Right)
+    static unsafe std.@string* MoveAssign(std.@string* self, std.@string* _Right)
     {
-        // Without the self check, bwz would release the text before bwt reads it.
+        // Without the self check, Tidy would release the text before AssignRvalue reads it.
         if (self != _Right)
         {
-            bwz(self, true, 0);
-            bwt(self, _Right);
+            Tidy(self, true, 0);
+            AssignRvalue(self, _Right);
         }
         return self;
     }
 
-    static unsafe void blm(std.@string* self)
+    static unsafe void Destroy(std.@string* self)
     {
-        bwz(self, true, 0);
+        Tidy(self, true, 0);
     }
 
-    static unsafe std.@string* bln(std.@string* self, std.@string* _Right)
+    static unsafe std.@string* Append(std.@string* self, std.@string* _Right)
     {
-        return bln(self, _Right, 0, uint.MaxValue);
+        return Append(self, _Right, 0, uint.MaxValue);
     }
 
-    static unsafe std.@string* bln(std.@string* self, sbyte* _Ptr)
+    static unsafe std.@string* Append(std.@string* self, sbyte* _Ptr)
     {
         sbyte* _Eos;
         uint _Count;
@@ -697,28 +697,28 @@ partial class Module1
             {}
             _Count = (uint)(_Eos - _Ptr);
         }
-        return bln(self, _Ptr, _Count);
+        return Append(self, _Ptr, _Count);
     }
 
-    static unsafe uint blq(std.@string* self)
+    static unsafe uint Size(std.@string* self)
     {
         return *(uint*)((byte*)self + 16);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    static unsafe bool bls(std.@string* self)
+    static unsafe bool IsEmpty(std.@string* self)
     {
         return *(uint*)((byte*)self + 16) == 0;
     }
 
-    static unsafe int blt(std.@string* self, std.@string* _Right)
+    static unsafe int Compare(std.@string* self, std.@string* _Right)
     {
         // A capacity of 16 or more means the first word holds a pointer to the text. Below that,
         // the text sits inline at offset 0.
-        return blt(self, 0, *(uint*)((byte*)self + 16), *(uint*)((byte*)_Right + 20) >= 16 ? *(sbyte**)_Right : (sbyte*)_Right, *(uint*)((byte*)_Right + 16));
+        return Compare(self, 0, *(uint*)((byte*)self + 16), *(uint*)((byte*)_Right + 20) >= 16 ? *(sbyte**)_Right : (sbyte*)_Right, *(uint*)((byte*)_Right + 16));
     }
 
-    static unsafe int blt(std.@string* self, sbyte* _Ptr)
+    static unsafe int Compare(std.@string* self, sbyte* _Ptr)
     {
         sbyte* _Eos;
         uint _Count;
@@ -732,37 +732,37 @@ partial class Module1
             {}
             _Count = (uint)(_Eos - _Ptr);
         }
-        return blt(self, 0, *(uint*)((byte*)self + 16), _Ptr, _Count);
+        return Compare(self, 0, *(uint*)((byte*)self + 16), _Ptr, _Count);
     }
 
-    static unsafe std.wstring* blu(std.wstring* self, char* _Ptr, uint _Count)
+    static unsafe std.wstring* Initialize(std.wstring* self, char* _Ptr, uint _Count)
     {
         *(uint*)((byte*)self + 16) = 0;
         *(uint*)((byte*)self + 20) = 0;
-        bxl(self, false, 0);
-        bxj(self, _Ptr, _Count);
+        Tidy(self, false, 0);
+        Assign(self, _Ptr, _Count);
         return self;
     }
 
-    static unsafe std.wstring* blu(std.wstring* self, std.wstring* _Right)
+    static unsafe std.wstring* Initialize(std.wstring* self, std.wstring* _Right)
     {
         *(uint*)((byte*)self + 16) = 0;
         *(uint*)((byte*)self + 20) = 0;
-        bxl(self, false, 0);
-        bxi(self, _Right);
+        Tidy(self, false, 0);
+        AssignRvalue(self, _Right);
         return self;
     }
 
-    static unsafe void blv(std.wstring* self)
+    static unsafe void Destroy(std.wstring* self)
     {
-        bxl(self, true, 0);
+        Tidy(self, true, 0);
     }
 
     /// <summary>
     /// Converts a wide-character count to bytes. Counts whose doubling would overflow saturate to
     /// uint.MaxValue; for example, 0x80000000 characters give uint.MaxValue.
     /// </summary>
-    static unsafe msclr.interop.details.wchar_buffer* blx(msclr.interop.details.wchar_buffer* self, uint _size)
+    static unsafe msclr.interop.details.wchar_buffer* Initialize(msclr.interop.details.wchar_buffer* self, uint _size)
     {
         uint _Bytes;
         if (_size <= unchecked((uint)int.MaxValue))
@@ -773,41 +773,41 @@ partial class Module1
         {
             _Bytes = uint.MaxValue;
         }
-        *(int*)self = drl(_Bytes);
+        *(int*)self = Allocate(_Bytes);
         return self;
     }
 
-    static unsafe void bly(msclr.interop.details.wchar_buffer* self)
+    static unsafe void Destroy(msclr.interop.details.wchar_buffer* self)
     {
-        dro(*(int*)self);
+        Free(*(int*)self);
     }
 
-    static unsafe char* blz(msclr.interop.details.wchar_buffer* self)
+    static unsafe char* Get(msclr.interop.details.wchar_buffer* self)
     {
         return *(char**)self;
     }
 
-    static unsafe msclr.interop.details.char_buffer* bma(msclr.interop.details.char_buffer* self, uint _size)
+    static unsafe msclr.interop.details.char_buffer* Initialize(msclr.interop.details.char_buffer* self, uint _size)
     {
-        *(int*)self = drl(_size);
+        *(int*)self = Allocate(_size);
         return self;
     }
 
-    static unsafe void bmb(msclr.interop.details.char_buffer* self)
+    static unsafe void Destroy(msclr.interop.details.char_buffer* self)
     {
-        dro(*(int*)self);
+        Free(*(int*)self);
     }
 
-    static unsafe sbyte* bmc(msclr.interop.details.char_buffer* self)
+    static unsafe sbyte* Get(msclr.interop.details.char_buffer* self)
     {
         return *(sbyte**)self;
     }
 
     /// <summary>
-    /// Hands the buffer to the caller and clears the held pointer, so bmb no longer passes it to
-    /// dro.
+    /// Hands the buffer to the caller and clears the held pointer, so Destroy no longer passes it to
+    /// Free.
     /// </summary>
-    static unsafe sbyte* bmd(msclr.interop.details.char_buffer* self)
+    static unsafe sbyte* Release(msclr.interop.details.char_buffer* self)
     {
         sbyte* _Ptr = *(sbyte**)self;
         *(sbyte**)self = null;
@@ -819,14 +819,14 @@ partial class Module1
     /// Putting back -1 only steps back one position. A different character is refused when bit 2 of
     /// the mode word at +60 is set. Returns -1 on failure.
     /// </summary>
-    static unsafe int bmg(std.stringbuf* self, int _Meta)
+    static unsafe int PutBackFailure(std.stringbuf* self, int _Meta)
     {
-        if (dmi((std.streambuf*)self) != null && dmi((std.streambuf*)self) > dmh((std.streambuf*)self))
+        if (GPtr((std.streambuf*)self) != null && GPtr((std.streambuf*)self) > EBack((std.streambuf*)self))
         {
             bool _CanPutBack = true;
             if (-1 != _Meta)
             {
-                sbyte* _Hereptr = dmi((std.streambuf*)self) - 1;
+                sbyte* _Hereptr = GPtr((std.streambuf*)self) - 1;
                 if ((sbyte)_Meta != *_Hereptr && (*(int*)((byte*)self + 60) & 2) != 0)
                 {
                     _CanPutBack = false;
@@ -834,10 +834,10 @@ partial class Module1
             }
             if (_CanPutBack)
             {
-                dmm((std.streambuf*)self, -1);
+                GBump((std.streambuf*)self, -1);
                 if (-1 != _Meta)
                 {
-                    *dmi((std.streambuf*)self) = (sbyte)_Meta;
+                    *GPtr((std.streambuf*)self) = (sbyte)_Meta;
                 }
                 // A successful put-back of -1 reports 0, so success is never mistaken for the -1
                 // failure value.
@@ -858,24 +858,24 @@ partial class Module1
     /// Returns the next byte without consuming it. The byte is read as unsigned, so 0xFF gives 255
     /// and cannot collide with -1.
     /// </summary>
-    static unsafe int bmh(std.stringbuf* self)
+    static unsafe int Underflow(std.stringbuf* self)
     {
-        if (dmi((std.streambuf*)self) == null)
+        if (GPtr((std.streambuf*)self) == null)
         {
             return -1;
         }
-        else if (dmi((std.streambuf*)self) < dml((std.streambuf*)self))
+        else if (GPtr((std.streambuf*)self) < EGPtr((std.streambuf*)self))
         {
-            return (byte)*dmi((std.streambuf*)self);
+            return (byte)*GPtr((std.streambuf*)self);
         }
-        else if ((*(int*)((byte*)self + 60) & 4) == 0 && dmk((std.streambuf*)self) != null && (dmk((std.streambuf*)self) > dmi((std.streambuf*)self) || *(sbyte**)((byte*)self + 56) > dmi((std.streambuf*)self)))
+        else if ((*(int*)((byte*)self + 60) & 4) == 0 && PPtr((std.streambuf*)self) != null && (PPtr((std.streambuf*)self) > GPtr((std.streambuf*)self) || *(sbyte**)((byte*)self + 56) > GPtr((std.streambuf*)self)))
         {
-            if (*(sbyte**)((byte*)self + 56) < dmk((std.streambuf*)self))
+            if (*(sbyte**)((byte*)self + 56) < PPtr((std.streambuf*)self))
             {
-                *(sbyte**)((byte*)self + 56) = dmk((std.streambuf*)self);
+                *(sbyte**)((byte*)self + 56) = PPtr((std.streambuf*)self);
             }
-            dmn((std.streambuf*)self, dmh((std.streambuf*)self), dmi((std.streambuf*)self), *(sbyte**)((byte*)self + 56));
-            return (byte)*dmi((std.streambuf*)self);
+            SetG((std.streambuf*)self, EBack((std.streambuf*)self), GPtr((std.streambuf*)self), *(sbyte**)((byte*)self + 56));
+            return (byte)*GPtr((std.streambuf*)self);
         }
         else
         {
@@ -883,7 +883,7 @@ partial class Module1
         }
     }
 
-    static unsafe std.byte_vector* bmk(std.byte_vector* self)
+    static unsafe std.byte_vector* Initialize(std.byte_vector* self)
     {
         *(uint*)self = 0;
         *(uint*)((byte*)self + 4) = 0;
@@ -895,7 +895,7 @@ partial class Module1
     /// _Val may point into this vector's own storage. Growing can move the storage, so the offset
     /// is saved first and the element is read back through the new base.
     /// </summary>
-    static unsafe void bml(std.byte_vector* self, byte* _Val)
+    static unsafe void PushBack(std.byte_vector* self, byte* _Val)
     {
         byte* _Tmp = null;
         byte* _Last = *(byte**)((byte*)self + 4);
@@ -906,7 +906,7 @@ partial class Module1
             uint _Off = (uint)(_Val - *(byte**)self);
             if (_Last == *(byte**)((byte*)self + 8))
             {
-                bxv(self, 1);
+                ReserveMore(self, 1);
             }
             _Ptr = *(byte**)self + _Off;
             _Tmp = *(byte**)((byte*)self + 4);
@@ -920,7 +920,7 @@ partial class Module1
         {
             if (_Last == *(byte**)((byte*)self + 8))
             {
-                bxv(self, 1);
+                ReserveMore(self, 1);
             }
             _Ptr = *(byte**)((byte*)self + 4);
             if (_Ptr != null)
@@ -931,17 +931,17 @@ partial class Module1
         }
     }
 
-    static unsafe void bmm(std.byte_vector* self)
+    static unsafe void Destroy(std.byte_vector* self)
     {
-        bxw(self);
+        Tidy(self);
     }
 
-    static unsafe uint bmn(std.byte_vector* self)
+    static unsafe uint Size(std.byte_vector* self)
     {
         return (uint)(*(int*)((byte*)self + 4) - *(int*)self);
     }
 
-    static unsafe byte* bmo(std.byte_vector* self, uint _Pos)
+    static unsafe byte* At(std.byte_vector* self, uint _Pos)
     {
         return *(byte**)self + _Pos;
     }
@@ -949,12 +949,12 @@ partial class Module1
     /// <summary>
     /// After the three words are taken over, _Right is zeroed, so only self refers to the storage.
     /// </summary>
-    static unsafe std.char_vector* bmp(std.char_vector* self, std.char_vector* _Right)
+    static unsafe std.char_vector* MoveConstruct(std.char_vector* self, std.char_vector* _Right)
     {
         *(uint*)self = 0;
         *(uint*)((byte*)self + 4) = 0;
         *(uint*)((byte*)self + 8) = 0;
-        dli((std._Container_base0*)self, (std._Container_base0*)_Right);
+        SwapAll((std._Container_base0*)self, (std._Container_base0*)_Right);
         *(uint*)self = *(uint*)_Right;
         *(uint*)((byte*)self + 4) = *(uint*)((byte*)_Right + 4);
         *(uint*)((byte*)self + 8) = *(uint*)((byte*)_Right + 8);
@@ -964,55 +964,55 @@ partial class Module1
         return self;
     }
 
-    static unsafe void bmq(std.char_vector* self)
+    static unsafe void Destroy(std.char_vector* self)
     {
-        bye(self);
+        Tidy(self);
     }
 
-    static unsafe uint bmr(std.char_vector* self)
+    static unsafe uint Size(std.char_vector* self)
     {
         return (uint)(*(int*)((byte*)self + 4) - *(int*)self);
     }
 
-    static unsafe sbyte* bms(std.char_vector* self, uint _Pos)
+    static unsafe sbyte* At(std.char_vector* self, uint _Pos)
     {
         return *(sbyte**)self + _Pos;
     }
 
     [SpecialName]
-    static unsafe std.variant_shared_ptr* bmt(std.variant_shared_ptr* self, std.variant_shared_ptr* _Other)
+    static unsafe std.variant_shared_ptr* Initialize(std.variant_shared_ptr* self, std.variant_shared_ptr* _Other)
     {
         *(uint*)self = 0;
         *(uint*)((byte*)self + 4) = 0;
-        ckd((std.variant_ptr_base*)self, (std.variant_ptr_base*)_Other);
+        Reset((std.variant_ptr_base*)self, (std.variant_ptr_base*)_Other);
         return self;
     }
 
-    static unsafe void bmu(std.variant_shared_ptr* self)
+    static unsafe void Destroy(std.variant_shared_ptr* self)
     {
         uint _Tmp = *(uint*)((byte*)self + 4);
         if (_Tmp != 0)
         {
-            bdq(_Tmp);
+            ReleaseReference(_Tmp);
         }
     }
 
-    static unsafe obbera.exp.Variant* bmw(std.variant_shared_ptr* self)
+    static unsafe obbera.exp.Variant* Get(std.variant_shared_ptr* self)
     {
         return *(obbera.exp.Variant**)self;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    static unsafe bool bmx(std.variant_shared_ptr* self)
+    static unsafe bool IsSet(std.variant_shared_ptr* self)
     {
         return *(uint*)self != 0;
     }
 
     /// <summary>
     /// If construction throws, the 8-byte block is freed and the exception is rethrown. A null
-    /// allocation yields null without calling cgk.
+    /// allocation yields null without calling Initialize.
     /// </summary>
-    static unsafe obbera.exp.DataStorageBase* bra(obbera.exp.DataStorage* self)
+    static unsafe obbera.exp.DataStorageBase* Clone(obbera.exp.DataStorage* self)
     {
         obbera.exp.DataStorage* _Tmp = (obbera.exp.DataStorage*)@new(8);
         obbera.exp.DataStorage* result;
@@ -1020,7 +1020,7 @@ partial class Module1
         {
             if (_Tmp != null)
             {
-                result = cgk(_Tmp, self);
+                result = Initialize(_Tmp, self);
             }
             else
             {
@@ -1035,35 +1035,35 @@ partial class Module1
         return (obbera.exp.DataStorageBase*)result;
     }
 
-    static unsafe void bua(std.string_vector* self)
+    static unsafe void Destroy(std.string_vector* self)
     {
-        byn(self);
+        Tidy(self);
     }
 
-    static unsafe uint bub(std.string_vector* self)
+    static unsafe uint ElementCount(std.string_vector* self)
     {
         // Element stride is 24 bytes.
         return (uint)((*(int*)((byte*)self + 4) - *(int*)self) / 24);
     }
 
-    static unsafe std.@string* buc(std.string_vector* self, uint _Pos)
+    static unsafe std.@string* At(std.string_vector* self, uint _Pos)
     {
         return (std.@string*)(*(byte**)self + _Pos * 24);
     }
 
-    static unsafe std.string_allocator* bud(std.string_allocator* self)
+    static unsafe std.string_allocator* Initialize(std.string_allocator* self)
     {
         return self;
     }
 
-    static unsafe std.string_pointer_pair* bue(std.string_pointer_pair* self, std.@string* _First_arg, std.@string* _Last_arg)
+    static unsafe std.string_pointer_pair* Initialize(std.string_pointer_pair* self, std.@string* _First_arg, std.@string* _Last_arg)
     {
         *(std.@string**)self = _First_arg;
         *(std.@string**)((byte*)self + 4) = _Last_arg;
         return self;
     }
 
-    static unsafe std.short_vector* bup(std.short_vector* self)
+    static unsafe std.short_vector* Initialize(std.short_vector* self)
     {
         *(uint*)self = 0;
         *(uint*)((byte*)self + 4) = 0;
@@ -1074,7 +1074,7 @@ partial class Module1
     /// <summary>
     /// Same in-place safe append as the byte vector, with offsets counted in shorts.
     /// </summary>
-    static unsafe void buq(std.short_vector* self, short* _Val)
+    static unsafe void PushBack(std.short_vector* self, short* _Val)
     {
         short* _Tmp = null;
         short* _Last = *(short**)((byte*)self + 4);
@@ -1085,7 +1085,7 @@ partial class Module1
             nint _Off = (nint)(_Val - *(short**)self);
             if (_Last == *(short**)((byte*)self + 8))
             {
-                byt(self, 1);
+                ReserveMore(self, 1);
             }
             _Ptr = *(short**)self + _Off;
             _Tmp = *(short**)((byte*)self + 4);
@@ -1099,7 +1099,7 @@ partial class Module1
         {
             if (_Last == *(short**)((byte*)self + 8))
             {
-                byt(self, 1);
+                ReserveMore(self, 1);
             }
             _Ptr = *(short**)((byte*)self + 4);
             if (_Ptr != null)
@@ -1110,23 +1110,23 @@ partial class Module1
         }
     }
 
-    static unsafe void bur(std.short_vector* self)
+    static unsafe void Destroy(std.short_vector* self)
     {
-        byu(self);
+        Tidy(self);
     }
 
-    static unsafe void buu(std.float_vector* self)
+    static unsafe void Destroy(std.float_vector* self)
     {
-        bzb(self);
+        Tidy(self);
     }
 
-    static unsafe uint buv(std.float_vector* self)
+    static unsafe uint Size(std.float_vector* self)
     {
         // Element stride is 4 bytes, one float.
         return (uint)((*(int*)((byte*)self + 4) - *(int*)self) >> 2);
     }
 
-    static unsafe float* buw(std.float_vector* self, uint _Pos)
+    static unsafe float* At(std.float_vector* self, uint _Pos)
     {
         return *(float**)self + _Pos;
     }
@@ -1134,34 +1134,34 @@ partial class Module1
     /// <summary>
     /// Releases the symbol string held at +8.
     /// </summary>
-    static unsafe void buy(obbera.exp.quantity.prefix.None* self)
+    static unsafe void Destroy(obbera.exp.quantity.prefix.None* self)
     {
-        bwz((std.@string*)((byte*)self + 8), true, 0);
+        Tidy((std.@string*)((byte*)self + 8), true, 0);
     }
 
-    static unsafe void bvl(obbera.exp.quantity.prefix.Milli* self)
+    static unsafe void Destroy(obbera.exp.quantity.prefix.Milli* self)
     {
-        bwz((std.@string*)((byte*)self + 8), true, 0);
+        Tidy((std.@string*)((byte*)self + 8), true, 0);
     }
 
-    static unsafe void bvn(obbera.exp.quantity.prefix.Micro* self)
+    static unsafe void Destroy(obbera.exp.quantity.prefix.Micro* self)
     {
-        bwz((std.@string*)((byte*)self + 8), true, 0);
+        Tidy((std.@string*)((byte*)self + 8), true, 0);
     }
 
-    static unsafe void bvp(obbera.exp.quantity.prefix.Kilo* self)
+    static unsafe void Destroy(obbera.exp.quantity.prefix.Kilo* self)
     {
-        bwz((std.@string*)((byte*)self + 8), true, 0);
+        Tidy((std.@string*)((byte*)self + 8), true, 0);
     }
 
-    static unsafe void bwc(obbera.exp.quantity.prefix.Hecto* self)
+    static unsafe void Destroy(obbera.exp.quantity.prefix.Hecto* self)
     {
-        bwz((std.@string*)((byte*)self + 8), true, 0);
+        Tidy((std.@string*)((byte*)self + 8), true, 0);
     }
 
-    static unsafe void bwf(obbera.exp.quantity.prefix.Mega* self)
+    static unsafe void Destroy(obbera.exp.quantity.prefix.Mega* self)
     {
-        bwz((std.@string*)((byte*)self + 8), true, 0);
+        Tidy((std.@string*)((byte*)self + 8), true, 0);
     }
 
     /// <summary>
@@ -1169,7 +1169,7 @@ partial class Module1
     /// terminator included, are copied. Otherwise the heap pointer is taken and _Right's pointer is
     /// cleared.
     /// </summary>
-    static unsafe void bwt(std.@string* self, std.@string* _Right)
+    static unsafe void AssignRvalue(std.@string* self, std.@string* _Right)
     {
         if (*(uint*)((byte*)_Right + 20) < 16)
         {
@@ -1190,6 +1190,6 @@ partial class Module1
         *(uint*)((byte*)self + 16) = *(uint*)((byte*)_Right + 16);
         *(uint*)((byte*)self + 20) = *(uint*)((byte*)_Right + 20);
         // _Right is reset to an empty state afterwards, so it no longer refers to the moved text.
-        bwz(_Right, false, 0);
+        Tidy(_Right, false, 0);
     }
 }

@@ -33,7 +33,7 @@ namespace Obbera.IRSoft.T87xBmt
                 Monitor.Enter(m_lock);
                 try
                 {
-                    Module1.bjx(m_pBmt, 1);
+                    Module1.DestroyAndFree(m_pBmt, 1);
                     m_pBmt = null;
                 }
                 finally

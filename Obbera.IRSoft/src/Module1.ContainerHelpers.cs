@@ -698,7 +698,7 @@ internal partial class Module1
     delete(_Pnode);
   }
 
-  internal unsafe static tree_iterator* Destroy(tree_iterator* value)
+  internal unsafe static tree_iterator* Decrement(tree_iterator* value)
   {
     Decrement((tree_unchecked_iterator*)value);
     return value;
@@ -730,7 +730,7 @@ internal partial class Module1
     return pointer;
   }
 
-  internal unsafe static tree_const_iterator* Destroy(tree_const_iterator* value)
+  internal unsafe static tree_const_iterator* Decrement(tree_const_iterator* value)
   {
     Decrement((tree_unchecked_iterator*)value);
     return value;

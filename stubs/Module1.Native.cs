@@ -769,7 +769,7 @@ internal partial class Module1
     /// <summary>
     /// Tears down a stream's base: the locale it holds at +36 is freed.
     /// </summary>
-    internal static unsafe void Destroy(std.gb* self)
+    internal static unsafe void Destroy(std.ios_base* self)
     {
         Free(*(int*)((byte*)self + 36));
         *(int*)((byte*)self + 36) = 0;

@@ -38,7 +38,6 @@ namespace std
     public struct exception { }
     public struct exception_ptr { }
     public struct streambuf { }
-    public struct gb { }
     public struct fpos { }
     public struct stringbuf { }
     public struct byte_vector { }

@@ -332,7 +332,7 @@ internal partial class Module1
 	{
 		var ptr = (global::std.basic_ios*)((byte*)self + 80);
 		Module1.Destroy(ptr);
-		Module1.Destroy((global::std.gb*)ptr);
+		Module1.Destroy((global::std.ios_base*)ptr);
 	}
 
 	/// <summary>

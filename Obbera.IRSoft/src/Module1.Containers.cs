@@ -2,7 +2,7 @@ internal partial class Module1
 {
 	internal unsafe static std.@string* AppendAssign(std.@string* a, std.@string* _Right)
 	{
-		return Module1.Append(a, _Right, 0u, uint.MaxValue);
+		return Append(a, _Right, 0u, uint.MaxValue);
 	}
 
 	internal unsafe static std.@string* Assign(std.@string* a, sbyte* _Ptr)
@@ -22,16 +22,16 @@ internal partial class Module1
 				ptr += 1;
 			}
 			while (*ptr != 0);
-			num = (uint)((int)((long)ptr - (long)((ulong)_Ptr)));
+			num = (uint)(ptr - _Ptr);
 		}
-		return Module1.Assign(a, _Ptr, num);
+		return Assign(a, _Ptr, num);
 	}
 
 	internal unsafe static std.string_iterator* Begin(std.@string* a, std.string_iterator* _0)
 	{
 		// Capacity is at offset 20. Below 16 the text lives inline in the object; otherwise the
 		// first word points to it.
-		uint num = (uint)(*(int*)((long)a + 20L));
+		uint num = *(uint*)((byte*)a + 20);
 		sbyte* ptr = (num < 16u) ? (sbyte*)a : (sbyte*)(*(int*)a);
 		*(int*)_0 = (int)ptr;
 		return _0;
@@ -39,15 +39,15 @@ internal partial class Module1
 
 	internal unsafe static std.string_iterator* End(std.@string* a, std.string_iterator* _0)
 	{
-		uint num = (uint)(*(int*)((long)a + 20L));
+		uint num = *(uint*)((byte*)a + 20);
 		sbyte* ptr = (num < 16u) ? (sbyte*)a : (sbyte*)(*(int*)a);
-		*(int*)_0 = (int)(*(int*)((long)a + 16L) + (long)ptr);
+		*(int*)_0 = (int)(ptr + *(int*)((byte*)a + 16));
 		return _0;
 	}
 
 	internal unsafe static uint Length(std.@string* a)
 	{
-		return (uint)(*(int*)((long)a + 16L));
+		return *(uint*)((byte*)a + 16);
 	}
 
 	internal unsafe static std.char_allocator* Initialize(std.char_allocator* a)
@@ -57,8 +57,7 @@ internal partial class Module1
 
 	internal unsafe static void Deallocate(std.char_allocator* _0, sbyte* _Ptr, uint _2)
 	{
-		void* ptr = (void*)_Ptr;
-		delete(ptr);
+		delete(_Ptr);
 	}
 
 	internal unsafe static sbyte* Allocate(std.char_allocator* _0, uint _Count)
@@ -70,7 +69,7 @@ internal partial class Module1
 		{
 			result = false;
 		}
-		else if (_Count > 4294967295u)
+		else if (_Count > uint.MaxValue)
 		{
 			result = true;
 		}
@@ -89,8 +88,8 @@ internal partial class Module1
 
 	internal unsafe static std.string_alloc* Initialize(std.string_alloc* a, std.char_allocator* _0)
 	{
-		*(int*)((long)a + 16L) = 0;
-		*(int*)((long)a + 20L) = 0;
+		*(int*)((byte*)a + 16) = 0;
+		*(int*)((byte*)a + 20) = 0;
 		return a;
 	}
 
@@ -112,13 +111,13 @@ internal partial class Module1
 	{
 		// A capacity below 8 means the 16-bit characters sit inline at the start of the object.
 		// They are copied as length + 1 units so the terminator comes along.
-		if ((uint)(*(int*)((long)_Right + 20L)) < 8u)
+		if (*(uint*)((byte*)_Right + 20) < 8u)
 		{
-			uint num = (uint)(*(int*)((long)_Right + 16L) + 1);
+			uint num = (uint)(*(int*)((byte*)_Right + 16) + 1);
 			if (num != 0u)
 			{
 				// The byte count is twice the unit count because each character is two bytes wide.
-				memmove((void*)a, (void*)_Right, num << 1);
+				memmove(a, _Right, num << 1);
 			}
 		}
 		else
@@ -144,19 +143,19 @@ internal partial class Module1
 			{
 				if (!flag)
 				{
-					delete(ptr, (void*)a);
+					delete(ptr, a);
 				}
 			}
 			*(int*)_Right = 0;
 		}
-		*(int*)((long)a + 16L) = *(int*)((long)_Right + 16L);
-		*(int*)((long)a + 20L) = *(int*)((long)_Right + 20L);
-		Module1.Tidy(_Right, false, 0u);
+		*(int*)((byte*)a + 16) = *(int*)((byte*)_Right + 16);
+		*(int*)((byte*)a + 20) = *(int*)((byte*)_Right + 20);
+		Tidy(_Right, false, 0u);
 	}
 
 	internal unsafe static uint Length(std.wstring* a)
 	{
-		return (uint)(*(int*)((long)a + 16L));
+		return *(uint*)((byte*)a + 16);
 	}
 
 	internal unsafe static std.wchar_allocator* Initialize(std.wchar_allocator* a)
@@ -166,8 +165,8 @@ internal partial class Module1
 
 	internal unsafe static std.wstring_alloc* Initialize(std.wstring_alloc* a, std.wchar_allocator* _0)
 	{
-		*(int*)((long)a + 16L) = 0;
-		*(int*)((long)a + 20L) = 0;
+		*(int*)((byte*)a + 16) = 0;
+		*(int*)((byte*)a + 20) = 0;
 		return a;
 	}
 
@@ -180,25 +179,25 @@ internal partial class Module1
 	{
 		// Bit 0 of the word at offset 60 marks that this object must release its buffer. The bit
 		// is cleared at the end, so a second call frees nothing.
-		if ((*(int*)((long)a + 60L) & 1) != 0)
+		if ((*(int*)((byte*)a + 60) & 1) != 0)
 		{
 			std.streambuf* ptr = (std.streambuf*)a;
-			if (Module1.PPtr(ptr) != null)
+			if (PPtr(ptr) != null)
 			{
-				Module1.EPPtr(ptr);
+				EPPtr(ptr);
 			}
 			else
 			{
-				Module1.EGPtr(ptr);
+				EGPtr(ptr);
 			}
-			Module1.EBack(ptr);
-			delete((void*)Module1.EBack(ptr));
+			EBack(ptr);
+			delete(EBack(ptr));
 		}
 		// The pointers and the count are reset whether or not a buffer was released.
-		Module1.SetG((std.streambuf*)a, 0, 0, 0);
-		Module1.SetP((std.streambuf*)a, 0, 0);
-		*(int*)((long)a + 56L) = 0;
-		*(int*)((long)a + 60L) = (*(int*)((long)a + 60L) & -2);
+		SetG((std.streambuf*)a, 0, 0, 0);
+		SetP((std.streambuf*)a, 0, 0);
+		*(int*)((byte*)a + 56) = 0;
+		*(int*)((byte*)a + 60) = (*(int*)((byte*)a + 60) & -2);
 	}
 
 	internal unsafe static std.byte_vector_iterator* Begin(std.byte_vector* a, std.byte_vector_iterator* _0)
@@ -209,7 +208,7 @@ internal partial class Module1
 
 	internal unsafe static std.byte_vector_iterator* End(std.byte_vector* a, std.byte_vector_iterator* _0)
 	{
-		*(int*)_0 = *(int*)((long)a + 4L);
+		*(int*)_0 = *(int*)((byte*)a + 4);
 		return _0;
 	}
 
@@ -218,7 +217,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static bool Inside(std.byte_vector* a, byte* _Ptr)
 	{
-		return !((ulong)_Ptr >= (ulong)(uint)(*(int*)((long)a + 4L)) || (ulong)(uint)(*(int*)a) > (ulong)_Ptr);
+		return !((ulong)_Ptr >= (ulong)*(uint*)((byte*)a + 4) || (ulong)*(uint*)a > (ulong)_Ptr);
 	}
 
 	internal unsafe static void Tidy(std.byte_vector* a)
@@ -227,12 +226,11 @@ internal partial class Module1
 		// afterwards, so repeated calls are harmless.
 		if (*(int*)a != 0)
 		{
-			Module1.OrphanAll((std._Container_base0*)a);
-			void* p = (void*)((long)((ulong)(*(int*)a)));
-			delete(p);
+			OrphanAll((std._Container_base0*)a);
+			delete((void*)*(int*)a);
 			*(int*)a = 0;
-			*(int*)((long)a + 4L) = 0;
-			*(int*)((long)a + 8L) = 0;
+			*(int*)((byte*)a + 4) = 0;
+			*(int*)((byte*)a + 8) = 0;
 		}
 	}
 
@@ -248,8 +246,8 @@ internal partial class Module1
 	internal unsafe static std.byte_vector_alloc* Initialize(std.byte_vector_alloc* a, std.byte_allocator* _0)
 	{
 		*(int*)a = 0;
-		*(int*)((long)a + 4L) = 0;
-		*(int*)((long)a + 8L) = 0;
+		*(int*)((byte*)a + 4) = 0;
+		*(int*)((byte*)a + 8) = 0;
 		return a;
 	}
 
@@ -269,13 +267,13 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void MoveAssign(std.char_vector* a, std.char_vector* _Right, std.true_type _2)
 	{
-		Module1.SwapAll((std._Container_base0*)a, (std._Container_base0*)_Right);
+		SwapAll((std._Container_base0*)a, (std._Container_base0*)_Right);
 		*(int*)a = *(int*)_Right;
-		*(int*)((long)a + 4L) = *(int*)((long)_Right + 4L);
-		*(int*)((long)a + 8L) = *(int*)((long)_Right + 8L);
+		*(int*)((byte*)a + 4) = *(int*)((byte*)_Right + 4);
+		*(int*)((byte*)a + 8) = *(int*)((byte*)_Right + 8);
 		*(int*)_Right = 0;
-		*(int*)((long)_Right + 4L) = 0;
-		*(int*)((long)_Right + 8L) = 0;
+		*(int*)((byte*)_Right + 4) = 0;
+		*(int*)((byte*)_Right + 8) = 0;
 	}
 
 	internal unsafe static void Tidy(std.char_vector* a)
@@ -283,20 +281,19 @@ internal partial class Module1
 		// Same release rule: only with a non-zero first word, and zeroed afterwards.
 		if (*(int*)a != 0)
 		{
-			Module1.OrphanAll((std._Container_base0*)a);
-			void* p = (void*)((long)((ulong)(*(int*)a)));
-			delete(p);
+			OrphanAll((std._Container_base0*)a);
+			delete((void*)*(int*)a);
 			*(int*)a = 0;
-			*(int*)((long)a + 4L) = 0;
-			*(int*)((long)a + 8L) = 0;
+			*(int*)((byte*)a + 4) = 0;
+			*(int*)((byte*)a + 8) = 0;
 		}
 	}
 
 	internal unsafe static std.char_vector_alloc* Initialize(std.char_vector_alloc* a, std.char_allocator* _0)
 	{
 		*(int*)a = 0;
-		*(int*)((long)a + 4L) = 0;
-		*(int*)((long)a + 8L) = 0;
+		*(int*)((byte*)a + 4) = 0;
+		*(int*)((byte*)a + 8) = 0;
 		return a;
 	}
 
@@ -309,9 +306,9 @@ internal partial class Module1
 	{
 		// Both words are exchanged, the second first and then the first, so each object ends up
 		// with the other's pair.
-		int num = *(int*)((long)a + 4L);
-		*(int*)((long)a + 4L) = *(int*)((long)_Other + 4L);
-		*(int*)((long)_Other + 4L) = num;
+		int num = *(int*)((byte*)a + 4);
+		*(int*)((byte*)a + 4) = *(int*)((byte*)_Other + 4);
+		*(int*)((byte*)_Other + 4) = num;
 		obbera.exp.Variant* b = (obbera.exp.Variant*)(*(int*)a);
 		*(int*)a = *(int*)_Other;
 		*(int*)_Other = (int)b;
@@ -320,7 +317,7 @@ internal partial class Module1
 	internal unsafe static std.variant_ptr_base* InitializeEmpty(std.variant_ptr_base* a)
 	{
 		*(int*)a = 0;
-		*(int*)((long)a + 4L) = 0;
+		*(int*)((byte*)a + 4) = 0;
 		return a;
 	}
 
@@ -332,16 +329,16 @@ internal partial class Module1
 	internal unsafe static void ReleaseReference(std.variant_ptr_base* a)
 	{
 		// ReleaseReference is called only when the second word is non-zero.
-		uint num = (uint)(*(int*)((long)a + 4L));
+		uint num = *(uint*)((byte*)a + 4);
 		if (num != 0u)
 		{
-			Module1.ReleaseReference(num);
+			ReleaseReference(num);
 		}
 	}
 
 	internal unsafe static uint Size(std.tree* a)
 	{
-		return (uint)(*(int*)((long)a + 4L));
+		return *(uint*)((byte*)a + 4);
 	}
 
 	internal unsafe static std.string_vector_const_iterator* Begin(std.string_vector* a, std.string_vector_const_iterator* _0)
@@ -356,21 +353,20 @@ internal partial class Module1
 		// leave the elements' own storage behind.
 		if (*(int*)a != 0)
 		{
-			Module1.OrphanAll((std._Container_base0*)a);
-			Module1.DestroyElements(a, (std.@string*)(*(int*)a), (std.@string*)(*(int*)((long)a + 4L)));
-			void* p = (void*)((long)((ulong)(*(int*)a)));
-			delete(p);
+			OrphanAll((std._Container_base0*)a);
+			DestroyElements(a, (std.@string*)(*(int*)a), (std.@string*)(*(int*)((byte*)a + 4)));
+			delete((void*)*(int*)a);
 			*(int*)a = 0;
-			*(int*)((long)a + 4L) = 0;
-			*(int*)((long)a + 8L) = 0;
+			*(int*)((byte*)a + 4) = 0;
+			*(int*)((byte*)a + 8) = 0;
 		}
 	}
 
 	internal unsafe static std.string_vector_alloc* Initialize(std.string_vector_alloc* a, std.string_allocator* _0)
 	{
 		*(int*)a = 0;
-		*(int*)((long)a + 4L) = 0;
-		*(int*)((long)a + 8L) = 0;
+		*(int*)((byte*)a + 4) = 0;
+		*(int*)((byte*)a + 8) = 0;
 		return a;
 	}
 
@@ -381,14 +377,14 @@ internal partial class Module1
 
 	internal unsafe static std.@string* Last(std.string_pointer_pair* a)
 	{
-		return (std.@string*)(*(int*)((long)a + 4L));
+		return (std.@string*)(*(int*)((byte*)a + 4));
 	}
 
 	internal unsafe static uint Size(std.short_vector* a)
 	{
 		// The byte distance is halved to count 16-bit elements. For example, 8 bytes apart gives
 		// 4.
-		return (uint)((*(int*)((long)a + 4L) - *(int*)a) >> 1);
+		return (uint)((*(int*)((byte*)a + 4) - *(int*)a) >> 1);
 	}
 
 	/// <summary>
@@ -396,7 +392,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static bool Inside(std.short_vector* a, short* _Ptr)
 	{
-		return !((ulong)_Ptr >= (ulong)(uint)(*(int*)((long)a + 4L)) || (ulong)(uint)(*(int*)a) > (ulong)_Ptr);
+		return !((ulong)_Ptr >= (ulong)*(uint*)((byte*)a + 4) || (ulong)*(uint*)a > (ulong)_Ptr);
 	}
 
 	internal unsafe static void Tidy(std.short_vector* a)
@@ -404,12 +400,11 @@ internal partial class Module1
 		// Same release rule as the byte version; only the element type differs.
 		if (*(int*)a != 0)
 		{
-			Module1.OrphanAll((std._Container_base0*)a);
-			void* p = (void*)((long)((ulong)(*(int*)a)));
-			delete(p);
+			OrphanAll((std._Container_base0*)a);
+			delete((void*)*(int*)a);
 			*(int*)a = 0;
-			*(int*)((long)a + 4L) = 0;
-			*(int*)((long)a + 8L) = 0;
+			*(int*)((byte*)a + 4) = 0;
+			*(int*)((byte*)a + 8) = 0;
 		}
 	}
 
@@ -425,8 +420,8 @@ internal partial class Module1
 	internal unsafe static std.short_vector_alloc* Initialize(std.short_vector_alloc* a, std.short_allocator* _0)
 	{
 		*(int*)a = 0;
-		*(int*)((long)a + 4L) = 0;
-		*(int*)((long)a + 8L) = 0;
+		*(int*)((byte*)a + 4) = 0;
+		*(int*)((byte*)a + 8) = 0;
 		return a;
 	}
 
@@ -440,12 +435,11 @@ internal partial class Module1
 		// Same release rule as the byte version; only the element type differs.
 		if (*(int*)a != 0)
 		{
-			Module1.OrphanAll((std._Container_base0*)a);
-			void* p = (void*)((long)((ulong)(*(int*)a)));
-			delete(p);
+			OrphanAll((std._Container_base0*)a);
+			delete((void*)*(int*)a);
 			*(int*)a = 0;
-			*(int*)((long)a + 4L) = 0;
-			*(int*)((long)a + 8L) = 0;
+			*(int*)((byte*)a + 4) = 0;
+			*(int*)((byte*)a + 8) = 0;
 		}
 	}
 
@@ -457,8 +451,8 @@ internal partial class Module1
 	internal unsafe static std.float_vector_alloc* Initialize(std.float_vector_alloc* a, std.float_allocator* _0)
 	{
 		*(int*)a = 0;
-		*(int*)((long)a + 4L) = 0;
-		*(int*)((long)a + 8L) = 0;
+		*(int*)((byte*)a + 4) = 0;
+		*(int*)((byte*)a + 8) = 0;
 		return a;
 	}
 
@@ -470,8 +464,8 @@ internal partial class Module1
 	internal unsafe static std.fpos* Initialize(std.fpos* a, long _Off)
 	{
 		*(long*)a = _Off;
-		*(long*)((long)a + 8L) = 0L;
-		*(int*)((long)a + 16L) = 0;
+		*(long*)((byte*)a + 8) = 0L;
+		*(int*)((byte*)a + 16) = 0;
 		return a;
 	}
 
@@ -479,12 +473,12 @@ internal partial class Module1
 	{
 		// The position is the sum of the two 64-bit fields. For example, a base of 100 and an
 		// offset of 5 give 105.
-		return *(long*)((long)a + 8L) + *(long*)a;
+		return *(long*)((byte*)a + 8) + *(long*)a;
 	}
 
 	internal unsafe static bool IsOk(std.dv.sentry* a)
 	{
-		return ((int)(*(byte*)((long)a + 4L))) != 0;
+		return ((int)(*(byte*)((byte*)a + 4))) != 0;
 	}
 
 	internal unsafe static std.@string* CopyAssign(std.@string* a, std.@string* _Right)
@@ -492,7 +486,7 @@ internal partial class Module1
 		// Assigning an object to itself is skipped.
 		if (a != _Right)
 		{
-			Module1.Assign(a, _Right, 0u, uint.MaxValue);
+			Assign(a, _Right, 0u, uint.MaxValue);
 		}
 		return a;
 	}
@@ -505,12 +499,12 @@ internal partial class Module1
 	{
 		if (_Ptr != null)
 		{
-			uint num = (uint)(*(int*)((long)a + 20L));
+			uint num = *(uint*)((byte*)a + 20);
 			sbyte* ptr = (num < 16u) ? (sbyte*)a : (sbyte*)(*(int*)a);
 			if ((ulong)_Ptr >= (ulong)ptr)
 			{
 				sbyte* ptr2 = (num < 16u) ? (sbyte*)a : (sbyte*)(*(int*)a);
-				if ((ulong)(*(int*)((long)a + 16L) + (long)ptr2) > (ulong)_Ptr)
+				if (ptr2 + *(int*)((byte*)a + 16) > _Ptr)
 				{
 					return true;
 				}
@@ -537,7 +531,7 @@ internal partial class Module1
 		{
 			result = false;
 		}
-		else if (_Count > 4294967295u)
+		else if (_Count > uint.MaxValue)
 		{
 			result = true;
 		}
@@ -556,8 +550,7 @@ internal partial class Module1
 
 	internal unsafe static void Deallocate(std.wrapped_char_allocator* _0, sbyte* _Ptr, uint _Count)
 	{
-		void* ptr = (void*)_Ptr;
-		delete(ptr);
+		delete(_Ptr);
 	}
 
 	internal unsafe static std.char_allocator* CopyAllocator(std.char_allocator* a, std.char_allocator* _Al)
@@ -567,8 +560,8 @@ internal partial class Module1
 
 	internal unsafe static std.string_val* Initialize(std.string_val* a)
 	{
-		*(int*)((long)a + 16L) = 0;
-		*(int*)((long)a + 20L) = 0;
+		*(int*)((byte*)a + 16) = 0;
+		*(int*)((byte*)a + 20) = 0;
 		return a;
 	}
 
@@ -578,10 +571,10 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void SetStringSize(std.wstring* a, uint _Newsize)
 	{
-		*(int*)((long)a + 16L) = (int)_Newsize;
-		uint num = (uint)(*(int*)((long)a + 20L));
+		*(int*)((byte*)a + 16) = (int)_Newsize;
+		uint num = *(uint*)((byte*)a + 20);
 		short* ptr = (num < 8u) ? (short*)a : (short*)(*(int*)a);
-		short* ptr2 = (short*)((int)(_Newsize * 2u) + (nint)((long)ptr));
+		short* ptr2 = ptr + _Newsize;
 		*(short*)ptr2 = 0;
 	}
 
@@ -593,12 +586,12 @@ internal partial class Module1
 	{
 		if (_Ptr != null)
 		{
-			uint num = (uint)(*(int*)((long)a + 20L));
+			uint num = *(uint*)((byte*)a + 20);
 			char* ptr = (num < 8u) ? (char*)a : (char*)(*(int*)a);
 			if ((ulong)_Ptr >= (ulong)ptr)
 			{
 				char* ptr2 = (num < 8u) ? (char*)a : (char*)(*(int*)a);
-				if ((ulong)(*(int*)((long)a + 16L) * 2 + (long)ptr2) > (ulong)_Ptr)
+				if (ptr2 + *(int*)((byte*)a + 16) > _Ptr)
 				{
 					return true;
 				}
@@ -614,21 +607,20 @@ internal partial class Module1
 
 	internal unsafe static void Deallocate(std.wrapped_wchar_allocator* _0, char* _Ptr, uint _2)
 	{
-		void* ptr = (void*)_Ptr;
-		delete(ptr);
+		delete(_Ptr);
 	}
 
 	internal unsafe static std.wstring_val* Initialize(std.wstring_val* a)
 	{
-		*(int*)((long)a + 16L) = 0;
-		*(int*)((long)a + 20L) = 0;
+		*(int*)((byte*)a + 16) = 0;
+		*(int*)((byte*)a + 20) = 0;
 		return a;
 	}
 
 	internal unsafe static uint UnusedCapacity(std.byte_vector* a)
 	{
 		// The room left is the distance from the second word to the third, in bytes.
-		return (uint)(*(int*)((long)a + 8L) - *(int*)((long)a + 4L));
+		return (uint)(*(int*)((byte*)a + 8) - *(int*)((byte*)a + 4));
 	}
 
 	internal unsafe static uint MaxSize(std.byte_vector* _0)
@@ -644,13 +636,12 @@ internal partial class Module1
 	{
 		// The current capacity is the distance from the first word to the third; it grows by half
 		// of it. For example, 10 bytes becomes 15, and a request for 20 gets 20.
-		uint num = (uint)(*(int*)((long)a + 8L) - *(int*)a);
+		uint num = (uint)(*(int*)((byte*)a + 8) - *(int*)a);
 		uint num2 = num >> 1;
 		uint num3;
-		uint num4;
 		// If adding half the capacity would pass the 32-bit limit, the grown size becomes 0, so
 		// the requested count wins the comparison below.
-		if (4294967295u - num2 < num)
+		if (uint.MaxValue - num2 < num)
 		{
 			num3 = 0u;
 		}
@@ -658,18 +649,7 @@ internal partial class Module1
 		{
 			num3 = num2 + num;
 		}
-		num4 = num3;
-		uint num5;
-		if (num3 >= _Count)
-		{
-			num5 = num4;
-		}
-		else
-		{
-			num5 = _Count;
-		}
-		num4 = num5;
-		return num4;
+		return (num3 >= _Count) ? num3 : _Count;
 	}
 
 	internal unsafe static std.wrapped_byte_allocator* Initialize(std.wrapped_byte_allocator* a)
@@ -690,7 +670,7 @@ internal partial class Module1
 		{
 			result = false;
 		}
-		else if (_Count > 4294967295u)
+		else if (_Count > uint.MaxValue)
 		{
 			result = true;
 		}
@@ -709,8 +689,7 @@ internal partial class Module1
 
 	internal unsafe static void Deallocate(std.wrapped_byte_allocator* _0, byte* _Ptr, uint _Count)
 	{
-		void* ptr = (void*)_Ptr;
-		delete(ptr);
+		delete(_Ptr);
 	}
 
 	internal unsafe static std.byte_allocator* CopyAllocator(std.byte_allocator* a, std.byte_allocator* _Al)
@@ -721,8 +700,8 @@ internal partial class Module1
 	internal unsafe static std.byte_vector_val* Initialize(std.byte_vector_val* a)
 	{
 		*(int*)a = 0;
-		*(int*)((long)a + 4L) = 0;
-		*(int*)((long)a + 8L) = 0;
+		*(int*)((byte*)a + 4) = 0;
+		*(int*)((byte*)a + 8) = 0;
 		return a;
 	}
 
@@ -738,17 +717,17 @@ internal partial class Module1
 	internal unsafe static std.char_vector_val* Initialize(std.char_vector_val* a)
 	{
 		*(int*)a = 0;
-		*(int*)((long)a + 4L) = 0;
-		*(int*)((long)a + 8L) = 0;
+		*(int*)((byte*)a + 4) = 0;
+		*(int*)((byte*)a + 8) = 0;
 		return a;
 	}
 
 	internal unsafe static void SwapUnchecked(std.variant_ptr_base* a, std.variant_ptr_base* _Right)
 	{
 		// Same two-word exchange as the swap above.
-		int num = *(int*)((long)a + 4L);
-		*(int*)((long)a + 4L) = *(int*)((long)_Right + 4L);
-		*(int*)((long)_Right + 4L) = num;
+		int num = *(int*)((byte*)a + 4);
+		*(int*)((byte*)a + 4) = *(int*)((byte*)_Right + 4);
+		*(int*)((byte*)_Right + 4) = num;
 		obbera.exp.Variant* b = (obbera.exp.Variant*)(*(int*)a);
 		*(int*)a = *(int*)_Right;
 		*(int*)_Right = (int)b;
@@ -762,8 +741,8 @@ internal partial class Module1
 		{
 			do
 			{
-				Module1.Tidy(ptr, true, 0u);
-				ptr = (std.@string*)((long)ptr + 24L);
+				Tidy(ptr, true, 0u);
+				ptr = (std.@string*)((byte*)ptr + 24);
 			}
 			while (ptr != _Last);
 		}
@@ -776,22 +755,21 @@ internal partial class Module1
 
 	internal unsafe static void Deallocate(std.wrapped_string_allocator* _0, std.@string* _Ptr, uint _2)
 	{
-		void* ptr = (void*)_Ptr;
-		delete(ptr);
+		delete(_Ptr);
 	}
 
 	internal unsafe static std.string_vector_val* Initialize(std.string_vector_val* a)
 	{
 		*(int*)a = 0;
-		*(int*)((long)a + 4L) = 0;
-		*(int*)((long)a + 8L) = 0;
+		*(int*)((byte*)a + 4) = 0;
+		*(int*)((byte*)a + 8) = 0;
 		return a;
 	}
 
 	internal unsafe static uint UnusedCapacity(std.short_vector* a)
 	{
 		// The room left in 16-bit elements. For example, a 6-byte gap gives 3.
-		return (uint)((*(int*)((long)a + 8L) - *(int*)((long)a + 4L)) >> 1);
+		return (uint)((*(int*)((byte*)a + 8) - *(int*)((byte*)a + 4)) >> 1);
 	}
 
 	internal unsafe static uint MaxSize(std.short_vector* _0)
@@ -807,10 +785,9 @@ internal partial class Module1
 	{
 		// Same growth rule as above, but counted in 16-bit elements. For example, 24 bytes is 12
 		// elements, so the grown size is 18.
-		uint num = (uint)((*(int*)((long)a + 8L) - *(int*)a) >> 1);
+		uint num = (uint)((*(int*)((byte*)a + 8) - *(int*)a) >> 1);
 		uint num2 = num >> 1;
 		uint num3;
-		uint num4;
 		// The limit here is 2147483647 elements, the largest count whose byte size still fits in
 		// 32 bits.
 		if (2147483647u - num2 < num)
@@ -821,18 +798,7 @@ internal partial class Module1
 		{
 			num3 = num2 + num;
 		}
-		num4 = num3;
-		uint num5;
-		if (num3 >= _Count)
-		{
-			num5 = num4;
-		}
-		else
-		{
-			num5 = _Count;
-		}
-		num4 = num5;
-		return num4;
+		return (num3 >= _Count) ? num3 : _Count;
 	}
 
 	internal unsafe static std.wrapped_short_allocator* Initialize(std.wrapped_short_allocator* a)
@@ -842,15 +808,14 @@ internal partial class Module1
 
 	internal unsafe static void Deallocate(std.wrapped_short_allocator* _0, short* _Ptr, uint _2)
 	{
-		void* ptr = (void*)_Ptr;
-		delete(ptr);
+		delete(_Ptr);
 	}
 
 	internal unsafe static std.short_vector_val* Initialize(std.short_vector_val* a)
 	{
 		*(int*)a = 0;
-		*(int*)((long)a + 4L) = 0;
-		*(int*)((long)a + 8L) = 0;
+		*(int*)((byte*)a + 4) = 0;
+		*(int*)((byte*)a + 8) = 0;
 		return a;
 	}
 
@@ -897,15 +862,14 @@ internal partial class Module1
 
 	internal unsafe static void Deallocate(std.wrapped_float_allocator* _0, float* _Ptr, uint _Count)
 	{
-		void* ptr = (void*)_Ptr;
-		delete(ptr);
+		delete(_Ptr);
 	}
 
 	internal unsafe static std.float_vector_val* Initialize(std.float_vector_val* a)
 	{
 		*(int*)a = 0;
-		*(int*)((long)a + 4L) = 0;
-		*(int*)((long)a + 8L) = 0;
+		*(int*)((byte*)a + 4) = 0;
+		*(int*)((byte*)a + 8) = 0;
 		return a;
 	}
 
@@ -929,7 +893,7 @@ internal partial class Module1
 
 	internal unsafe static std.@string* Assign(std.@string* a, std.@string* _Right)
 	{
-		return Module1.Assign(a, _Right, 0u, uint.MaxValue);
+		return Assign(a, _Right, 0u, uint.MaxValue);
 	}
 
 	internal unsafe static uint MaxSize(std.@string* _0)
@@ -964,13 +928,12 @@ internal partial class Module1
 
 	internal unsafe static void Deallocate(std.wchar_allocator* _0, char* _Ptr, uint _2)
 	{
-		void* ptr = (void*)_Ptr;
-		delete(ptr);
+		delete(_Ptr);
 	}
 
 	internal unsafe static uint Capacity(std.byte_vector* a)
 	{
-		return (uint)(*(int*)((long)a + 8L) - *(int*)a);
+		return (uint)(*(int*)((byte*)a + 8) - *(int*)a);
 	}
 
 	internal unsafe static std.byte_allocator* SelectAllocatorForCopy(std.byte_allocator* _0, std.byte_allocator* _1)
@@ -985,8 +948,7 @@ internal partial class Module1
 
 	internal unsafe static void Deallocate(std.byte_allocator* _0, byte* _Ptr, uint _2)
 	{
-		void* ptr = (void*)_Ptr;
-		delete(ptr);
+		delete(_Ptr);
 	}
 
 	internal unsafe static byte* Allocate(std.byte_allocator* _0, uint _Count)
@@ -997,7 +959,7 @@ internal partial class Module1
 		{
 			result = false;
 		}
-		else if (_Count > 4294967295u)
+		else if (_Count > uint.MaxValue)
 		{
 			result = true;
 		}
@@ -1021,8 +983,7 @@ internal partial class Module1
 
 	internal unsafe static void Deallocate(std.string_allocator* _0, std.@string* _Ptr, uint _2)
 	{
-		void* ptr = (void*)_Ptr;
-		delete(ptr);
+		delete(_Ptr);
 	}
 
 	internal unsafe static std.wrapped_string_allocator* Initialize(std.wrapped_string_allocator* a)
@@ -1032,13 +993,12 @@ internal partial class Module1
 
 	internal unsafe static uint Capacity(std.short_vector* a)
 	{
-		return (uint)((*(int*)((long)a + 8L) - *(int*)a) >> 1);
+		return (uint)((*(int*)((byte*)a + 8) - *(int*)a) >> 1);
 	}
 
 	internal unsafe static void Deallocate(std.short_allocator* _0, short* _Ptr, uint _2)
 	{
-		void* ptr = (void*)_Ptr;
-		delete(ptr);
+		delete(_Ptr);
 	}
 
 	internal unsafe static short* Allocate(std.wrapped_short_allocator* _0, uint _Count)
@@ -1074,8 +1034,7 @@ internal partial class Module1
 
 	internal unsafe static void Deallocate(std.float_allocator* _0, float* _Ptr, uint _2)
 	{
-		void* ptr = (void*)_Ptr;
-		delete(ptr);
+		delete(_Ptr);
 	}
 
 	internal unsafe static float* Allocate(std.float_allocator* _0, uint _Count)
@@ -1313,62 +1272,62 @@ internal partial class Module1
 	internal unsafe static cv.Point2f* Initialize(cv.Point2f* a, cv.Point2f* pt)
 	{
 		*(float*)a = *(float*)pt;
-		*(float*)((long)a + 4L) = *(float*)((long)pt + 4L);
+		*(float*)((byte*)a + 4) = *(float*)((byte*)pt + 4);
 		return a;
 	}
 
 	internal unsafe static cv.Size2f* Initialize(cv.Size2f* a, cv.Size2f* sz)
 	{
 		*(float*)a = *(float*)sz;
-		*(float*)((long)a + 4L) = *(float*)((long)sz + 4L);
+		*(float*)((byte*)a + 4) = *(float*)((byte*)sz + 4);
 		return a;
 	}
 
 	internal unsafe static cv.Scalar* Initialize(cv.Scalar* a, cv.Scalar* v)
 	{
 		*(double*)a = *(double*)v;
-		*(double*)((long)a + 8L) = *(double*)((long)v + 8L);
-		*(double*)((long)a + 16L) = *(double*)((long)v + 16L);
-		*(double*)((long)a + 24L) = *(double*)((long)v + 24L);
+		*(double*)((byte*)a + 8) = *(double*)((byte*)v + 8);
+		*(double*)((byte*)a + 16) = *(double*)((byte*)v + 16);
+		*(double*)((byte*)a + 24) = *(double*)((byte*)v + 24);
 		return a;
 	}
 
 	internal unsafe static cv.Point* Initialize(cv.Point* a, cv.Point* pt)
 	{
 		*(int*)a = *(int*)pt;
-		*(int*)((long)a + 4L) = *(int*)((long)pt + 4L);
+		*(int*)((byte*)a + 4) = *(int*)((byte*)pt + 4);
 		return a;
 	}
 
 	internal unsafe static cv.Point* Initialize(cv.Point* a, int _x, int _y)
 	{
 		*(int*)a = _x;
-		*(int*)((long)a + 4L) = _y;
+		*(int*)((byte*)a + 4) = _y;
 		return a;
 	}
 
 	internal unsafe static obbera.exp.MarkedFloat* InitializeMarkedFloat(obbera.exp.MarkedFloat* a, float initialValue)
 	{
 		*(float*)a = initialValue;
-		Module1.MarkValid(a);
+		MarkValid(a);
 		return a;
 	}
 
 	internal unsafe static obbera.exp.MarkedFloat* InitializeMarkedFloat(obbera.exp.MarkedFloat* a, int initialValue)
 	{
 		*(float*)a = (float)initialValue;
-		Module1.MarkValid(a);
+		MarkValid(a);
 		return a;
 	}
 
 	internal unsafe static void Destroy(obbera.exp.DataStorage* a)
 	{
-		Module1.Destroy((std.stringbuf*)(*(int*)((long)a + 4L)));
+		Destroy((std.stringbuf*)(*(int*)((byte*)a + 4)));
 	}
 
 	internal unsafe static cv.Mat1f* Initialize(cv.Mat1f* a, int _rows, int _cols)
 	{
-		Module1.Create((cv.Mat*)a, _rows, _cols, 5);
+		Create((cv.Mat*)a, _rows, _cols, 5);
 		return a;
 	}
 
@@ -1381,22 +1340,22 @@ internal partial class Module1
 	{
 		// The right side's data pointer is chosen by the same inline rule, capacity below 16.
 		// Equality holds only when Compare reports 0.
-		uint num = (uint)(*(int*)((long)_Right + 16L));
-		uint num2 = (uint)(*(int*)((long)_Right + 20L));
+		uint num = *(uint*)((byte*)_Right + 16);
+		uint num2 = *(uint*)((byte*)_Right + 20);
 		sbyte* ptr = (num2 >= 16u) ? (sbyte*)(*(int*)_Right) : (sbyte*)_Right;
-		return Module1.Compare(_Left, 0u, (uint)(*(int*)((long)_Left + 16L)), ptr, num) == 0;
+		return Compare(_Left, 0u, *(uint*)((byte*)_Left + 16), ptr, num) == 0;
 	}
 
 	internal unsafe static bool StringsEqual(std.@string* _Left, sbyte* _Right)
 	{
-		return Module1.Compare(_Left, _Right) == 0;
+		return Compare(_Left, _Right) == 0;
 	}
 
 	internal unsafe static bool GetValue(obbera.exp.Bmt* a, std.@string* strKey, std.short_vector* value)
 	{
 		// The member at offset 36 receives the key and the output array. The result is whatever
 		// GetValue returns.
-		return Module1.GetValue((obbera.exp.DataStorage*)((long)a + 36L), strKey, value);
+		return GetValue((obbera.exp.DataStorage*)((byte*)a + 36), strKey, value);
 	}
 
 	internal unsafe static byte* At(cv.ln* _this, int i)
@@ -1408,7 +1367,7 @@ internal partial class Module1
 	internal unsafe static bool GetValue(obbera.exp.Bmt* a, std.@string* strKey, std.byte_vector* value)
 	{
 		// Same forwarding as above, for a byte array through GetValue.
-		return Module1.GetValue((obbera.exp.DataStorage*)((long)a + 36L), strKey, value);
+		return GetValue((obbera.exp.DataStorage*)((byte*)a + 36), strKey, value);
 	}
 
 	internal unsafe static std.@string* Move(std.@string* _Arg)

@@ -1,3 +1,5 @@
+using System.Runtime.InteropServices;
+
 internal partial class Module1
 {
 	internal static unsafe byte* Forward(byte* _Arg)
@@ -9,7 +11,7 @@ internal partial class Module1
 	/// Stores one byte at _Ptr only when _Ptr is non-null. The flag reaches true unless the copy
 	/// throws, so delete runs only on that failure path.
 	/// </summary>
-	internal static unsafe void ConstructByte(global::std.wrapped_byte_allocator* self, byte* _Ptr, byte* value)
+	internal static unsafe void ConstructByte(std.wrapped_byte_allocator* self, byte* _Ptr, byte* value)
 	{
 		var _Ptr2 = _Ptr;
 		var flag = false;
@@ -25,12 +27,12 @@ internal partial class Module1
 		{
 			if (!flag)
 			{
-				Module1.delete((void*)_Ptr2, (void*)_Ptr);
+				delete(_Ptr2, _Ptr);
 			}
 		}
 	}
 
-	internal static unsafe global::std.char_vector* Move(global::std.char_vector* _Arg)
+	internal static unsafe std.char_vector* Move(std.char_vector* _Arg)
 	{
 		return _Arg;
 	}
@@ -48,7 +50,7 @@ internal partial class Module1
 	/// <summary>
 	/// Stores one short when _Ptr is non-null; delete is reached only if the store throws.
 	/// </summary>
-	internal static unsafe void ConstructShort(global::std.wrapped_short_allocator* self, short* _Ptr, short* value)
+	internal static unsafe void ConstructShort(std.wrapped_short_allocator* self, short* _Ptr, short* value)
 	{
 		var _Ptr2 = _Ptr;
 		var flag = false;
@@ -64,7 +66,7 @@ internal partial class Module1
 		{
 			if (!flag)
 			{
-				Module1.delete((void*)_Ptr2, (void*)_Ptr);
+				delete(_Ptr2, _Ptr);
 			}
 		}
 	}
@@ -73,18 +75,17 @@ internal partial class Module1
 	/// Zeroes _Count floats by writing integer 0, whose bit pattern is +0.0f. A count of 0 writes
 	/// nothing.
 	/// </summary>
-	internal static unsafe void FillZeros(float* _First, uint _Count, global::std.wrapped_float_allocator* _Al)
+	internal static unsafe void FillZeros(float* _First, uint _Count, std.wrapped_float_allocator* _Al)
 	{
-		var ptr = _First;
 		var num = _Count;
-		var ptr2 = ptr;
+		var ptr2 = _First;
 		if (0U < _Count)
 		{
 			do
 			{
 				*(int*)ptr2 = 0;
 				num -= 1U;
-				ptr2 += 4L / (long)sizeof(float);
+				ptr2++;
 			}
 			while (num > 0U);
 		}
@@ -94,7 +95,7 @@ internal partial class Module1
 	/// Copies a 4-byte pointer value, which relies on 32-bit pointers. The delete in finally runs
 	/// only if the store throws.
 	/// </summary>
-	internal static unsafe void ConstructCharPointer(global::std.wrapped_char_allocator* self, sbyte** _Ptr, sbyte** value)
+	internal static unsafe void ConstructCharPointer(std.wrapped_char_allocator* self, sbyte** _Ptr, sbyte** value)
 	{
 		var ptr = _Ptr;
 		var flag = false;
@@ -110,12 +111,12 @@ internal partial class Module1
 		{
 			if (!flag)
 			{
-				Module1.delete(ptr, _Ptr);
+				delete(ptr, _Ptr);
 			}
 		}
 	}
 
-	internal static unsafe void DestroyCharPointer(global::std.wrapped_char_allocator* self, sbyte** _Ptr)
+	internal static unsafe void DestroyCharPointer(std.wrapped_char_allocator* self, sbyte** _Ptr)
 	{
 	}
 
@@ -137,21 +138,21 @@ internal partial class Module1
 			// new reaches ThrowBadAlloc.
 			if (uint.MaxValue >= _Count)
 			{
-				result = Module1.@new(_Count);
+				result = @new(_Count);
 			}
 			if (result == null)
 			{
-				Module1.ThrowBadAlloc();
-				return (sbyte*)0;
+				ThrowBadAlloc();
+				return null;
 			}
 		}
-		return (sbyte*)((void*)result);
+		return (sbyte*)result;
 	}
 
 	/// <summary>
 	/// Same 4-byte pointer store and failure-only delete as ConstructCharPointer.
 	/// </summary>
-	internal static unsafe void ConstructWideCharPointer(global::std.wrapped_wchar_allocator* self, char** _Ptr, char** value)
+	internal static unsafe void ConstructWideCharPointer(std.wrapped_wchar_allocator* self, char** _Ptr, char** value)
 	{
 		var ptr = _Ptr;
 		var flag = false;
@@ -167,12 +168,12 @@ internal partial class Module1
 		{
 			if (!flag)
 			{
-				Module1.delete(ptr, _Ptr);
+				delete(ptr, _Ptr);
 			}
 		}
 	}
 
-	internal static unsafe void DestroyWideCharPointer(global::std.wrapped_wchar_allocator* self, char** _Ptr)
+	internal static unsafe void DestroyWideCharPointer(std.wrapped_wchar_allocator* self, char** _Ptr)
 	{
 	}
 
@@ -181,7 +182,7 @@ internal partial class Module1
 		return _Val;
 	}
 
-	internal static unsafe void DestroyRange(byte* _First, byte* _Last, global::std.wrapped_byte_allocator* _Al)
+	internal static unsafe void DestroyRange(byte* _First, byte* _Last, std.wrapped_byte_allocator* _Al)
 	{
 	}
 
@@ -189,27 +190,27 @@ internal partial class Module1
 	/// memmove allows overlapping ranges. The result points just past the copied bytes, so 10 bytes
 	/// copied returns _Ptr + 10.
 	/// </summary>
-	internal static unsafe byte* UninitializedMove(global::std.byte_vector* self, byte* _First, byte* _Last, byte* _Ptr)
+	internal static unsafe byte* UninitializedMove(std.byte_vector* self, byte* _First, byte* _Last, byte* _Ptr)
 	{
-		uint count = (uint)(int)(_Last - _First);
-		return (byte*)Module1.memmove((void*)_Ptr, (void*)_First, count) + (int)count;
+		uint count = (uint)(_Last - _First);
+		return (byte*)memmove(_Ptr, _First, count) + (int)count;
 	}
 
-	internal static unsafe void DestroyRange(sbyte* _First, sbyte* _Last, global::std.wrapped_char_allocator* _Al)
+	internal static unsafe void DestroyRange(sbyte* _First, sbyte* _Last, std.wrapped_char_allocator* _Al)
 	{
 	}
 
 	/// <summary>
 	/// Swaps the two 4-byte pointer values.
 	/// </summary>
-	internal static unsafe void SwapPointers(global::std._Ref_count_base** _Left, global::std._Ref_count_base** _Right)
+	internal static unsafe void SwapPointers(std._Ref_count_base** _Left, std._Ref_count_base** _Right)
 	{
 		var ptr = *(int*)_Left;
 		*(int*)_Left = *(int*)_Right;
 		*(int*)_Right = ptr;
 	}
 
-	internal static unsafe void SwapPointers(global::obbera.exp.Variant** _Left, global::obbera.exp.Variant** _Right)
+	internal static unsafe void SwapPointers(obbera.exp.Variant** _Left, obbera.exp.Variant** _Right)
 	{
 		var ptr = *(int*)_Left;
 		*(int*)_Left = *(int*)_Right;
@@ -220,21 +221,21 @@ internal partial class Module1
 	/// Each element is 24 bytes: a 16-byte inline buffer, a length at 16 and a capacity at 20.
 	/// Tidy(ptr, true, 0) runs on every element, and an empty range does nothing.
 	/// </summary>
-	internal static unsafe void DestroyRange(global::std.@string* _First, global::std.@string* _Last, global::std.wrapped_string_allocator* _Al)
+	internal static unsafe void DestroyRange(std.@string* _First, std.@string* _Last, std.wrapped_string_allocator* _Al)
 	{
 		var ptr = _First;
 		if (_First != _Last)
 		{
 			do
 			{
-				Module1.Tidy(ptr, true, 0U);
-				ptr = (global::std.@string*)((byte*)ptr + 24);
+				Tidy(ptr, true, 0U);
+				ptr = (std.@string*)((byte*)ptr + 24);
 			}
 			while (ptr != _Last);
 		}
 	}
 
-	internal static unsafe void DestroyRange(short* _First, short* _Last, global::std.wrapped_short_allocator* _Al)
+	internal static unsafe void DestroyRange(short* _First, short* _Last, std.wrapped_short_allocator* _Al)
 	{
 	}
 
@@ -242,13 +243,13 @@ internal partial class Module1
 	/// The element count is doubled to get bytes; 5 shorts move 10 bytes and the result is _Ptr +
 	/// 5.
 	/// </summary>
-	internal static unsafe short* UninitializedMove(global::std.short_vector* self, short* _First, short* _Last, short* _Ptr)
+	internal static unsafe short* UninitializedMove(std.short_vector* self, short* _First, short* _Last, short* _Ptr)
 	{
-		uint count = (uint)(int)((_Last - _First) * 2L);
-		return (short*)((byte*)Module1.memmove((void*)_Ptr, (void*)_First, count) + (int)count);
+		uint count = (uint)((_Last - _First) * 2);
+		return (short*)((byte*)memmove(_Ptr, _First, count) + (int)count);
 	}
 
-	internal static unsafe void DestroyRange(float* _First, float* _Last, global::std.wrapped_float_allocator* _Al)
+	internal static unsafe void DestroyRange(float* _First, float* _Last, std.wrapped_float_allocator* _Al)
 	{
 	}
 
@@ -259,15 +260,15 @@ internal partial class Module1
 		{
 			if (uint.MaxValue >= _Count)
 			{
-				result = Module1.@new(_Count);
+				result = @new(_Count);
 			}
 			if (result == null)
 			{
-				Module1.ThrowBadAlloc();
-				return (byte*)0;
+				ThrowBadAlloc();
+				return null;
 			}
 		}
-		return (byte*)((void*)result);
+		return (byte*)result;
 	}
 
 	internal static unsafe float* AllocateFloats(uint _Count, float* unused)
@@ -279,15 +280,15 @@ internal partial class Module1
 			// * 4 = 4294967292.
 			if (1073741823U >= _Count)
 			{
-				result = Module1.@new(_Count << 2);
+				result = @new(_Count << 2);
 			}
 			if (result == null)
 			{
-				Module1.ThrowBadAlloc();
-				return (float*)0;
+				ThrowBadAlloc();
+				return null;
 			}
 		}
-		return (float*)((void*)result);
+		return (float*)result;
 	}
 
 	internal static unsafe short* AllocateShorts(uint _Count, short* unused)
@@ -298,15 +299,15 @@ internal partial class Module1
 			// 2147483647 is uint.MaxValue / 2, so _Count << 1 stays below 4294967295.
 			if (2147483647U >= _Count)
 			{
-				result = Module1.@new(_Count << 1);
+				result = @new(_Count << 1);
 			}
 			if (result == null)
 			{
-				Module1.ThrowBadAlloc();
-				return (short*)0;
+				ThrowBadAlloc();
+				return null;
 			}
 		}
-		return (short*)((void*)result);
+		return (short*)result;
 	}
 
 	internal static unsafe char* AllocateWideChars(uint _Count, char* unused)
@@ -317,29 +318,29 @@ internal partial class Module1
 			// Same bound as AllocateShorts for 2-byte elements: 2147483647 * 2 = 4294967294.
 			if (2147483647U >= _Count)
 			{
-				result = Module1.@new(_Count << 1);
+				result = @new(_Count << 1);
 			}
 			if (result == null)
 			{
-				Module1.ThrowBadAlloc();
-				return (char*)0;
+				ThrowBadAlloc();
+				return null;
 			}
 		}
-		return (char*)((void*)result);
+		return (char*)result;
 	}
 
-	internal static unsafe void DestroyVirtualBase(global::std.basic_ios* self)
+	internal static unsafe void DestroyVirtualBase(std.basic_ios* self)
 	{
-		var ptr = (global::std.basic_ios*)((byte*)self + 80);
-		Module1.Destroy(ptr);
-		Module1.Destroy((global::std.ios_base*)ptr);
+		var ptr = (std.basic_ios*)((byte*)self + 80);
+		Destroy(ptr);
+		Destroy((std.ios_base*)ptr);
 	}
 
 	/// <summary>
 	/// Measures the terminated text at _Ptr and passes that length on. _Ptr must not be null. An
 	/// empty string gives 0 without scanning.
 	/// </summary>
-	internal static unsafe global::std.@string* AppendAssign(global::std.@string* self, sbyte* _Ptr)
+	internal static unsafe std.@string* AppendAssign(std.@string* self, sbyte* _Ptr)
 	{
 		uint num;
 		if (*(sbyte*)_Ptr == 0)
@@ -351,18 +352,18 @@ internal partial class Module1
 			var ptr = _Ptr;
 			do
 			{
-				ptr += 1L / (long)sizeof(sbyte);
+				ptr++;
 			}
 			while (*(sbyte*)ptr != 0);
-			num = (uint)(int)(ptr - _Ptr);
+			num = (uint)(ptr - _Ptr);
 		}
-		return Module1.Append(self, _Ptr, num);
+		return Append(self, _Ptr, num);
 	}
 
 	/// <summary>
 	/// Same length scan as AppendAssign, then passes _Off and the measured length to the four-argument Insert.
 	/// </summary>
-	internal static unsafe global::std.@string* Insert(global::std.@string* self, uint _Off, sbyte* _Ptr)
+	internal static unsafe std.@string* Insert(std.@string* self, uint _Off, sbyte* _Ptr)
 	{
 		uint num;
 		if (*(sbyte*)_Ptr == 0)
@@ -374,40 +375,40 @@ internal partial class Module1
 			var ptr = _Ptr;
 			do
 			{
-				ptr += 1L / (long)sizeof(sbyte);
+				ptr++;
 			}
 			while (*(sbyte*)ptr != 0);
-			num = (uint)(int)(ptr - _Ptr);
+			num = (uint)(ptr - _Ptr);
 		}
-		return Module1.Insert(self, _Off, _Ptr, num);
+		return Insert(self, _Off, _Ptr, num);
 	}
 
 	/// <summary>
 	/// Head and size are cleared before BuyHeadNode runs, so BuyHeadNode sees an empty container. The node it
 	/// returns becomes the head at offset 0.
 	/// </summary>
-	internal static unsafe global::std.map* Initialize(global::std.map* self)
+	internal static unsafe std.map* Initialize(std.map* self)
 	{
 		*(int*)self = 0;
 		*(int*)((byte*)self + 4) = 0;
-		*(int*)self = (int)Module1.BuyHeadNode((global::std.tree_alloc*)self);
+		*(int*)self = (int)BuyHeadNode((std.tree_alloc*)self);
 		return self;
 	}
 
-	internal static unsafe global::std.tree_iterator* Begin(global::std.tree* self, global::std.tree_iterator* result)
+	internal static unsafe std.tree_iterator* Begin(std.tree* self, std.tree_iterator* result)
 	{
 		*(int*)result = *(int*)self;
 		return result;
 	}
 
-	internal static unsafe global::std.tree_const_iterator* Begin(global::std.tree* self, global::std.tree_const_iterator* result)
+	internal static unsafe std.tree_const_iterator* Begin(std.tree* self, std.tree_const_iterator* result)
 	{
 		*(int*)result = *(int*)self;
 		return result;
 	}
 
-	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool IsEmpty(global::std.tree* self)
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool IsEmpty(std.tree* self)
 	{
 		// Empty exactly when the element count at offset 4 is zero.
 		return *(int*)((byte*)self + 4) == 0;
@@ -417,41 +418,41 @@ internal partial class Module1
 	/// Node values start at offset 16, after the links at 0, 4 and 8 and the flag bytes at 12 and
 	/// 13.
 	/// </summary>
-	internal static unsafe global::std.map_value* Dereference(global::std.tree_iterator* self)
+	internal static unsafe std.map_value* Dereference(std.tree_iterator* self)
 	{
-		return (global::std.map_value*)(*(int*)self + 16);
+		return (std.map_value*)(*(int*)self + 16);
 	}
 
-	internal static unsafe global::std.map_value* Arrow(global::std.tree_iterator* self)
+	internal static unsafe std.map_value* Arrow(std.tree_iterator* self)
 	{
-		return (global::std.map_value*)(*(int*)self + 16);
+		return (std.map_value*)(*(int*)self + 16);
 	}
 
-	internal static unsafe global::std.tree_iterator* Increment(global::std.tree_iterator* self)
+	internal static unsafe std.tree_iterator* Increment(std.tree_iterator* self)
 	{
-		Module1.Increment((global::std.tree_unchecked_iterator*)self);
+		Increment((std.tree_unchecked_iterator*)self);
 		return self;
 	}
 
-	internal static unsafe global::std.tree_const_iterator* Initialize(global::std.tree_const_iterator* self)
+	internal static unsafe std.tree_const_iterator* Initialize(std.tree_const_iterator* self)
 	{
 		*(int*)self = 0;
 		return self;
 	}
 
-	internal static unsafe global::std.map_value* Dereference(global::std.tree_const_iterator* self)
+	internal static unsafe std.map_value* Dereference(std.tree_const_iterator* self)
 	{
-		return (global::std.map_value*)(*(int*)self + 16);
+		return (std.map_value*)(*(int*)self + 16);
 	}
 
-	internal static unsafe global::std.tree_const_iterator* Increment(global::std.tree_const_iterator* self)
+	internal static unsafe std.tree_const_iterator* Increment(std.tree_const_iterator* self)
 	{
-		Module1.Increment((global::std.tree_unchecked_iterator*)self);
+		Increment((std.tree_unchecked_iterator*)self);
 		return self;
 	}
 
-	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool AreDifferent(global::std.tree_const_iterator* self, global::std.tree_const_iterator* _Right)
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool AreDifferent(std.tree_const_iterator* self, std.tree_const_iterator* _Right)
 	{
 		return *(int*)self != *(int*)_Right;
 	}
@@ -459,14 +460,14 @@ internal partial class Module1
 	/// <summary>
 	/// Reads the flag byte at offset 52; any nonzero value counts as true.
 	/// </summary>
-	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool cmn(global::obbera.exp.lq* self)
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool cmn(obbera.exp.lq* self)
 	{
 		return *((byte*)self + 52) != 0;
 	}
 
-	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool cmo(global::obbera.exp.lq* self)
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool cmo(obbera.exp.lq* self)
 	{
 		return *((byte*)self + 53) != 0;
 	}
@@ -474,188 +475,188 @@ internal partial class Module1
 	/// <summary>
 	/// The stored value starts at offset 4 of self and is assigned through Assign.
 	/// </summary>
-	internal static unsafe void SetValue(global::obbera.exp.StorageVariant* self, global::obbera.exp.DataStorage* rvalue)
+	internal static unsafe void SetValue(obbera.exp.StorageVariant* self, obbera.exp.DataStorage* rvalue)
 	{
-		Module1.Assign((global::obbera.exp.DataStorage*)((byte*)self + 4), rvalue);
+		Assign((obbera.exp.DataStorage*)((byte*)self + 4), rvalue);
 	}
 
 	/// <summary>
 	/// These fixed answers describe this value kind; only cmv, cna, cnb and cnd return true.
 	/// </summary>
-	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool cmt(global::obbera.exp.StorageVariant* self)
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool cmt(obbera.exp.StorageVariant* self)
 	{
 		return false;
 	}
 
-	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool cmu(global::obbera.exp.StorageVariant* self)
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool cmu(obbera.exp.StorageVariant* self)
 	{
 		return false;
 	}
 
-	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool cmv(global::obbera.exp.StorageVariant* self)
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool cmv(obbera.exp.StorageVariant* self)
 	{
 		return true;
 	}
 
-	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool cmw(global::obbera.exp.StorageVariant* self)
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool cmw(obbera.exp.StorageVariant* self)
 	{
 		return false;
 	}
 
-	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool cmx(global::obbera.exp.StorageVariant* self)
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool cmx(obbera.exp.StorageVariant* self)
 	{
 		return false;
 	}
 
-	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool cmy(global::obbera.exp.StorageVariant* self)
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool cmy(obbera.exp.StorageVariant* self)
 	{
 		return false;
 	}
 
-	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool cmz(global::obbera.exp.StorageVariant* self)
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool cmz(obbera.exp.StorageVariant* self)
 	{
 		return false;
 	}
 
-	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool cna(global::obbera.exp.StorageVariant* self)
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool cna(obbera.exp.StorageVariant* self)
 	{
 		return true;
 	}
 
-	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool cnb(global::obbera.exp.StorageVariant* self)
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool cnb(obbera.exp.StorageVariant* self)
 	{
 		return true;
 	}
 
-	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool cnc(global::obbera.exp.StorageVariant* self)
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool cnc(obbera.exp.StorageVariant* self)
 	{
 		return false;
 	}
 
-	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool cnd(global::obbera.exp.StorageVariant* self)
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool cnd(obbera.exp.StorageVariant* self)
 	{
 		return true;
 	}
 
-	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool ToBool(global::obbera.exp.StorageVariant* self)
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool ToBool(obbera.exp.StorageVariant* self)
 	{
-		return Module1.ValueAsBool(self);
+		return ValueAsBool(self);
 	}
 
-	internal static unsafe sbyte ToSByte(global::obbera.exp.StorageVariant* self)
+	internal static unsafe sbyte ToSByte(obbera.exp.StorageVariant* self)
 	{
-		return Module1.ValueAsSByte(self);
+		return ValueAsSByte(self);
 	}
 
-	internal static unsafe byte ToByte(global::obbera.exp.StorageVariant* self)
+	internal static unsafe byte ToByte(obbera.exp.StorageVariant* self)
 	{
-		return Module1.ValueAsByte(self);
+		return ValueAsByte(self);
 	}
 
-	internal static unsafe short ToInt16(global::obbera.exp.StorageVariant* self)
+	internal static unsafe short ToInt16(obbera.exp.StorageVariant* self)
 	{
-		return Module1.ValueAsInt16(self);
+		return ValueAsInt16(self);
 	}
 
-	internal static unsafe ushort ToUInt16(global::obbera.exp.StorageVariant* self)
+	internal static unsafe ushort ToUInt16(obbera.exp.StorageVariant* self)
 	{
-		return Module1.ValueAsUInt16(self);
+		return ValueAsUInt16(self);
 	}
 
-	internal static unsafe int ToInt32(global::obbera.exp.StorageVariant* self)
+	internal static unsafe int ToInt32(obbera.exp.StorageVariant* self)
 	{
-		return Module1.ValueAsInt32(self);
+		return ValueAsInt32(self);
 	}
 
-	internal static unsafe uint ToUInt32(global::obbera.exp.StorageVariant* self)
+	internal static unsafe uint ToUInt32(obbera.exp.StorageVariant* self)
 	{
-		return Module1.ValueAsUInt32(self);
+		return ValueAsUInt32(self);
 	}
 
-	internal static unsafe long ToInt64(global::obbera.exp.StorageVariant* self)
+	internal static unsafe long ToInt64(obbera.exp.StorageVariant* self)
 	{
-		return Module1.ValueAsInt64(self);
+		return ValueAsInt64(self);
 	}
 
-	internal static unsafe ulong ToUInt64(global::obbera.exp.StorageVariant* self)
+	internal static unsafe ulong ToUInt64(obbera.exp.StorageVariant* self)
 	{
-		return Module1.ValueAsUInt64(self);
+		return ValueAsUInt64(self);
 	}
 
-	internal static unsafe float ToSingle(global::obbera.exp.StorageVariant* self)
+	internal static unsafe float ToSingle(obbera.exp.StorageVariant* self)
 	{
-		return Module1.ValueAsSingle(self);
+		return ValueAsSingle(self);
 	}
 
-	internal static unsafe double ToDouble(global::obbera.exp.StorageVariant* self)
+	internal static unsafe double ToDouble(obbera.exp.StorageVariant* self)
 	{
-		return Module1.ValueAsDouble(self);
+		return ValueAsDouble(self);
 	}
 
-	internal static unsafe global::obbera.exp.VariantMapIterator* Initialize(global::obbera.exp.VariantMapIterator* self)
+	internal static unsafe obbera.exp.VariantMapIterator* Initialize(obbera.exp.VariantMapIterator* self)
 	{
 		*(int*)self = 0;
 		return self;
 	}
 
-	internal static unsafe void Destroy(global::std.tree_comp* self)
+	internal static unsafe void Destroy(std.tree_comp* self)
 	{
-		Module1.delete((void*)(*(int*)self));
+		delete((void*)(*(int*)self));
 	}
 
-	internal static unsafe void Destroy(global::std.tree_buy* self)
+	internal static unsafe void Destroy(std.tree_buy* self)
 	{
-		Module1.delete((void*)(*(int*)self));
+		delete((void*)(*(int*)self));
 	}
 
-	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool Less(global::std.string_less* self, global::std.@string* _Left, global::std.@string* _Right)
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool Less(std.string_less* self, std.@string* _Left, std.@string* _Right)
 	{
-		return Module1.StringLess(_Left, _Right);
+		return StringLess(_Left, _Right);
 	}
 
 	/// <summary>
 	/// The previous count block at offset 4 goes to ReleaseReference before both fields are overwritten; a null
 	/// block is skipped. The new pointer is at offset 0 and the new block at offset 4.
 	/// </summary>
-	internal static unsafe void Reset(global::std.variant_ptr_base* self, global::obbera.exp.Variant* _Other_ptr, global::std._Ref_count_base* _Other_rep)
+	internal static unsafe void Reset(std.variant_ptr_base* self, obbera.exp.Variant* _Other_ptr, std._Ref_count_base* _Other_rep)
 	{
 		var num = *(uint*)((byte*)self + 4);
 		if (num != 0U)
 		{
-			Module1.ReleaseReference(num);
+			ReleaseReference(num);
 		}
-		*(int*)((byte*)self + 4) = (int)((void*)_Other_rep);
-		*(int*)self = (int)((void*)_Other_ptr);
+		*(int*)((byte*)self + 4) = (int)_Other_rep;
+		*(int*)self = (int)_Other_ptr;
 	}
 
 	/// <summary>
 	/// Same setup as the map's Initialize: size at offset 4 starts at 0 and the head comes from BuyHeadNode. _Parg and _Al
 	/// are not read.
 	/// </summary>
-	internal static unsafe global::std.tree* Initialize(global::std.tree* self, global::std.string_less* _Parg, global::std.map_value_allocator* _Al)
+	internal static unsafe std.tree* Initialize(std.tree* self, std.string_less* _Parg, std.map_value_allocator* _Al)
 	{
 		*(int*)self = 0;
 		*(int*)((byte*)self + 4) = 0;
-		*(int*)self = (int)Module1.BuyHeadNode((global::std.tree_alloc*)self);
+		*(int*)self = (int)BuyHeadNode((std.tree_alloc*)self);
 		return self;
 	}
 
-	internal static unsafe global::std.tree_iterator* Find(global::std.tree* self, global::std.tree_iterator* result, global::std.@string* _Keyval)
+	internal static unsafe std.tree_iterator* Find(std.tree* self, std.tree_iterator* result, std.@string* _Keyval)
 	{
-		*(int*)result = (int)Module1.FindNode(self, _Keyval);
+		*(int*)result = (int)FindNode(self, _Keyval);
 		return result;
 	}
 
@@ -663,7 +664,7 @@ internal partial class Module1
 	/// Frees the whole subtree under _Rootnode. A nonzero byte at offset 13 marks the end-of-branch
 	/// node, which is never freed here.
 	/// </summary>
-	internal static unsafe void EraseSubtree(global::std.tree* self, global::std.tree_node* _Rootnode)
+	internal static unsafe void EraseSubtree(std.tree* self, std.tree_node* _Rootnode)
 	{
 		var ptr = _Rootnode;
 		if (*((sbyte*)_Rootnode + 13) == 0)
@@ -672,96 +673,96 @@ internal partial class Module1
 			{
 				// The link at offset 8 is handled by recursion and the link at offset 0 by the
 				// loop, so recursion depth grows only along the offset-8 side.
-				Module1.EraseSubtree(self, (global::std.tree_node*)(*(int*)((byte*)ptr + 8)));
+				EraseSubtree(self, (std.tree_node*)(*(int*)((byte*)ptr + 8)));
 				// The next node is read before the current one is freed; reading it after delete
 				// would touch released memory.
-				ptr = (global::std.tree_node*)(*(int*)ptr);
+				ptr = (std.tree_node*)(*(int*)ptr);
 				// The stored value at offset 16 is destroyed before its node's memory goes back to
 				// delete.
-				Module1.Destroy((global::std.map_value*)((byte*)_Rootnode + 16));
-				Module1.delete((void*)_Rootnode);
+				Destroy((std.map_value*)((byte*)_Rootnode + 16));
+				delete(_Rootnode);
 				_Rootnode = ptr;
 			}
 			while (*((sbyte*)ptr + 13) == 0);
 		}
 	}
 
-	internal static unsafe global::std.tree_node** LeftMost(global::std.tree* self)
+	internal static unsafe std.tree_node** LeftMost(std.tree* self)
 	{
-		return (global::std.tree_node**)(*(int*)self);
+		return (std.tree_node**)(*(int*)self);
 	}
 
-	internal static unsafe global::std.tree_node** RightMost(global::std.tree* self)
+	internal static unsafe std.tree_node** RightMost(std.tree* self)
 	{
-		return (global::std.tree_node**)(*(int*)self + 8);
+		return (std.tree_node**)(*(int*)self + 8);
 	}
 
-	internal static unsafe global::std.tree_node** Root(global::std.tree* self)
+	internal static unsafe std.tree_node** Root(std.tree* self)
 	{
-		return (global::std.tree_node**)(*(int*)self + 4);
+		return (std.tree_node**)(*(int*)self + 4);
 	}
 
-	internal static unsafe global::std.@string* Key(global::std.tree* self, global::std.tree_node* _Pnode)
+	internal static unsafe std.@string* Key(std.tree* self, std.tree_node* _Pnode)
 	{
-		return (global::std.@string*)((byte*)_Pnode + 16);
+		return (std.@string*)((byte*)_Pnode + 16);
 	}
 
-	internal static unsafe global::std.string_less* KeyComp(global::std.tree_comp* self, global::std.string_less* result)
+	internal static unsafe std.string_less* KeyComp(std.tree_comp* self, std.string_less* result)
 	{
 		return result;
 	}
 
-	internal static unsafe global::std.map_value_allocator* Initialize(global::std.map_value_allocator* self)
+	internal static unsafe std.map_value_allocator* Initialize(std.map_value_allocator* self)
 	{
 		return self;
 	}
 
-	internal static unsafe void Destroy(global::std.tree_alloc* self)
+	internal static unsafe void Destroy(std.tree_alloc* self)
 	{
-		Module1.delete((void*)(*(int*)self));
+		delete((void*)(*(int*)self));
 	}
 
-	internal static unsafe global::std.tree_iterator* Initialize(global::std.tree_iterator* self, global::std.tree_node* _Pnode, global::std.tree_val* _Plist)
+	internal static unsafe std.tree_iterator* Initialize(std.tree_iterator* self, std.tree_node* _Pnode, std.tree_val* _Plist)
 	{
-		*(int*)self = (int)((void*)_Pnode);
+		*(int*)self = (int)_Pnode;
 		return self;
 	}
 
-	internal static unsafe global::std.tree_const_iterator* Initialize(global::std.tree_const_iterator* self, global::std.tree_node* _Pnode, global::std.tree_val* _Plist)
+	internal static unsafe std.tree_const_iterator* Initialize(std.tree_const_iterator* self, std.tree_node* _Pnode, std.tree_val* _Plist)
 	{
-		*(int*)self = (int)((void*)_Pnode);
+		*(int*)self = (int)_Pnode;
 		return self;
 	}
 
-	internal static unsafe global::std.map_value* Arrow(global::std.tree_const_iterator* self)
+	internal static unsafe std.map_value* Arrow(std.tree_const_iterator* self)
 	{
-		return (global::std.map_value*)(*(int*)self + 16);
+		return (std.map_value*)(*(int*)self + 16);
 	}
 
-	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool AreEqual(global::std.tree_const_iterator* self, global::std.tree_const_iterator* _Right)
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool AreEqual(std.tree_const_iterator* self, std.tree_const_iterator* _Right)
 	{
 		return *(int*)self == *(int*)_Right;
 	}
 
-	internal static unsafe global::std.tree_unchecked_iterator* Initialize(global::std.tree_unchecked_iterator* self)
+	internal static unsafe std.tree_unchecked_iterator* Initialize(std.tree_unchecked_iterator* self)
 	{
 		*(int*)self = 0;
 		return self;
 	}
 
-	internal static unsafe global::std.tree_node* GetNode(global::std.tree_unchecked_iterator* self)
+	internal static unsafe std.tree_node* GetNode(std.tree_unchecked_iterator* self)
 	{
-		return (global::std.tree_node*)(*(int*)self);
+		return (std.tree_node*)(*(int*)self);
 	}
 
-	internal static unsafe sbyte* Current(global::std.string_iterator* self)
+	internal static unsafe sbyte* Current(std.string_iterator* self)
 	{
 		return (sbyte*)(*(int*)self);
 	}
 
-	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool AreEqual(global::std.string_const_iterator* self, global::std.string_const_iterator* _Right)
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool AreEqual(std.string_const_iterator* self, std.string_const_iterator* _Right)
 	{
 		return *(int*)self == *(int*)_Right;
 	}
@@ -770,18 +771,18 @@ internal partial class Module1
 	/// Moves the stored pointer by _Off elements of 24 bytes; _Off = 2 adds 48, and a negative _Off
 	/// moves back.
 	/// </summary>
-	internal static unsafe global::std.string_vector_const_iterator* Advance(global::std.string_vector_const_iterator* self, int _Off)
+	internal static unsafe std.string_vector_const_iterator* Advance(std.string_vector_const_iterator* self, int _Off)
 	{
 		*(int*)self = *(int*)self + _Off * 24;
 		return self;
 	}
 
-	internal static unsafe global::std.map_value* AddressOf(global::std.map_value* _Val)
+	internal static unsafe std.map_value* AddressOf(std.map_value* _Val)
 	{
 		return _Val;
 	}
 
-	internal static unsafe global::std.map_value* Move(global::std.map_value* _Val)
+	internal static unsafe std.map_value* Move(std.map_value* _Val)
 	{
 		return _Val;
 	}
@@ -790,12 +791,12 @@ internal partial class Module1
 	/// Length (offset 16) and capacity (offset 20) are zeroed first, so Tidy starts from an empty
 	/// string. Assign then copies _Count bytes from _Ptr.
 	/// </summary>
-	internal static unsafe global::std.@string* Initialize(global::std.@string* self, sbyte* _Ptr, uint _Count)
+	internal static unsafe std.@string* Initialize(std.@string* self, sbyte* _Ptr, uint _Count)
 	{
 		*(int*)((byte*)self + 16) = 0;
 		*(int*)((byte*)self + 20) = 0;
-		Module1.Tidy(self, false, 0U);
-		Module1.Assign(self, _Ptr, _Count);
+		Tidy(self, false, 0U);
+		Assign(self, _Ptr, _Count);
 		return self;
 	}
 
@@ -803,7 +804,7 @@ internal partial class Module1
 	/// Maps the mode bits to a different bit set. Bit 1 clear gives 4, bit 2 clear adds 2, bit 8
 	/// adds 8 and bit 4 adds 16. For example, mode 0 gives 6, mode 3 gives 0 and mode 4 gives 22.
 	/// </summary>
-	internal static unsafe int GetState(global::std.stringbuf* self, int _Mode)
+	internal static unsafe int GetState(std.stringbuf* self, int _Mode)
 	{
 		var num = 0;
 		int num2;
@@ -831,69 +832,69 @@ internal partial class Module1
 		return num;
 	}
 
-	internal static unsafe global::std.@string* Key(global::std.tree* self, global::std.map_value* _Val)
+	internal static unsafe std.@string* Key(std.tree* self, std.map_value* _Val)
 	{
-		return (global::std.@string*)_Val;
+		return (std.@string*)_Val;
 	}
 
 	/// <summary>
 	/// Same empty-container setup as the map's Initialize; the allocator argument is not read.
 	/// </summary>
-	internal static unsafe global::std.tree_comp* Initialize(global::std.tree_comp* self, global::std.string_less* unused, global::std.map_value_allocator* _Al)
+	internal static unsafe std.tree_comp* Initialize(std.tree_comp* self, std.string_less* unused, std.map_value_allocator* _Al)
 	{
 		*(int*)self = 0;
 		*(int*)((byte*)self + 4) = 0;
-		*(int*)self = (int)Module1.BuyHeadNode((global::std.tree_alloc*)self);
+		*(int*)self = (int)BuyHeadNode((std.tree_alloc*)self);
 		return self;
 	}
 
-	internal static unsafe void FreeNode(global::std.tree_alloc* self, global::std.tree_node* _Pnode)
+	internal static unsafe void FreeNode(std.tree_alloc* self, std.tree_node* _Pnode)
 	{
-		Module1.delete((void*)_Pnode);
+		delete(_Pnode);
 	}
 
-	internal static unsafe global::std.wrapped_tree_node_allocator* GetAllocator(global::std.tree_alloc* self, global::std.wrapped_tree_node_allocator* result)
+	internal static unsafe std.wrapped_tree_node_allocator* GetAllocator(std.tree_alloc* self, std.wrapped_tree_node_allocator* result)
 	{
 		return result;
 	}
 
-	internal static unsafe void Deallocate(global::std.wrapped_tree_node_allocator* self, global::std.tree_node* _Ptr, uint _Count)
+	internal static unsafe void Deallocate(std.wrapped_tree_node_allocator* self, std.tree_node* _Ptr, uint _Count)
 	{
-		Module1.delete((void*)_Ptr);
+		delete(_Ptr);
 	}
 
-	internal static unsafe sbyte* NilFlag(global::std.tree_node* _Pnode)
+	internal static unsafe sbyte* NilFlag(std.tree_node* _Pnode)
 	{
 		return (sbyte*)((byte*)_Pnode + 13L);
 	}
 
-	internal static unsafe global::std.tree_node** Left(global::std.tree_node* _Pnode)
+	internal static unsafe std.tree_node** Left(std.tree_node* _Pnode)
 	{
-		return (global::std.tree_node**)((void*)_Pnode);
+		return (std.tree_node**)(_Pnode);
 	}
 
-	internal static unsafe global::std.tree_node** Parent(global::std.tree_node* _Pnode)
+	internal static unsafe std.tree_node** Parent(std.tree_node* _Pnode)
 	{
-		return (global::std.tree_node**)((byte*)_Pnode + 4);
+		return (std.tree_node**)((byte*)_Pnode + 4);
 	}
 
-	internal static unsafe global::std.tree_node** Right(global::std.tree_node* _Pnode)
+	internal static unsafe std.tree_node** Right(std.tree_node* _Pnode)
 	{
-		return (global::std.tree_node**)((byte*)_Pnode + 8);
+		return (std.tree_node**)((byte*)_Pnode + 8);
 	}
 
-	internal static unsafe global::std.map_value* Value(global::std.tree_node* _Pnode)
+	internal static unsafe std.map_value* Value(std.tree_node* _Pnode)
 	{
-		return (global::std.map_value*)((byte*)_Pnode + 16);
+		return (std.map_value*)((byte*)_Pnode + 16);
 	}
 
-	internal static unsafe global::std.tree_unchecked_iterator* Initialize(global::std.tree_unchecked_iterator* self, global::std.tree_node* _Pnode, global::std.tree_val* _Plist)
+	internal static unsafe std.tree_unchecked_iterator* Initialize(std.tree_unchecked_iterator* self, std.tree_node* _Pnode, std.tree_val* _Plist)
 	{
-		*(int*)self = (int)((void*)_Pnode);
+		*(int*)self = (int)_Pnode;
 		return self;
 	}
 
-	internal static unsafe sbyte* Current(global::std.string_const_iterator* self)
+	internal static unsafe sbyte* Current(std.string_const_iterator* self)
 	{
 		return (sbyte*)(*(int*)self);
 	}
@@ -901,7 +902,7 @@ internal partial class Module1
 	/// <summary>
 	/// Same 24-byte step as the string_vector_const_iterator Advance.
 	/// </summary>
-	internal static unsafe global::std.string_vector_iterator* Advance(global::std.string_vector_iterator* self, int _Off)
+	internal static unsafe std.string_vector_iterator* Advance(std.string_vector_iterator* self, int _Off)
 	{
 		*(int*)self = *(int*)self + _Off * 24;
 		return self;
@@ -910,53 +911,53 @@ internal partial class Module1
 	/// <summary>
 	/// Same empty-container setup as the map's Initialize.
 	/// </summary>
-	internal static unsafe global::std.tree_buy* Initialize(global::std.tree_buy* self, global::std.map_value_allocator* _Al)
+	internal static unsafe std.tree_buy* Initialize(std.tree_buy* self, std.map_value_allocator* _Al)
 	{
 		*(int*)self = 0;
 		*(int*)((byte*)self + 4) = 0;
-		*(int*)self = (int)Module1.BuyHeadNode((global::std.tree_alloc*)self);
+		*(int*)self = (int)BuyHeadNode((std.tree_alloc*)self);
 		return self;
 	}
 
-	internal static unsafe global::std.wrapped_tree_node_allocator* Initialize(global::std.wrapped_tree_node_allocator* self)
+	internal static unsafe std.wrapped_tree_node_allocator* Initialize(std.wrapped_tree_node_allocator* self)
 	{
 		return self;
 	}
 
-	internal static unsafe void Deallocate(global::std.tree_node_allocator* self, global::std.tree_node* _Ptr, uint unused)
+	internal static unsafe void Deallocate(std.tree_node_allocator* self, std.tree_node* _Ptr, uint unused)
 	{
-		Module1.delete((void*)_Ptr);
+		delete(_Ptr);
 	}
 
 	/// <summary>
 	/// Same empty-container setup as the map's Initialize, with BuyHeadNode called on self directly.
 	/// </summary>
-	internal static unsafe global::std.tree_alloc* Initialize(global::std.tree_alloc* self, global::std.map_value_allocator* allocator)
+	internal static unsafe std.tree_alloc* Initialize(std.tree_alloc* self, std.map_value_allocator* allocator)
 	{
 		*(int*)self = 0;
 		*(int*)((byte*)self + 4) = 0;
-		*(int*)self = (int)Module1.BuyHeadNode(self);
+		*(int*)self = (int)BuyHeadNode(self);
 		return self;
 	}
 
-	internal static unsafe global::std.tree_node_allocator* Initialize(global::std.tree_node_allocator* self)
+	internal static unsafe std.tree_node_allocator* Initialize(std.tree_node_allocator* self)
 	{
 		return self;
 	}
 
-	internal static unsafe sbyte* Color(global::std.tree_node* _Pnode)
+	internal static unsafe sbyte* Color(std.tree_node* _Pnode)
 	{
 		return (sbyte*)((byte*)_Pnode + 12L);
 	}
 
-	internal static unsafe global::std.tree_val* Initialize(global::std.tree_val* self)
+	internal static unsafe std.tree_val* Initialize(std.tree_val* self)
 	{
 		*(int*)self = 0;
 		*(int*)((byte*)self + 4) = 0;
 		return self;
 	}
 
-	internal static unsafe global::std.tree_node* Allocate(global::std.wrapped_tree_node_allocator* self, uint _Count)
+	internal static unsafe std.tree_node* Allocate(std.wrapped_tree_node_allocator* self, uint _Count)
 	{
 		void* result = null;
 		if (_Count != 0U)
@@ -965,18 +966,18 @@ internal partial class Module1
 			// fits in a uint; any larger count leaves result null and ends in ThrowBadAlloc.
 			if (89478485U >= _Count)
 			{
-				result = Module1.@new(_Count * 48U);
+				result = @new(_Count * 48U);
 			}
 			if (result == null)
 			{
-				Module1.ThrowBadAlloc();
-				return (global::std.tree_node*)0;
+				ThrowBadAlloc();
+				return null;
 			}
 		}
-		return (global::std.tree_node*)((void*)result);
+		return (std.tree_node*)result;
 	}
 
-	internal static unsafe global::std.tree_node* Allocate(global::std.tree_node_allocator* self, uint _Count)
+	internal static unsafe std.tree_node* Allocate(std.tree_node_allocator* self, uint _Count)
 	{
 		void* result = null;
 		if (_Count != 0U)
@@ -984,26 +985,26 @@ internal partial class Module1
 			// Same 48-byte node limit as Allocate: 89478485 * 48 = 4294967280 does not wrap.
 			if (89478485U >= _Count)
 			{
-				result = Module1.@new(_Count * 48U);
+				result = @new(_Count * 48U);
 			}
 			if (result == null)
 			{
-				Module1.ThrowBadAlloc();
-				return (global::std.tree_node*)0;
+				ThrowBadAlloc();
+				return null;
 			}
 		}
-		return (global::std.tree_node*)((void*)result);
+		return (std.tree_node*)result;
 	}
 
 	/// <summary>
 	/// Copies four doubles, 32 bytes in all, from vals into self.
 	/// </summary>
-	internal static unsafe global::cv.Vec4d* Initialize(global::cv.Vec4d* self, double* vals)
+	internal static unsafe cv.Vec4d* Initialize(cv.Vec4d* self, double* vals)
 	{
-		*(double*)self = *(double*)vals;
-		*(double*)((byte*)self + 8) = *(double*)(vals + 8L / (long)sizeof(double));
-		*(double*)((byte*)self + 16) = *(double*)(vals + 16L / (long)sizeof(double));
-		*(double*)((byte*)self + 24) = *(double*)(vals + 24L / (long)sizeof(double));
+		*(double*)self = vals[0];
+		*(double*)((byte*)self + 8) = vals[1];
+		*(double*)((byte*)self + 16) = vals[2];
+		*(double*)((byte*)self + 24) = vals[3];
 		return self;
 	}
 
@@ -1011,15 +1012,15 @@ internal partial class Module1
 	/// BuyNode creates a node holding _Val. InsertNode then receives the node and its value at offset 16 and
 	/// writes the outcome into result.
 	/// </summary>
-	internal static unsafe global::std.tree_insert_result* Emplace(global::std.tree* self, global::std.tree_insert_result* result, global::std.string_variant_pair* _Val)
+	internal static unsafe std.tree_insert_result* Emplace(std.tree* self, std.tree_insert_result* result, std.string_variant_pair* _Val)
 	{
-		var ptr = Module1.BuyNode((global::std.tree_buy*)self, _Val);
-		Module1.InsertNode(self, result, false, (global::std.map_value*)((byte*)ptr + 16), ptr);
+		var ptr = BuyNode((std.tree_buy*)self, _Val);
+		InsertNode(self, result, false, (std.map_value*)((byte*)ptr + 16), ptr);
 		return result;
 	}
 
-	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool AreDifferent(global::obbera.exp.lt* self, global::obbera.exp.lt* other)
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool AreDifferent(obbera.exp.lt* self, obbera.exp.lt* other)
 	{
 		return *(int*)self != *(int*)other;
 	}
@@ -1028,39 +1029,39 @@ internal partial class Module1
 	/// Writes the value at offset 4 into pBuffer in the given byte order and returns what SerializeStorage
 	/// returns.
 	/// </summary>
-	internal static unsafe uint SerializeValue(global::obbera.exp.StorageVariant* self, global::obbera.exp.Endian endian, sbyte* pBuffer)
+	internal static unsafe uint SerializeValue(obbera.exp.StorageVariant* self, obbera.exp.Endian endian, sbyte* pBuffer)
 	{
-		return Module1.SerializeStorage((global::obbera.exp.DataStorage*)((byte*)self + 4), endian, pBuffer);
+		return SerializeStorage((obbera.exp.DataStorage*)((byte*)self + 4), endian, pBuffer);
 	}
 
-	internal static unsafe uint SerializedValueSize(global::obbera.exp.StorageVariant* self)
+	internal static unsafe uint SerializedValueSize(obbera.exp.StorageVariant* self)
 	{
-		return Module1.StorageSize((global::obbera.exp.DataStorage*)((byte*)self + 4));
+		return StorageSize((obbera.exp.DataStorage*)((byte*)self + 4));
 	}
 
-	internal static unsafe void* ValuePointer(global::obbera.exp.StorageVariant* self)
+	internal static unsafe void* ValuePointer(obbera.exp.StorageVariant* self)
 	{
-		return (void*)((byte*)self + 4);
+		return (byte*)self + 4;
 	}
 
-	internal static unsafe void* ConstValuePointer(global::obbera.exp.StorageVariant* self)
+	internal static unsafe void* ConstValuePointer(obbera.exp.StorageVariant* self)
 	{
-		return (void*)((byte*)self + 4);
+		return (byte*)self + 4;
 	}
 
-	internal static unsafe void* RawValuePointer(global::obbera.exp.StorageVariant* self)
+	internal static unsafe void* RawValuePointer(obbera.exp.StorageVariant* self)
 	{
-		return (void*)((byte*)self + 4);
+		return (byte*)self + 4;
 	}
 
-	internal static unsafe global::obbera.exp.VariantMapIterator* Increment(global::obbera.exp.VariantMapIterator* self)
+	internal static unsafe obbera.exp.VariantMapIterator* Increment(obbera.exp.VariantMapIterator* self)
 	{
-		Module1.Increment((global::std.tree_unchecked_iterator*)self);
+		Increment((std.tree_unchecked_iterator*)self);
 		return self;
 	}
 
-	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool AreDifferent(global::obbera.exp.VariantMapIterator* self, global::obbera.exp.VariantMapIterator* other)
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool AreDifferent(obbera.exp.VariantMapIterator* self, obbera.exp.VariantMapIterator* other)
 	{
 		return *(int*)self != *(int*)other;
 	}
@@ -1068,46 +1069,46 @@ internal partial class Module1
 	/// <summary>
 	/// True exactly when StringsEqual returns false for the same pair.
 	/// </summary>
-	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool StringsDiffer(global::std.@string* _Left, global::std.@string* _Right)
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool StringsDiffer(std.@string* _Left, std.@string* _Right)
 	{
-		return !Module1.StringsEqual(_Left, _Right);
+		return !StringsEqual(_Left, _Right);
 	}
 
-	internal static unsafe void DestroyBase(global::obbera.exp.quantity.TemperatureUnitBase* self)
-	{
-	}
-
-	internal static unsafe void Destroy(global::obbera.exp.quantity.unit.ev* self)
+	internal static unsafe void DestroyBase(obbera.exp.quantity.TemperatureUnitBase* self)
 	{
 	}
 
-	internal static unsafe void Destroy(global::obbera.exp.quantity.unit.ey* self)
+	internal static unsafe void Destroy(obbera.exp.quantity.unit.ev* self)
 	{
 	}
 
-	internal static unsafe void Destroy(global::obbera.exp.quantity.unit.fc* self)
+	internal static unsafe void Destroy(obbera.exp.quantity.unit.ey* self)
 	{
 	}
 
-	internal static unsafe void Destroy(global::obbera.exp.quantity.unit.ff* self)
+	internal static unsafe void Destroy(obbera.exp.quantity.unit.fc* self)
 	{
 	}
 
-	internal static unsafe void Destroy(global::obbera.exp.quantity.unit.fi* self)
+	internal static unsafe void Destroy(obbera.exp.quantity.unit.ff* self)
+	{
+	}
+
+	internal static unsafe void Destroy(obbera.exp.quantity.unit.fi* self)
 	{
 	}
 
 	/// <summary>
 	/// Always true for any two arguments.
 	/// </summary>
-	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool AllocatorsEqual(global::std.wrapped_char_allocator* _Left, global::std.wrapped_char_allocator* _Right)
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool AllocatorsEqual(std.wrapped_char_allocator* _Left, std.wrapped_char_allocator* _Right)
 	{
 		return true;
 	}
 
-	internal static unsafe void ConstructByteAt(global::std.byte_allocator* _Al, byte* _Ptr, byte* value)
+	internal static unsafe void ConstructByteAt(std.byte_allocator* _Al, byte* _Ptr, byte* value)
 	{
 		var ptr = _Ptr;
 		var flag = false;
@@ -1123,33 +1124,33 @@ internal partial class Module1
 		{
 			if (!flag)
 			{
-				Module1.delete((void*)ptr, (void*)_Ptr);
+				delete(ptr, _Ptr);
 			}
 		}
 	}
 
 	internal static unsafe sbyte* ValueTypeTag(sbyte* unused)
 	{
-		return (sbyte*)0;
+		return null;
 	}
 
-	internal static unsafe global::std._Scalar_ptr_iterator_tag PointerCategory(sbyte* first, sbyte* last)
+	internal static unsafe std._Scalar_ptr_iterator_tag PointerCategory(sbyte* first, sbyte* last)
 	{
-		global::std._Scalar_ptr_iterator_tag result = default(global::std._Scalar_ptr_iterator_tag);
+		std._Scalar_ptr_iterator_tag result = default(std._Scalar_ptr_iterator_tag);
 		return result;
 	}
 
-	internal static unsafe global::std.@string* AddressOf(global::std.@string* _Arg)
+	internal static unsafe std.@string* AddressOf(std.@string* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal static unsafe global::std.random_access_iterator_tag* IteratorCategoryOf(global::std.random_access_iterator_tag* self, global::std.@string** unused)
+	internal static unsafe std.random_access_iterator_tag* IteratorCategoryOf(std.random_access_iterator_tag* self, std.@string** unused)
 	{
 		return self;
 	}
 
-	internal static unsafe void ConstructShortAt(global::std.short_allocator* _Al, short* _Ptr, short* value)
+	internal static unsafe void ConstructShortAt(std.short_allocator* _Al, short* _Ptr, short* value)
 	{
 		var ptr = _Ptr;
 		var flag = false;
@@ -1165,44 +1166,43 @@ internal partial class Module1
 		{
 			if (!flag)
 			{
-				Module1.delete((void*)ptr, (void*)_Ptr);
+				delete(ptr, _Ptr);
 			}
 		}
 	}
 
 	internal static unsafe float* ValueTypeTag(float* unused)
 	{
-		return (float*)0;
+		return null;
 	}
 
-	internal static unsafe global::std._Scalar_ptr_iterator_tag PointerCategory(float* first, float* last)
+	internal static unsafe std._Scalar_ptr_iterator_tag PointerCategory(float* first, float* last)
 	{
-		global::std._Scalar_ptr_iterator_tag result = default(global::std._Scalar_ptr_iterator_tag);
+		std._Scalar_ptr_iterator_tag result = default(std._Scalar_ptr_iterator_tag);
 		return result;
 	}
 
 	/// <summary>
 	/// Same zero fill as FillZeros; the tag and the extra pointer are not read.
 	/// </summary>
-	internal static unsafe void FillZeros(float* _First, uint _Count, global::std.wrapped_float_allocator* allocator, float* unused, global::std._Scalar_ptr_iterator_tag tag)
+	internal static unsafe void FillZeros(float* _First, uint _Count, std.wrapped_float_allocator* allocator, float* unused, std._Scalar_ptr_iterator_tag tag)
 	{
-		var ptr = _First;
 		var num = _Count;
-		var ptr2 = ptr;
+		var ptr2 = _First;
 		if (0U < _Count)
 		{
 			do
 			{
 				*(int*)ptr2 = 0;
 				num -= 1U;
-				ptr2 += 4L / (long)sizeof(float);
+				ptr2++;
 			}
 			while (num > 0U);
 		}
 	}
 
-	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool AllocatorsEqual(global::std.char_allocator* left, global::std.char_allocator* right)
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool AllocatorsEqual(std.char_allocator* left, std.char_allocator* right)
 	{
 		return true;
 	}
@@ -1212,7 +1212,7 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal static unsafe void ConstructCharPointerAt(global::std.char_allocator* _Al, sbyte** _Ptr, sbyte** value)
+	internal static unsafe void ConstructCharPointerAt(std.char_allocator* _Al, sbyte** _Ptr, sbyte** value)
 	{
 		var ptr = _Ptr;
 		var flag = false;
@@ -1228,12 +1228,12 @@ internal partial class Module1
 		{
 			if (!flag)
 			{
-				Module1.delete(ptr, _Ptr);
+				delete(ptr, _Ptr);
 			}
 		}
 	}
 
-	internal static unsafe void DestroyCharPointerAt(global::std.char_allocator* _Al, sbyte** _Ptr)
+	internal static unsafe void DestroyCharPointerAt(std.char_allocator* _Al, sbyte** _Ptr)
 	{
 	}
 
@@ -1242,7 +1242,7 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal static unsafe void ConstructWideCharPointerAt(global::std.wchar_allocator* _Al, char** _Ptr, char** value)
+	internal static unsafe void ConstructWideCharPointerAt(std.wchar_allocator* _Al, char** _Ptr, char** value)
 	{
 		var ptr = _Ptr;
 		var flag = false;
@@ -1258,90 +1258,90 @@ internal partial class Module1
 		{
 			if (!flag)
 			{
-				Module1.delete(ptr, _Ptr);
+				delete(ptr, _Ptr);
 			}
 		}
 	}
 
-	internal static unsafe void DestroyWideCharPointerAt(global::std.wchar_allocator* _Al, char** _Ptr)
+	internal static unsafe void DestroyWideCharPointerAt(std.wchar_allocator* _Al, char** _Ptr)
 	{
 	}
 
-	internal static unsafe global::std._Scalar_ptr_iterator_tag PointerCategoryOf(byte* first, byte* last)
+	internal static unsafe std._Scalar_ptr_iterator_tag PointerCategoryOf(byte* first, byte* last)
 	{
-		global::std._Scalar_ptr_iterator_tag result = default(global::std._Scalar_ptr_iterator_tag);
+		std._Scalar_ptr_iterator_tag result = default(std._Scalar_ptr_iterator_tag);
 		return result;
 	}
 
-	internal static unsafe void DestroyRange(byte* _First, byte* _Last, global::std.wrapped_byte_allocator* _Al, global::std._Scalar_ptr_iterator_tag tag)
+	internal static unsafe void DestroyRange(byte* _First, byte* _Last, std.wrapped_byte_allocator* _Al, std._Scalar_ptr_iterator_tag tag)
 	{
 	}
 
 	/// <summary>
 	/// Copies _Last - _First bytes, overlap allowed, and returns the end of the destination range.
 	/// </summary>
-	internal static unsafe byte* UninitializedCopy(byte* _First, byte* _Last, byte* _Dest, global::std.wrapped_byte_allocator* _Al)
+	internal static unsafe byte* UninitializedCopy(byte* _First, byte* _Last, byte* _Dest, std.wrapped_byte_allocator* _Al)
 	{
-		var num = (uint)(int)(_Last - _First);
-		return (byte*)Module1.memmove((void*)_Dest, (void*)_First, num) + (int)num;
+		var num = (uint)(_Last - _First);
+		return (byte*)memmove(_Dest, _First, num) + (int)num;
 	}
 
-	internal static unsafe void DestroyRange(sbyte* _First, sbyte* _Last, global::std.wrapped_char_allocator* _Al, global::std._Scalar_ptr_iterator_tag tag)
+	internal static unsafe void DestroyRange(sbyte* _First, sbyte* _Last, std.wrapped_char_allocator* _Al, std._Scalar_ptr_iterator_tag tag)
 	{
 	}
 
-	internal static unsafe global::std._Ref_count_base** AddressOf(global::std._Ref_count_base** _Arg)
+	internal static unsafe std._Ref_count_base** AddressOf(std._Ref_count_base** _Arg)
 	{
 		return _Arg;
 	}
 
-	internal static unsafe global::obbera.exp.Variant** AddressOf(global::obbera.exp.Variant** _Arg)
+	internal static unsafe obbera.exp.Variant** AddressOf(obbera.exp.Variant** _Arg)
 	{
 		return _Arg;
 	}
 
-	internal static unsafe global::std._Nonscalar_ptr_iterator_tag PointerCategory(global::std.@string* first, global::std.@string* last)
+	internal static unsafe std._Nonscalar_ptr_iterator_tag PointerCategory(std.@string* first, std.@string* last)
 	{
-		global::std._Nonscalar_ptr_iterator_tag result = default(global::std._Nonscalar_ptr_iterator_tag);
+		std._Nonscalar_ptr_iterator_tag result = default(std._Nonscalar_ptr_iterator_tag);
 		return result;
 	}
 
 	/// <summary>
 	/// Same per-element teardown as the three-argument DestroyRange, stepping 24 bytes at a time.
 	/// </summary>
-	internal static unsafe void DestroyRange(global::std.@string* _First, global::std.@string* _Last, global::std.wrapped_string_allocator* _Al, global::std._Nonscalar_ptr_iterator_tag tag)
+	internal static unsafe void DestroyRange(std.@string* _First, std.@string* _Last, std.wrapped_string_allocator* _Al, std._Nonscalar_ptr_iterator_tag tag)
 	{
 		if (_First != _Last)
 		{
 			do
 			{
-				Module1.Tidy(_First, true, 0U);
-				_First = (global::std.@string*)((byte*)_First + 24);
+				Tidy(_First, true, 0U);
+				_First = (std.@string*)((byte*)_First + 24);
 			}
 			while (_First != _Last);
 		}
 	}
 
-	internal static unsafe global::std._Scalar_ptr_iterator_tag PointerCategory(short* first, short* last)
+	internal static unsafe std._Scalar_ptr_iterator_tag PointerCategory(short* first, short* last)
 	{
-		global::std._Scalar_ptr_iterator_tag result = default(global::std._Scalar_ptr_iterator_tag);
+		std._Scalar_ptr_iterator_tag result = default(std._Scalar_ptr_iterator_tag);
 		return result;
 	}
 
-	internal static unsafe void DestroyRange(short* _First, short* _Last, global::std.wrapped_short_allocator* _Al, global::std._Scalar_ptr_iterator_tag tag)
+	internal static unsafe void DestroyRange(short* _First, short* _Last, std.wrapped_short_allocator* _Al, std._Scalar_ptr_iterator_tag tag)
 	{
 	}
 
 	/// <summary>
 	/// Same byte count as UninitializedMove: (_Last - _First) shorts times 2.
 	/// </summary>
-	internal static unsafe short* UninitializedCopy(short* _First, short* _Last, short* _Dest, global::std.wrapped_short_allocator* _Al)
+	internal static unsafe short* UninitializedCopy(short* _First, short* _Last, short* _Dest, std.wrapped_short_allocator* _Al)
 	{
-		var num = (uint)(int)((_Last - _First) * 2L);
-		return (short*)((byte*)Module1.memmove((void*)_Dest, (void*)_First, num) + (int)num);
+		var num = (uint)((_Last - _First) * 2);
+		return (short*)((byte*)memmove(_Dest, _First, num) + (int)num);
 	}
 
-	internal static unsafe void DestroyRange(float* _First, float* _Last, global::std.wrapped_float_allocator* _Al, global::std._Scalar_ptr_iterator_tag tag)
+	internal static unsafe void DestroyRange(float* _First, float* _Last, std.wrapped_float_allocator* _Al, std._Scalar_ptr_iterator_tag tag)
 	{
 	}
 
@@ -1350,18 +1350,18 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal static unsafe global::obbera.exp.DataStorage* AddressOf(global::obbera.exp.DataStorage* _Arg)
+	internal static unsafe obbera.exp.DataStorage* AddressOf(obbera.exp.DataStorage* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal static unsafe void AssignValue(global::obbera.exp.StorageVariant* self, global::obbera.exp.DataStorage* rvalue)
+	internal static unsafe void AssignValue(obbera.exp.StorageVariant* self, obbera.exp.DataStorage* rvalue)
 	{
-		Module1.Assign((global::obbera.exp.DataStorage*)((byte*)self + 4), rvalue);
+		Assign((obbera.exp.DataStorage*)((byte*)self + 4), rvalue);
 	}
 
-	[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool StringLess(global::std.@string* _Left, global::std.@string* _Right)
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool StringLess(std.@string* _Left, std.@string* _Right)
 	{
 		// Returns true only when _Left sorts before _Right. The length is read from offset 16, and
 		// a capacity of 16 or more at offset 20 means the text lives in a heap block whose pointer
@@ -1379,35 +1379,35 @@ internal partial class Module1
 		}
 		// Compares all of _Left from position 0 against count bytes of _Right; only a negative
 		// result counts as less, so equal keys give false.
-		return Module1.Compare(_Left, 0U, (uint)(*(int*)((byte*)_Left + 16)), (sbyte*)data, count) < 0;
+		return Compare(_Left, 0U, (uint)(*(int*)((byte*)_Left + 16)), (sbyte*)data, count) < 0;
 	}
 
-	internal static unsafe global::std.map_value* ForwardValue(global::std.map_value* _Val)
+	internal static unsafe std.map_value* ForwardValue(std.map_value* _Val)
 	{
 		return _Val;
 	}
 
-	internal static unsafe void DestroyNodeValue(global::std.wrapped_tree_node_allocator* self, global::std.map_value* _Ptr)
+	internal static unsafe void DestroyNodeValue(std.wrapped_tree_node_allocator* self, std.map_value* _Ptr)
 	{
-		Module1.Destroy(_Ptr);
+		Destroy(_Ptr);
 	}
 
-	internal static unsafe global::std.map_value* MoveValue(global::std.map_value* _Val)
-	{
-		return _Val;
-	}
-
-	internal static unsafe global::std.@string* Key(global::std.map_value* _Val)
-	{
-		return (global::std.@string*)_Val;
-	}
-
-	internal static unsafe global::std.tree_node** AddressOf(global::std.tree_node** _Val)
+	internal static unsafe std.map_value* MoveValue(std.map_value* _Val)
 	{
 		return _Val;
 	}
 
-	internal static unsafe void DestroyNodePointer(global::std.wrapped_tree_node_allocator* self, global::std.tree_node** _Ptr)
+	internal static unsafe std.@string* Key(std.map_value* _Val)
+	{
+		return (std.@string*)_Val;
+	}
+
+	internal static unsafe std.tree_node** AddressOf(std.tree_node** _Val)
+	{
+		return _Val;
+	}
+
+	internal static unsafe void DestroyNodePointer(std.wrapped_tree_node_allocator* self, std.tree_node** _Ptr)
 	{
 	}
 

@@ -23,7 +23,7 @@ partial class Module1
     [SpecialName]
     static unsafe std.exception_ptr* Assign(std.exception_ptr* self, std.exception_ptr* _Rhs)
     {
-        __ExceptionPtrCopy((void*)self, (void*)_Rhs);
+        __ExceptionPtrCopy(self, _Rhs);
         return self;
     }
 
@@ -32,7 +32,7 @@ partial class Module1
     /// </summary>
     static unsafe char* wmemmove(char* _S1, char* _S2, uint _N)
     {
-        return (char*)memmove((void*)_S1, (void*)_S2, _N << 1);
+        return (char*)memmove(_S1, _S2, _N << 1);
     }
 
     /// <summary>
@@ -58,7 +58,7 @@ partial class Module1
         }
         else
         {
-            return (char*)memmove((void*)_First1, (void*)_First2, _Count << 1);
+            return (char*)memmove(_First1, _First2, _Count << 1);
         }
     }
 
@@ -146,7 +146,7 @@ partial class Module1
         }
         else
         {
-            return (sbyte*)memmove((void*)_First1, (void*)_First2, _Count);
+            return (sbyte*)memmove(_First1, _First2, _Count);
         }
     }
 
@@ -303,7 +303,7 @@ partial class Module1
     /// </summary>
     static unsafe void* GetDeleter(std._Ref_count_base* self, type_info* typeInfo)
     {
-        return ((IntPtr)0).ToPointer();
+        return null;
     }
 
     static unsafe void PlacementDelete(void* ptr, void* place)
@@ -566,7 +566,7 @@ partial class Module1
         Destroy(self);
         if ((flags & 1) != 0)
         {
-            delete((void*)self);
+            delete(self);
         }
         return (void*)self;
     }
@@ -899,9 +899,8 @@ partial class Module1
     {
         byte* _Tmp = null;
         byte* _Last = *(byte**)((byte*)self + 4);
-        bool _Tmp0 = _Val < _Last && !(*(byte**)self > _Val);
         byte* _Ptr;
-        if (_Tmp0)
+        if (_Val < _Last && !(*(byte**)self > _Val))
         {
             uint _Off = (uint)(_Val - *(byte**)self);
             if (_Last == *(byte**)((byte*)self + 8))
@@ -1029,7 +1028,7 @@ partial class Module1
         }
         catch
         {
-            delete((void*)_Tmp);
+            delete(_Tmp);
             throw;
         }
         return (obbera.exp.DataStorageBase*)result;
@@ -1078,9 +1077,8 @@ partial class Module1
     {
         short* _Tmp = null;
         short* _Last = *(short**)((byte*)self + 4);
-        bool _Tmp0 = _Val < _Last && !(*(short**)self > _Val);
         short* _Ptr;
-        if (_Tmp0)
+        if (_Val < _Last && !(*(short**)self > _Val))
         {
             nint _Off = (nint)(_Val - *(short**)self);
             if (_Last == *(short**)((byte*)self + 8))
@@ -1176,7 +1174,7 @@ partial class Module1
             uint _Src_cap = *(uint*)((byte*)_Right + 16) + 1;
             if (_Src_cap != 0)
             {
-                memmove((void*)self, (void*)_Right, _Src_cap);
+                memmove(self, _Right, _Src_cap);
             }
         }
         else

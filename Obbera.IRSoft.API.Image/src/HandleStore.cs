@@ -34,6 +34,6 @@ internal class HandleStore : System.IDisposable
 
     public void Dispose() {
         this.Dispose(true);
-        System.GC.SuppressFinalize((System.Object)this);
+        System.GC.SuppressFinalize(this);
     }
 }

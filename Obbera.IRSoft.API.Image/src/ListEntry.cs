@@ -42,7 +42,7 @@ internal class ListEntry : IDisposable
             {
                 if (this.thinimg != null)
                 {
-                    ((IDisposable)this.thinimg).Dispose();
+                    this.thinimg.Dispose();
                 }
             }
         }

@@ -148,13 +148,13 @@ namespace Obbera.IRSoft.T87xCommunication
 		{
 			get
 			{
-				Int64 ToRet = 0;
+				UInt64 ToRet = 0;
 				if (m_pBridge != null)
 				{
-					ToRet = (Int64)T87xNative.GetTimeAndDateUnix(m_pBridge);
+					ToRet = T87xNative.GetTimeAndDateUnix(m_pBridge);
 
 				}
-				return (UInt64)ToRet;
+				return ToRet;
 			}
 			 // Set
 			set
@@ -238,7 +238,7 @@ namespace Obbera.IRSoft.T87xCommunication
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				return (m_pBridge == null) ? false : true;
+				return m_pBridge != null;
 			}
 		}
 		[HandleProcessCorruptedStateExceptions]

@@ -1,11 +1,11 @@
 internal partial class Module1
 {
-	internal unsafe static std.@string* AppendAssign(std.@string* a, std.@string* _Right)
+	internal unsafe static std.@string* AppendAssign(std.@string* self, std.@string* _Right)
 	{
-		return Append(a, _Right, 0u, uint.MaxValue);
+		return Append(self, _Right, 0u, uint.MaxValue);
 	}
 
-	internal unsafe static std.@string* Assign(std.@string* a, sbyte* _Ptr)
+	internal unsafe static std.@string* Assign(std.@string* self, sbyte* _Ptr)
 	{
 		// The length is counted up to the first zero byte, and an empty text skips the scan. For
 		// example, "abc" gives 3.
@@ -24,43 +24,43 @@ internal partial class Module1
 			while (*ptr != 0);
 			num = (uint)(ptr - _Ptr);
 		}
-		return Assign(a, _Ptr, num);
+		return Assign(self, _Ptr, num);
 	}
 
-	internal unsafe static std.string_iterator* Begin(std.@string* a, std.string_iterator* _0)
+	internal unsafe static std.string_iterator* Begin(std.@string* self, std.string_iterator* result)
 	{
 		// Capacity is at offset 20. Below 16 the text lives inline in the object; otherwise the
 		// first word points to it.
-		uint num = *(uint*)((byte*)a + 20);
-		sbyte* ptr = (num < 16u) ? (sbyte*)a : (sbyte*)(*(int*)a);
-		*(int*)_0 = (int)ptr;
-		return _0;
+		uint num = *(uint*)((byte*)self + 20);
+		sbyte* ptr = (num < 16u) ? (sbyte*)self : (sbyte*)(*(int*)self);
+		*(int*)result = (int)ptr;
+		return result;
 	}
 
-	internal unsafe static std.string_iterator* End(std.@string* a, std.string_iterator* _0)
+	internal unsafe static std.string_iterator* End(std.@string* self, std.string_iterator* result)
 	{
-		uint num = *(uint*)((byte*)a + 20);
-		sbyte* ptr = (num < 16u) ? (sbyte*)a : (sbyte*)(*(int*)a);
-		*(int*)_0 = (int)(ptr + *(int*)((byte*)a + 16));
-		return _0;
+		uint num = *(uint*)((byte*)self + 20);
+		sbyte* ptr = (num < 16u) ? (sbyte*)self : (sbyte*)(*(int*)self);
+		*(int*)result = (int)(ptr + *(int*)((byte*)self + 16));
+		return result;
 	}
 
-	internal unsafe static uint Length(std.@string* a)
+	internal unsafe static uint Length(std.@string* self)
 	{
-		return *(uint*)((byte*)a + 16);
+		return *(uint*)((byte*)self + 16);
 	}
 
-	internal unsafe static std.char_allocator* Initialize(std.char_allocator* a)
+	internal unsafe static std.char_allocator* Initialize(std.char_allocator* self)
 	{
-		return a;
+		return self;
 	}
 
-	internal unsafe static void Deallocate(std.char_allocator* _0, sbyte* _Ptr, uint _2)
+	internal unsafe static void Deallocate(std.char_allocator* self, sbyte* _Ptr, uint _Count)
 	{
 		delete(_Ptr);
 	}
 
-	internal unsafe static sbyte* Allocate(std.char_allocator* _0, uint _Count)
+	internal unsafe static sbyte* Allocate(std.char_allocator* self, uint _Count)
 	{
 		bool result = false;
 		sbyte* result2 = null;
@@ -86,28 +86,28 @@ internal partial class Module1
 		return result2;
 	}
 
-	internal unsafe static std.string_alloc* Initialize(std.string_alloc* a, std.char_allocator* _0)
+	internal unsafe static std.string_alloc* Initialize(std.string_alloc* self, std.char_allocator* _Al)
 	{
-		*(int*)((byte*)a + 16) = 0;
-		*(int*)((byte*)a + 20) = 0;
-		return a;
+		*(int*)((byte*)self + 16) = 0;
+		*(int*)((byte*)self + 20) = 0;
+		return self;
 	}
 
-	internal unsafe static void FreeProxy(std.string_alloc* _0, std.wrapped_char_allocator* _Al)
+	internal unsafe static void FreeProxy(std.string_alloc* self, std.wrapped_char_allocator* _Al)
 	{
 	}
 
-	internal unsafe static std.wrapped_char_allocator* GetAllocator(std.string_alloc* _0, std.wrapped_char_allocator* _1)
+	internal unsafe static std.wrapped_char_allocator* GetAllocator(std.string_alloc* self, std.wrapped_char_allocator* result)
 	{
-		return _1;
+		return result;
 	}
 
-	internal unsafe static std.wrapped_char_allocator* SelectAllocatorForCopy(std.wrapped_char_allocator* _0, std.wrapped_char_allocator* _1)
+	internal unsafe static std.wrapped_char_allocator* SelectAllocatorForCopy(std.wrapped_char_allocator* self, std.wrapped_char_allocator* result)
 	{
-		return _1;
+		return result;
 	}
 
-	internal unsafe static void AssignRvalue(std.wstring* a, std.wstring* _Right)
+	internal unsafe static void AssignRvalue(std.wstring* self, std.wstring* _Right)
 	{
 		// A capacity below 8 means the 16-bit characters sit inline at the start of the object.
 		// They are copied as length + 1 units so the terminator comes along.
@@ -117,7 +117,7 @@ internal partial class Module1
 			if (num != 0u)
 			{
 				// The byte count is twice the unit count because each character is two bytes wide.
-				memmove(a, _Right, num << 1);
+				memmove(self, _Right, num << 1);
 			}
 		}
 		else
@@ -125,17 +125,17 @@ internal partial class Module1
 			// Otherwise only the heap pointer is taken over. The source pointer is zeroed so the
 			// buffer has a single owner.
 			int num2 = *(int*)_Right;
-			void* ptr = (void*)a;
+			void* ptr = (void*)self;
 			bool flag = false;
 			try
 			{
-				if (a == null)
+				if (self == null)
 				{
 					flag = true;
 				}
 				else
 				{
-					*(int*)a = num2;
+					*(int*)self = num2;
 					flag = true;
 				}
 			}
@@ -143,45 +143,45 @@ internal partial class Module1
 			{
 				if (!flag)
 				{
-					delete(ptr, a);
+					delete(ptr, self);
 				}
 			}
 			*(int*)_Right = 0;
 		}
-		*(int*)((byte*)a + 16) = *(int*)((byte*)_Right + 16);
-		*(int*)((byte*)a + 20) = *(int*)((byte*)_Right + 20);
+		*(int*)((byte*)self + 16) = *(int*)((byte*)_Right + 16);
+		*(int*)((byte*)self + 20) = *(int*)((byte*)_Right + 20);
 		Tidy(_Right, false, 0u);
 	}
 
-	internal unsafe static uint Length(std.wstring* a)
+	internal unsafe static uint Length(std.wstring* self)
 	{
-		return *(uint*)((byte*)a + 16);
+		return *(uint*)((byte*)self + 16);
 	}
 
-	internal unsafe static std.wchar_allocator* Initialize(std.wchar_allocator* a)
+	internal unsafe static std.wchar_allocator* Initialize(std.wchar_allocator* self)
 	{
-		return a;
+		return self;
 	}
 
-	internal unsafe static std.wstring_alloc* Initialize(std.wstring_alloc* a, std.wchar_allocator* _0)
+	internal unsafe static std.wstring_alloc* Initialize(std.wstring_alloc* self, std.wchar_allocator* _Al)
 	{
-		*(int*)((byte*)a + 16) = 0;
-		*(int*)((byte*)a + 20) = 0;
-		return a;
+		*(int*)((byte*)self + 16) = 0;
+		*(int*)((byte*)self + 20) = 0;
+		return self;
 	}
 
-	internal unsafe static std.wrapped_wchar_allocator* GetAllocator(std.wstring_alloc* _0, std.wrapped_wchar_allocator* _1)
+	internal unsafe static std.wrapped_wchar_allocator* GetAllocator(std.wstring_alloc* self, std.wrapped_wchar_allocator* result)
 	{
-		return _1;
+		return result;
 	}
 
-	internal unsafe static void Tidy(std.stringbuf* a)
+	internal unsafe static void Tidy(std.stringbuf* self)
 	{
 		// Bit 0 of the word at offset 60 marks that this object must release its buffer. The bit
 		// is cleared at the end, so a second call frees nothing.
-		if ((*(int*)((byte*)a + 60) & 1) != 0)
+		if ((*(int*)((byte*)self + 60) & 1) != 0)
 		{
-			std.streambuf* ptr = (std.streambuf*)a;
+			std.streambuf* ptr = (std.streambuf*)self;
 			if (PPtr(ptr) != null)
 			{
 				EPPtr(ptr);
@@ -194,317 +194,317 @@ internal partial class Module1
 			delete(EBack(ptr));
 		}
 		// The pointers and the count are reset whether or not a buffer was released.
-		SetG((std.streambuf*)a, 0, 0, 0);
-		SetP((std.streambuf*)a, 0, 0);
-		*(int*)((byte*)a + 56) = 0;
-		*(int*)((byte*)a + 60) = (*(int*)((byte*)a + 60) & -2);
+		SetG((std.streambuf*)self, 0, 0, 0);
+		SetP((std.streambuf*)self, 0, 0);
+		*(int*)((byte*)self + 56) = 0;
+		*(int*)((byte*)self + 60) = (*(int*)((byte*)self + 60) & -2);
 	}
 
-	internal unsafe static std.byte_vector_iterator* Begin(std.byte_vector* a, std.byte_vector_iterator* _0)
+	internal unsafe static std.byte_vector_iterator* Begin(std.byte_vector* self, std.byte_vector_iterator* result)
 	{
-		*(int*)_0 = *(int*)a;
-		return _0;
+		*(int*)result = *(int*)self;
+		return result;
 	}
 
-	internal unsafe static std.byte_vector_iterator* End(std.byte_vector* a, std.byte_vector_iterator* _0)
+	internal unsafe static std.byte_vector_iterator* End(std.byte_vector* self, std.byte_vector_iterator* result)
 	{
-		*(int*)_0 = *(int*)((byte*)a + 4);
-		return _0;
+		*(int*)result = *(int*)((byte*)self + 4);
+		return result;
 	}
 
 	/// <summary>
 	/// True only for _Ptr in [first word, second word), so the second word itself is outside.
 	/// </summary>
-	internal unsafe static bool Inside(std.byte_vector* a, byte* _Ptr)
+	internal unsafe static bool Inside(std.byte_vector* self, byte* _Ptr)
 	{
-		return !((ulong)_Ptr >= (ulong)*(uint*)((byte*)a + 4) || (ulong)*(uint*)a > (ulong)_Ptr);
+		return !((ulong)_Ptr >= (ulong)*(uint*)((byte*)self + 4) || (ulong)*(uint*)self > (ulong)_Ptr);
 	}
 
-	internal unsafe static void Tidy(std.byte_vector* a)
+	internal unsafe static void Tidy(std.byte_vector* self)
 	{
 		// A block is only released while the first word is non-zero. All three words are zeroed
 		// afterwards, so repeated calls are harmless.
-		if (*(int*)a != 0)
+		if (*(int*)self != 0)
 		{
-			OrphanAll((std._Container_base0*)a);
-			delete((void*)*(int*)a);
-			*(int*)a = 0;
-			*(int*)((byte*)a + 4) = 0;
-			*(int*)((byte*)a + 8) = 0;
+			OrphanAll((std._Container_base0*)self);
+			delete((void*)*(int*)self);
+			*(int*)self = 0;
+			*(int*)((byte*)self + 4) = 0;
+			*(int*)((byte*)self + 8) = 0;
 		}
 	}
 
-	internal unsafe static void DestroyRange(std.byte_vector* _0, byte* _First, byte* _Last)
+	internal unsafe static void DestroyRange(std.byte_vector* self, byte* _First, byte* _Last)
 	{
 	}
 
-	internal unsafe static std.byte_allocator* Initialize(std.byte_allocator* a)
+	internal unsafe static std.byte_allocator* Initialize(std.byte_allocator* self)
 	{
-		return a;
+		return self;
 	}
 
-	internal unsafe static std.byte_vector_alloc* Initialize(std.byte_vector_alloc* a, std.byte_allocator* _0)
+	internal unsafe static std.byte_vector_alloc* Initialize(std.byte_vector_alloc* self, std.byte_allocator* _Al)
 	{
-		*(int*)a = 0;
-		*(int*)((byte*)a + 4) = 0;
-		*(int*)((byte*)a + 8) = 0;
-		return a;
+		*(int*)self = 0;
+		*(int*)((byte*)self + 4) = 0;
+		*(int*)((byte*)self + 8) = 0;
+		return self;
 	}
 
-	internal unsafe static std.wrapped_byte_allocator* GetAllocator(std.byte_vector_alloc* _0, std.wrapped_byte_allocator* _1)
+	internal unsafe static std.wrapped_byte_allocator* GetAllocator(std.byte_vector_alloc* self, std.wrapped_byte_allocator* result)
 	{
-		return _1;
+		return result;
 	}
 
-	internal unsafe static std.wrapped_byte_allocator* SelectAllocatorForCopy(std.wrapped_byte_allocator* _0, std.wrapped_byte_allocator* _1)
+	internal unsafe static std.wrapped_byte_allocator* SelectAllocatorForCopy(std.wrapped_byte_allocator* self, std.wrapped_byte_allocator* result)
 	{
-		return _1;
+		return result;
 	}
 
 	/// <summary>
 	/// Takes over all three words of _Right and then zeroes them, so only one of the two objects
 	/// frees the block.
 	/// </summary>
-	internal unsafe static void MoveAssign(std.char_vector* a, std.char_vector* _Right, std.true_type _2)
+	internal unsafe static void MoveAssign(std.char_vector* self, std.char_vector* _Right, std.true_type unusedTag)
 	{
-		SwapAll((std._Container_base0*)a, (std._Container_base0*)_Right);
-		*(int*)a = *(int*)_Right;
-		*(int*)((byte*)a + 4) = *(int*)((byte*)_Right + 4);
-		*(int*)((byte*)a + 8) = *(int*)((byte*)_Right + 8);
+		SwapAll((std._Container_base0*)self, (std._Container_base0*)_Right);
+		*(int*)self = *(int*)_Right;
+		*(int*)((byte*)self + 4) = *(int*)((byte*)_Right + 4);
+		*(int*)((byte*)self + 8) = *(int*)((byte*)_Right + 8);
 		*(int*)_Right = 0;
 		*(int*)((byte*)_Right + 4) = 0;
 		*(int*)((byte*)_Right + 8) = 0;
 	}
 
-	internal unsafe static void Tidy(std.char_vector* a)
+	internal unsafe static void Tidy(std.char_vector* self)
 	{
 		// Same release rule: only with a non-zero first word, and zeroed afterwards.
-		if (*(int*)a != 0)
+		if (*(int*)self != 0)
 		{
-			OrphanAll((std._Container_base0*)a);
-			delete((void*)*(int*)a);
-			*(int*)a = 0;
-			*(int*)((byte*)a + 4) = 0;
-			*(int*)((byte*)a + 8) = 0;
+			OrphanAll((std._Container_base0*)self);
+			delete((void*)*(int*)self);
+			*(int*)self = 0;
+			*(int*)((byte*)self + 4) = 0;
+			*(int*)((byte*)self + 8) = 0;
 		}
 	}
 
-	internal unsafe static std.char_vector_alloc* Initialize(std.char_vector_alloc* a, std.char_allocator* _0)
+	internal unsafe static std.char_vector_alloc* Initialize(std.char_vector_alloc* self, std.char_allocator* _Al)
 	{
-		*(int*)a = 0;
-		*(int*)((byte*)a + 4) = 0;
-		*(int*)((byte*)a + 8) = 0;
-		return a;
+		*(int*)self = 0;
+		*(int*)((byte*)self + 4) = 0;
+		*(int*)((byte*)self + 8) = 0;
+		return self;
 	}
 
-	internal unsafe static std.wrapped_char_allocator* GetAllocator(std.char_vector_alloc* _0, std.wrapped_char_allocator* _1)
+	internal unsafe static std.wrapped_char_allocator* GetAllocator(std.char_vector_alloc* self, std.wrapped_char_allocator* result)
 	{
-		return _1;
+		return result;
 	}
 
-	internal unsafe static void Swap(std.variant_shared_ptr* a, std.variant_shared_ptr* _Other)
+	internal unsafe static void Swap(std.variant_shared_ptr* self, std.variant_shared_ptr* _Other)
 	{
 		// Both words are exchanged, the second first and then the first, so each object ends up
 		// with the other's pair.
-		int num = *(int*)((byte*)a + 4);
-		*(int*)((byte*)a + 4) = *(int*)((byte*)_Other + 4);
+		int num = *(int*)((byte*)self + 4);
+		*(int*)((byte*)self + 4) = *(int*)((byte*)_Other + 4);
 		*(int*)((byte*)_Other + 4) = num;
-		obbera.exp.Variant* b = (obbera.exp.Variant*)(*(int*)a);
-		*(int*)a = *(int*)_Other;
+		obbera.exp.Variant* b = (obbera.exp.Variant*)(*(int*)self);
+		*(int*)self = *(int*)_Other;
 		*(int*)_Other = (int)b;
 	}
 
-	internal unsafe static std.variant_ptr_base* InitializeEmpty(std.variant_ptr_base* a)
+	internal unsafe static std.variant_ptr_base* InitializeEmpty(std.variant_ptr_base* self)
 	{
-		*(int*)a = 0;
-		*(int*)((byte*)a + 4) = 0;
-		return a;
+		*(int*)self = 0;
+		*(int*)((byte*)self + 4) = 0;
+		return self;
 	}
 
-	internal unsafe static obbera.exp.Variant* Get(std.variant_ptr_base* a)
+	internal unsafe static obbera.exp.Variant* Get(std.variant_ptr_base* self)
 	{
-		return (obbera.exp.Variant*)(*(int*)a);
+		return (obbera.exp.Variant*)(*(int*)self);
 	}
 
-	internal unsafe static void ReleaseReference(std.variant_ptr_base* a)
+	internal unsafe static void ReleaseReference(std.variant_ptr_base* self)
 	{
 		// ReleaseReference is called only when the second word is non-zero.
-		uint num = *(uint*)((byte*)a + 4);
+		uint num = *(uint*)((byte*)self + 4);
 		if (num != 0u)
 		{
 			ReleaseReference(num);
 		}
 	}
 
-	internal unsafe static uint Size(std.tree* a)
+	internal unsafe static uint Size(std.tree* self)
 	{
-		return *(uint*)((byte*)a + 4);
+		return *(uint*)((byte*)self + 4);
 	}
 
-	internal unsafe static std.string_vector_const_iterator* Begin(std.string_vector* a, std.string_vector_const_iterator* _0)
+	internal unsafe static std.string_vector_const_iterator* Begin(std.string_vector* self, std.string_vector_const_iterator* result)
 	{
-		*(int*)_0 = *(int*)a;
-		return _0;
+		*(int*)result = *(int*)self;
+		return result;
 	}
 
-	internal unsafe static void Tidy(std.string_vector* a)
+	internal unsafe static void Tidy(std.string_vector* self)
 	{
 		// Every element is handed to DestroyElements before the block itself is deleted. Deleting first would
 		// leave the elements' own storage behind.
-		if (*(int*)a != 0)
+		if (*(int*)self != 0)
 		{
-			OrphanAll((std._Container_base0*)a);
-			DestroyElements(a, (std.@string*)(*(int*)a), (std.@string*)(*(int*)((byte*)a + 4)));
-			delete((void*)*(int*)a);
-			*(int*)a = 0;
-			*(int*)((byte*)a + 4) = 0;
-			*(int*)((byte*)a + 8) = 0;
+			OrphanAll((std._Container_base0*)self);
+			DestroyElements(self, (std.@string*)(*(int*)self), (std.@string*)(*(int*)((byte*)self + 4)));
+			delete((void*)*(int*)self);
+			*(int*)self = 0;
+			*(int*)((byte*)self + 4) = 0;
+			*(int*)((byte*)self + 8) = 0;
 		}
 	}
 
-	internal unsafe static std.string_vector_alloc* Initialize(std.string_vector_alloc* a, std.string_allocator* _0)
+	internal unsafe static std.string_vector_alloc* Initialize(std.string_vector_alloc* self, std.string_allocator* _Al)
 	{
-		*(int*)a = 0;
-		*(int*)((byte*)a + 4) = 0;
-		*(int*)((byte*)a + 8) = 0;
-		return a;
+		*(int*)self = 0;
+		*(int*)((byte*)self + 4) = 0;
+		*(int*)((byte*)self + 8) = 0;
+		return self;
 	}
 
-	internal unsafe static std.@string* First(std.string_pointer_pair* a)
+	internal unsafe static std.@string* First(std.string_pointer_pair* self)
 	{
-		return (std.@string*)(*(int*)a);
+		return (std.@string*)(*(int*)self);
 	}
 
-	internal unsafe static std.@string* Last(std.string_pointer_pair* a)
+	internal unsafe static std.@string* Last(std.string_pointer_pair* self)
 	{
-		return (std.@string*)(*(int*)((byte*)a + 4));
+		return (std.@string*)(*(int*)((byte*)self + 4));
 	}
 
-	internal unsafe static uint Size(std.short_vector* a)
+	internal unsafe static uint Size(std.short_vector* self)
 	{
 		// The byte distance is halved to count 16-bit elements. For example, 8 bytes apart gives
 		// 4.
-		return (uint)((*(int*)((byte*)a + 4) - *(int*)a) >> 1);
+		return (uint)((*(int*)((byte*)self + 4) - *(int*)self) >> 1);
 	}
 
 	/// <summary>
 	/// Same half-open range check over 16-bit elements.
 	/// </summary>
-	internal unsafe static bool Inside(std.short_vector* a, short* _Ptr)
+	internal unsafe static bool Inside(std.short_vector* self, short* _Ptr)
 	{
-		return !((ulong)_Ptr >= (ulong)*(uint*)((byte*)a + 4) || (ulong)*(uint*)a > (ulong)_Ptr);
+		return !((ulong)_Ptr >= (ulong)*(uint*)((byte*)self + 4) || (ulong)*(uint*)self > (ulong)_Ptr);
 	}
 
-	internal unsafe static void Tidy(std.short_vector* a)
+	internal unsafe static void Tidy(std.short_vector* self)
 	{
 		// Same release rule as the byte version; only the element type differs.
-		if (*(int*)a != 0)
+		if (*(int*)self != 0)
 		{
-			OrphanAll((std._Container_base0*)a);
-			delete((void*)*(int*)a);
-			*(int*)a = 0;
-			*(int*)((byte*)a + 4) = 0;
-			*(int*)((byte*)a + 8) = 0;
+			OrphanAll((std._Container_base0*)self);
+			delete((void*)*(int*)self);
+			*(int*)self = 0;
+			*(int*)((byte*)self + 4) = 0;
+			*(int*)((byte*)self + 8) = 0;
 		}
 	}
 
-	internal unsafe static void DestroyRange(std.short_vector* _0, short* _First, short* _Last)
+	internal unsafe static void DestroyRange(std.short_vector* self, short* _First, short* _Last)
 	{
 	}
 
-	internal unsafe static std.short_allocator* Initialize(std.short_allocator* a)
+	internal unsafe static std.short_allocator* Initialize(std.short_allocator* self)
 	{
-		return a;
+		return self;
 	}
 
-	internal unsafe static std.short_vector_alloc* Initialize(std.short_vector_alloc* a, std.short_allocator* _0)
+	internal unsafe static std.short_vector_alloc* Initialize(std.short_vector_alloc* self, std.short_allocator* _Al)
 	{
-		*(int*)a = 0;
-		*(int*)((byte*)a + 4) = 0;
-		*(int*)((byte*)a + 8) = 0;
-		return a;
+		*(int*)self = 0;
+		*(int*)((byte*)self + 4) = 0;
+		*(int*)((byte*)self + 8) = 0;
+		return self;
 	}
 
-	internal unsafe static std.wrapped_short_allocator* GetAllocator(std.short_vector_alloc* _0, std.wrapped_short_allocator* _1)
+	internal unsafe static std.wrapped_short_allocator* GetAllocator(std.short_vector_alloc* self, std.wrapped_short_allocator* result)
 	{
-		return _1;
+		return result;
 	}
 
-	internal unsafe static void Tidy(std.float_vector* a)
+	internal unsafe static void Tidy(std.float_vector* self)
 	{
 		// Same release rule as the byte version; only the element type differs.
-		if (*(int*)a != 0)
+		if (*(int*)self != 0)
 		{
-			OrphanAll((std._Container_base0*)a);
-			delete((void*)*(int*)a);
-			*(int*)a = 0;
-			*(int*)((byte*)a + 4) = 0;
-			*(int*)((byte*)a + 8) = 0;
+			OrphanAll((std._Container_base0*)self);
+			delete((void*)*(int*)self);
+			*(int*)self = 0;
+			*(int*)((byte*)self + 4) = 0;
+			*(int*)((byte*)self + 8) = 0;
 		}
 	}
 
-	internal unsafe static std.float_allocator* Initialize(std.float_allocator* a)
+	internal unsafe static std.float_allocator* Initialize(std.float_allocator* self)
 	{
-		return a;
+		return self;
 	}
 
-	internal unsafe static std.float_vector_alloc* Initialize(std.float_vector_alloc* a, std.float_allocator* _0)
+	internal unsafe static std.float_vector_alloc* Initialize(std.float_vector_alloc* self, std.float_allocator* _Al)
 	{
-		*(int*)a = 0;
-		*(int*)((byte*)a + 4) = 0;
-		*(int*)((byte*)a + 8) = 0;
-		return a;
+		*(int*)self = 0;
+		*(int*)((byte*)self + 4) = 0;
+		*(int*)((byte*)self + 8) = 0;
+		return self;
 	}
 
-	internal unsafe static std.wrapped_float_allocator* GetAllocator(std.float_vector_alloc* _0, std.wrapped_float_allocator* _1)
+	internal unsafe static std.wrapped_float_allocator* GetAllocator(std.float_vector_alloc* self, std.wrapped_float_allocator* result)
 	{
-		return _1;
+		return result;
 	}
 
-	internal unsafe static std.fpos* Initialize(std.fpos* a, long _Off)
+	internal unsafe static std.fpos* Initialize(std.fpos* self, long _Off)
 	{
-		*(long*)a = _Off;
-		*(long*)((byte*)a + 8) = 0L;
-		*(int*)((byte*)a + 16) = 0;
-		return a;
+		*(long*)self = _Off;
+		*(long*)((byte*)self + 8) = 0L;
+		*(int*)((byte*)self + 16) = 0;
+		return self;
 	}
 
-	internal unsafe static long Offset(std.fpos* a)
+	internal unsafe static long Offset(std.fpos* self)
 	{
 		// The position is the sum of the two 64-bit fields. For example, a base of 100 and an
 		// offset of 5 give 105.
-		return *(long*)((byte*)a + 8) + *(long*)a;
+		return *(long*)((byte*)self + 8) + *(long*)self;
 	}
 
-	internal unsafe static bool IsOk(std.dv.sentry* a)
+	internal unsafe static bool IsOk(std.dv.sentry* self)
 	{
-		return ((int)(*(byte*)((byte*)a + 4))) != 0;
+		return ((int)(*(byte*)((byte*)self + 4))) != 0;
 	}
 
-	internal unsafe static std.@string* CopyAssign(std.@string* a, std.@string* _Right)
+	internal unsafe static std.@string* CopyAssign(std.@string* self, std.@string* _Right)
 	{
 		// Assigning an object to itself is skipped.
-		if (a != _Right)
+		if (self != _Right)
 		{
-			Assign(a, _Right, 0u, uint.MaxValue);
+			Assign(self, _Right, 0u, uint.MaxValue);
 		}
-		return a;
+		return self;
 	}
 
 	/// <summary>
 	/// A null pointer is never inside the text. Otherwise the pointer must lie in [start, start +
 	/// length), and the terminator slot does not count.
 	/// </summary>
-	internal unsafe static bool Inside(std.@string* a, sbyte* _Ptr)
+	internal unsafe static bool Inside(std.@string* self, sbyte* _Ptr)
 	{
 		if (_Ptr != null)
 		{
-			uint num = *(uint*)((byte*)a + 20);
-			sbyte* ptr = (num < 16u) ? (sbyte*)a : (sbyte*)(*(int*)a);
+			uint num = *(uint*)((byte*)self + 20);
+			sbyte* ptr = (num < 16u) ? (sbyte*)self : (sbyte*)(*(int*)self);
 			if ((ulong)_Ptr >= (ulong)ptr)
 			{
-				sbyte* ptr2 = (num < 16u) ? (sbyte*)a : (sbyte*)(*(int*)a);
-				if (ptr2 + *(int*)((byte*)a + 16) > _Ptr)
+				sbyte* ptr2 = (num < 16u) ? (sbyte*)self : (sbyte*)(*(int*)self);
+				if (ptr2 + *(int*)((byte*)self + 16) > _Ptr)
 				{
 					return true;
 				}
@@ -513,17 +513,17 @@ internal partial class Module1
 		return false;
 	}
 
-	internal unsafe static std.wrapped_char_allocator* Initialize(std.wrapped_char_allocator* a)
+	internal unsafe static std.wrapped_char_allocator* Initialize(std.wrapped_char_allocator* self)
 	{
-		return a;
+		return self;
 	}
 
-	internal unsafe static std.wrapped_char_allocator* Initialize(std.wrapped_char_allocator* a, std.char_allocator* _Right)
+	internal unsafe static std.wrapped_char_allocator* Initialize(std.wrapped_char_allocator* self, std.char_allocator* _Right)
 	{
-		return a;
+		return self;
 	}
 
-	internal unsafe static sbyte* Allocate(std.wrapped_char_allocator* _0, uint _Count)
+	internal unsafe static sbyte* Allocate(std.wrapped_char_allocator* self, uint _Count)
 	{
 		bool result = false;
 		sbyte* result2 = null;
@@ -548,32 +548,32 @@ internal partial class Module1
 		return result2;
 	}
 
-	internal unsafe static void Deallocate(std.wrapped_char_allocator* _0, sbyte* _Ptr, uint _Count)
+	internal unsafe static void Deallocate(std.wrapped_char_allocator* self, sbyte* _Ptr, uint _Count)
 	{
 		delete(_Ptr);
 	}
 
-	internal unsafe static std.char_allocator* CopyAllocator(std.char_allocator* a, std.char_allocator* _Al)
+	internal unsafe static std.char_allocator* CopyAllocator(std.char_allocator* self, std.char_allocator* _Al)
 	{
-		return a;
+		return self;
 	}
 
-	internal unsafe static std.string_val* Initialize(std.string_val* a)
+	internal unsafe static std.string_val* Initialize(std.string_val* self)
 	{
-		*(int*)((byte*)a + 16) = 0;
-		*(int*)((byte*)a + 20) = 0;
-		return a;
+		*(int*)((byte*)self + 16) = 0;
+		*(int*)((byte*)self + 20) = 0;
+		return self;
 	}
 
 	/// <summary>
 	/// Stores the new length and writes a 16-bit zero just past it. For example, a new size of 3
 	/// puts the terminator at byte offset 6.
 	/// </summary>
-	internal unsafe static void SetStringSize(std.wstring* a, uint _Newsize)
+	internal unsafe static void SetStringSize(std.wstring* self, uint _Newsize)
 	{
-		*(int*)((byte*)a + 16) = (int)_Newsize;
-		uint num = *(uint*)((byte*)a + 20);
-		short* ptr = (num < 8u) ? (short*)a : (short*)(*(int*)a);
+		*(int*)((byte*)self + 16) = (int)_Newsize;
+		uint num = *(uint*)((byte*)self + 20);
+		short* ptr = (num < 8u) ? (short*)self : (short*)(*(int*)self);
 		short* ptr2 = ptr + _Newsize;
 		*(short*)ptr2 = 0;
 	}
@@ -582,16 +582,16 @@ internal partial class Module1
 	/// Same containment check for 16-bit text, where the inline threshold is 8 and the length is
 	/// doubled to bytes.
 	/// </summary>
-	internal unsafe static bool Inside(std.wstring* a, char* _Ptr)
+	internal unsafe static bool Inside(std.wstring* self, char* _Ptr)
 	{
 		if (_Ptr != null)
 		{
-			uint num = *(uint*)((byte*)a + 20);
-			char* ptr = (num < 8u) ? (char*)a : (char*)(*(int*)a);
+			uint num = *(uint*)((byte*)self + 20);
+			char* ptr = (num < 8u) ? (char*)self : (char*)(*(int*)self);
 			if ((ulong)_Ptr >= (ulong)ptr)
 			{
-				char* ptr2 = (num < 8u) ? (char*)a : (char*)(*(int*)a);
-				if (ptr2 + *(int*)((byte*)a + 16) > _Ptr)
+				char* ptr2 = (num < 8u) ? (char*)self : (char*)(*(int*)self);
+				if (ptr2 + *(int*)((byte*)self + 16) > _Ptr)
 				{
 					return true;
 				}
@@ -600,43 +600,43 @@ internal partial class Module1
 		return false;
 	}
 
-	internal unsafe static std.wrapped_wchar_allocator* Initialize(std.wrapped_wchar_allocator* a)
+	internal unsafe static std.wrapped_wchar_allocator* Initialize(std.wrapped_wchar_allocator* self)
 	{
-		return a;
+		return self;
 	}
 
-	internal unsafe static void Deallocate(std.wrapped_wchar_allocator* _0, char* _Ptr, uint _2)
+	internal unsafe static void Deallocate(std.wrapped_wchar_allocator* self, char* _Ptr, uint _Count)
 	{
 		delete(_Ptr);
 	}
 
-	internal unsafe static std.wstring_val* Initialize(std.wstring_val* a)
+	internal unsafe static std.wstring_val* Initialize(std.wstring_val* self)
 	{
-		*(int*)((byte*)a + 16) = 0;
-		*(int*)((byte*)a + 20) = 0;
-		return a;
+		*(int*)((byte*)self + 16) = 0;
+		*(int*)((byte*)self + 20) = 0;
+		return self;
 	}
 
-	internal unsafe static uint UnusedCapacity(std.byte_vector* a)
+	internal unsafe static uint UnusedCapacity(std.byte_vector* self)
 	{
 		// The room left is the distance from the second word to the third, in bytes.
-		return (uint)(*(int*)((byte*)a + 8) - *(int*)((byte*)a + 4));
+		return (uint)(*(int*)((byte*)self + 8) - *(int*)((byte*)self + 4));
 	}
 
-	internal unsafe static uint MaxSize(std.byte_vector* _0)
+	internal unsafe static uint MaxSize(std.byte_vector* self)
 	{
 		return uint.MaxValue;
 	}
 
-	internal unsafe static void DestroyRangeAt(std.byte_vector* _0, byte* _First, byte* _Last)
+	internal unsafe static void DestroyRangeAt(std.byte_vector* self, byte* _First, byte* _Last)
 	{
 	}
 
-	internal unsafe static uint CalculateGrowth(std.byte_vector* a, uint _Count)
+	internal unsafe static uint CalculateGrowth(std.byte_vector* self, uint _Count)
 	{
 		// The current capacity is the distance from the first word to the third; it grows by half
 		// of it. For example, 10 bytes becomes 15, and a request for 20 gets 20.
-		uint num = (uint)(*(int*)((byte*)a + 8) - *(int*)a);
+		uint num = (uint)(*(int*)((byte*)self + 8) - *(int*)self);
 		uint num2 = num >> 1;
 		uint num3;
 		// If adding half the capacity would pass the 32-bit limit, the grown size becomes 0, so
@@ -652,17 +652,17 @@ internal partial class Module1
 		return (num3 >= _Count) ? num3 : _Count;
 	}
 
-	internal unsafe static std.wrapped_byte_allocator* Initialize(std.wrapped_byte_allocator* a)
+	internal unsafe static std.wrapped_byte_allocator* Initialize(std.wrapped_byte_allocator* self)
 	{
-		return a;
+		return self;
 	}
 
-	internal unsafe static std.wrapped_byte_allocator* Initialize(std.wrapped_byte_allocator* a, std.byte_allocator* _Right)
+	internal unsafe static std.wrapped_byte_allocator* Initialize(std.wrapped_byte_allocator* self, std.byte_allocator* _Right)
 	{
-		return a;
+		return self;
 	}
 
-	internal unsafe static byte* Allocate(std.wrapped_byte_allocator* _0, uint _Count)
+	internal unsafe static byte* Allocate(std.wrapped_byte_allocator* self, uint _Count)
 	{
 		bool result = false;
 		byte* result2 = null;
@@ -687,53 +687,53 @@ internal partial class Module1
 		return result2;
 	}
 
-	internal unsafe static void Deallocate(std.wrapped_byte_allocator* _0, byte* _Ptr, uint _Count)
+	internal unsafe static void Deallocate(std.wrapped_byte_allocator* self, byte* _Ptr, uint _Count)
 	{
 		delete(_Ptr);
 	}
 
-	internal unsafe static std.byte_allocator* CopyAllocator(std.byte_allocator* a, std.byte_allocator* _Al)
+	internal unsafe static std.byte_allocator* CopyAllocator(std.byte_allocator* self, std.byte_allocator* _Al)
 	{
-		return a;
+		return self;
 	}
 
-	internal unsafe static std.byte_vector_val* Initialize(std.byte_vector_val* a)
+	internal unsafe static std.byte_vector_val* Initialize(std.byte_vector_val* self)
 	{
-		*(int*)a = 0;
-		*(int*)((byte*)a + 4) = 0;
-		*(int*)((byte*)a + 8) = 0;
-		return a;
+		*(int*)self = 0;
+		*(int*)((byte*)self + 4) = 0;
+		*(int*)((byte*)self + 8) = 0;
+		return self;
 	}
 
-	internal unsafe static uint MaxSize(std.char_vector* _0)
+	internal unsafe static uint MaxSize(std.char_vector* self)
 	{
 		return uint.MaxValue;
 	}
 
-	internal unsafe static void DestroyRange(std.char_vector* _0, sbyte* _First, sbyte* _Last)
+	internal unsafe static void DestroyRange(std.char_vector* self, sbyte* _First, sbyte* _Last)
 	{
 	}
 
-	internal unsafe static std.char_vector_val* Initialize(std.char_vector_val* a)
+	internal unsafe static std.char_vector_val* Initialize(std.char_vector_val* self)
 	{
-		*(int*)a = 0;
-		*(int*)((byte*)a + 4) = 0;
-		*(int*)((byte*)a + 8) = 0;
-		return a;
+		*(int*)self = 0;
+		*(int*)((byte*)self + 4) = 0;
+		*(int*)((byte*)self + 8) = 0;
+		return self;
 	}
 
-	internal unsafe static void SwapUnchecked(std.variant_ptr_base* a, std.variant_ptr_base* _Right)
+	internal unsafe static void SwapUnchecked(std.variant_ptr_base* self, std.variant_ptr_base* _Right)
 	{
 		// Same two-word exchange as the swap above.
-		int num = *(int*)((byte*)a + 4);
-		*(int*)((byte*)a + 4) = *(int*)((byte*)_Right + 4);
+		int num = *(int*)((byte*)self + 4);
+		*(int*)((byte*)self + 4) = *(int*)((byte*)_Right + 4);
 		*(int*)((byte*)_Right + 4) = num;
-		obbera.exp.Variant* b = (obbera.exp.Variant*)(*(int*)a);
-		*(int*)a = *(int*)_Right;
+		obbera.exp.Variant* b = (obbera.exp.Variant*)(*(int*)self);
+		*(int*)self = *(int*)_Right;
 		*(int*)_Right = (int)b;
 	}
 
-	internal unsafe static void DestroyElements(std.string_vector* _0, std.@string* _First, std.@string* _Last)
+	internal unsafe static void DestroyElements(std.string_vector* self, std.@string* _First, std.@string* _Last)
 	{
 		// Elements are 24 bytes apart, and an empty range (_First == _Last) does nothing.
 		std.@string* ptr = _First;
@@ -748,44 +748,44 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static std.wrapped_string_allocator* GetAllocator(std.string_vector_alloc* _0, std.wrapped_string_allocator* _1)
+	internal unsafe static std.wrapped_string_allocator* GetAllocator(std.string_vector_alloc* self, std.wrapped_string_allocator* result)
 	{
-		return _1;
+		return result;
 	}
 
-	internal unsafe static void Deallocate(std.wrapped_string_allocator* _0, std.@string* _Ptr, uint _2)
+	internal unsafe static void Deallocate(std.wrapped_string_allocator* self, std.@string* _Ptr, uint _Count)
 	{
 		delete(_Ptr);
 	}
 
-	internal unsafe static std.string_vector_val* Initialize(std.string_vector_val* a)
+	internal unsafe static std.string_vector_val* Initialize(std.string_vector_val* self)
 	{
-		*(int*)a = 0;
-		*(int*)((byte*)a + 4) = 0;
-		*(int*)((byte*)a + 8) = 0;
-		return a;
+		*(int*)self = 0;
+		*(int*)((byte*)self + 4) = 0;
+		*(int*)((byte*)self + 8) = 0;
+		return self;
 	}
 
-	internal unsafe static uint UnusedCapacity(std.short_vector* a)
+	internal unsafe static uint UnusedCapacity(std.short_vector* self)
 	{
 		// The room left in 16-bit elements. For example, a 6-byte gap gives 3.
-		return (uint)((*(int*)((byte*)a + 8) - *(int*)((byte*)a + 4)) >> 1);
+		return (uint)((*(int*)((byte*)self + 8) - *(int*)((byte*)self + 4)) >> 1);
 	}
 
-	internal unsafe static uint MaxSize(std.short_vector* _0)
+	internal unsafe static uint MaxSize(std.short_vector* self)
 	{
 		return 2147483647u;
 	}
 
-	internal unsafe static void DestroyRangeAt(std.short_vector* _0, short* _First, short* _Last)
+	internal unsafe static void DestroyRangeAt(std.short_vector* self, short* _First, short* _Last)
 	{
 	}
 
-	internal unsafe static uint CalculateGrowth(std.short_vector* a, uint _Count)
+	internal unsafe static uint CalculateGrowth(std.short_vector* self, uint _Count)
 	{
 		// Same growth rule as above, but counted in 16-bit elements. For example, 24 bytes is 12
 		// elements, so the grown size is 18.
-		uint num = (uint)((*(int*)((byte*)a + 8) - *(int*)a) >> 1);
+		uint num = (uint)((*(int*)((byte*)self + 8) - *(int*)self) >> 1);
 		uint num2 = num >> 1;
 		uint num3;
 		// The limit here is 2147483647 elements, the largest count whose byte size still fits in
@@ -801,39 +801,39 @@ internal partial class Module1
 		return (num3 >= _Count) ? num3 : _Count;
 	}
 
-	internal unsafe static std.wrapped_short_allocator* Initialize(std.wrapped_short_allocator* a)
+	internal unsafe static std.wrapped_short_allocator* Initialize(std.wrapped_short_allocator* self)
 	{
-		return a;
+		return self;
 	}
 
-	internal unsafe static void Deallocate(std.wrapped_short_allocator* _0, short* _Ptr, uint _2)
+	internal unsafe static void Deallocate(std.wrapped_short_allocator* self, short* _Ptr, uint _Count)
 	{
 		delete(_Ptr);
 	}
 
-	internal unsafe static std.short_vector_val* Initialize(std.short_vector_val* a)
+	internal unsafe static std.short_vector_val* Initialize(std.short_vector_val* self)
 	{
-		*(int*)a = 0;
-		*(int*)((byte*)a + 4) = 0;
-		*(int*)((byte*)a + 8) = 0;
-		return a;
+		*(int*)self = 0;
+		*(int*)((byte*)self + 4) = 0;
+		*(int*)((byte*)self + 8) = 0;
+		return self;
 	}
 
-	internal unsafe static uint MaxSize(std.float_vector* _0)
+	internal unsafe static uint MaxSize(std.float_vector* self)
 	{
 		return 1073741823u;
 	}
 
-	internal unsafe static void DestroyRange(std.float_vector* _0, float* _First, float* _Last)
+	internal unsafe static void DestroyRange(std.float_vector* self, float* _First, float* _Last)
 	{
 	}
 
-	internal unsafe static std.wrapped_float_allocator* Initialize(std.wrapped_float_allocator* a)
+	internal unsafe static std.wrapped_float_allocator* Initialize(std.wrapped_float_allocator* self)
 	{
-		return a;
+		return self;
 	}
 
-	internal unsafe static float* Allocate(std.wrapped_float_allocator* _0, uint _Count)
+	internal unsafe static float* Allocate(std.wrapped_float_allocator* self, uint _Count)
 	{
 		bool result = false;
 		float* result2 = null;
@@ -860,98 +860,98 @@ internal partial class Module1
 		return result2;
 	}
 
-	internal unsafe static void Deallocate(std.wrapped_float_allocator* _0, float* _Ptr, uint _Count)
+	internal unsafe static void Deallocate(std.wrapped_float_allocator* self, float* _Ptr, uint _Count)
 	{
 		delete(_Ptr);
 	}
 
-	internal unsafe static std.float_vector_val* Initialize(std.float_vector_val* a)
+	internal unsafe static std.float_vector_val* Initialize(std.float_vector_val* self)
 	{
-		*(int*)a = 0;
-		*(int*)((byte*)a + 4) = 0;
-		*(int*)((byte*)a + 8) = 0;
-		return a;
+		*(int*)self = 0;
+		*(int*)((byte*)self + 4) = 0;
+		*(int*)((byte*)self + 8) = 0;
+		return self;
 	}
 
-	internal unsafe static std.string_iterator* InitializeIterator(std.string_iterator* a, sbyte* _Parg, std._Container_base0* _Pstring)
+	internal unsafe static std.string_iterator* InitializeIterator(std.string_iterator* self, sbyte* _Parg, std._Container_base0* _Pstring)
 	{
-		*(int*)a = (int)_Parg;
-		return a;
+		*(int*)self = (int)_Parg;
+		return self;
 	}
 
-	internal unsafe static std.byte_vector_iterator* InitializeIterator(std.byte_vector_iterator* a, byte* _Parg, std._Container_base0* _Pvector)
+	internal unsafe static std.byte_vector_iterator* InitializeIterator(std.byte_vector_iterator* self, byte* _Parg, std._Container_base0* _Pvector)
 	{
-		*(int*)a = (int)_Parg;
-		return a;
+		*(int*)self = (int)_Parg;
+		return self;
 	}
 
-	internal unsafe static std.string_vector_const_iterator* InitializeIterator(std.string_vector_const_iterator* a, std.@string* _Parg, std._Container_base0* _Pvector)
+	internal unsafe static std.string_vector_const_iterator* InitializeIterator(std.string_vector_const_iterator* self, std.@string* _Parg, std._Container_base0* _Pvector)
 	{
-		*(int*)a = (int)_Parg;
-		return a;
+		*(int*)self = (int)_Parg;
+		return self;
 	}
 
-	internal unsafe static std.@string* Assign(std.@string* a, std.@string* _Right)
+	internal unsafe static std.@string* Assign(std.@string* self, std.@string* _Right)
 	{
-		return Assign(a, _Right, 0u, uint.MaxValue);
+		return Assign(self, _Right, 0u, uint.MaxValue);
 	}
 
-	internal unsafe static uint MaxSize(std.@string* _0)
+	internal unsafe static uint MaxSize(std.@string* self)
 	{
 		return 4294967294u;
 	}
 
-	internal unsafe static std.char_allocator* SelectAllocatorForCopy(std.char_allocator* _0, std.char_allocator* _1)
+	internal unsafe static std.char_allocator* SelectAllocatorForCopy(std.char_allocator* self, std.char_allocator* result)
 	{
-		return _1;
+		return result;
 	}
 
-	internal unsafe static std.char_allocator* Initialize(std.char_allocator* a, std.char_allocator* _0)
+	internal unsafe static std.char_allocator* Initialize(std.char_allocator* self, std.char_allocator* _Al)
 	{
-		return a;
+		return self;
 	}
 
-	internal unsafe static uint MaxSize(std.wrapped_char_allocator* _0)
+	internal unsafe static uint MaxSize(std.wrapped_char_allocator* self)
 	{
 		return uint.MaxValue;
 	}
 
-	internal unsafe static uint MaxSize(std.wstring* _0)
+	internal unsafe static uint MaxSize(std.wstring* self)
 	{
 		return 2147483646u;
 	}
 
-	internal unsafe static std.wchar_allocator* Initialize(std.wchar_allocator* a, std.wchar_allocator* _0)
+	internal unsafe static std.wchar_allocator* Initialize(std.wchar_allocator* self, std.wchar_allocator* _Al)
 	{
-		return a;
+		return self;
 	}
 
-	internal unsafe static void Deallocate(std.wchar_allocator* _0, char* _Ptr, uint _2)
-	{
-		delete(_Ptr);
-	}
-
-	internal unsafe static uint Capacity(std.byte_vector* a)
-	{
-		return (uint)(*(int*)((byte*)a + 8) - *(int*)a);
-	}
-
-	internal unsafe static std.byte_allocator* SelectAllocatorForCopy(std.byte_allocator* _0, std.byte_allocator* _1)
-	{
-		return _1;
-	}
-
-	internal unsafe static std.byte_allocator* Initialize(std.byte_allocator* a, std.byte_allocator* _0)
-	{
-		return a;
-	}
-
-	internal unsafe static void Deallocate(std.byte_allocator* _0, byte* _Ptr, uint _2)
+	internal unsafe static void Deallocate(std.wchar_allocator* self, char* _Ptr, uint _Count)
 	{
 		delete(_Ptr);
 	}
 
-	internal unsafe static byte* Allocate(std.byte_allocator* _0, uint _Count)
+	internal unsafe static uint Capacity(std.byte_vector* self)
+	{
+		return (uint)(*(int*)((byte*)self + 8) - *(int*)self);
+	}
+
+	internal unsafe static std.byte_allocator* SelectAllocatorForCopy(std.byte_allocator* self, std.byte_allocator* result)
+	{
+		return result;
+	}
+
+	internal unsafe static std.byte_allocator* Initialize(std.byte_allocator* self, std.byte_allocator* _Al)
+	{
+		return self;
+	}
+
+	internal unsafe static void Deallocate(std.byte_allocator* self, byte* _Ptr, uint _Count)
+	{
+		delete(_Ptr);
+	}
+
+	internal unsafe static byte* Allocate(std.byte_allocator* self, uint _Count)
 	{
 		bool result = false;
 		byte* result2 = null;
@@ -976,32 +976,32 @@ internal partial class Module1
 		return result2;
 	}
 
-	internal unsafe static uint MaxSize(std.wrapped_byte_allocator* _0)
+	internal unsafe static uint MaxSize(std.wrapped_byte_allocator* self)
 	{
 		return uint.MaxValue;
 	}
 
-	internal unsafe static void Deallocate(std.string_allocator* _0, std.@string* _Ptr, uint _2)
+	internal unsafe static void Deallocate(std.string_allocator* self, std.@string* _Ptr, uint _Count)
 	{
 		delete(_Ptr);
 	}
 
-	internal unsafe static std.wrapped_string_allocator* Initialize(std.wrapped_string_allocator* a)
+	internal unsafe static std.wrapped_string_allocator* Initialize(std.wrapped_string_allocator* self)
 	{
-		return a;
+		return self;
 	}
 
-	internal unsafe static uint Capacity(std.short_vector* a)
+	internal unsafe static uint Capacity(std.short_vector* self)
 	{
-		return (uint)((*(int*)((byte*)a + 8) - *(int*)a) >> 1);
+		return (uint)((*(int*)((byte*)self + 8) - *(int*)self) >> 1);
 	}
 
-	internal unsafe static void Deallocate(std.short_allocator* _0, short* _Ptr, uint _2)
+	internal unsafe static void Deallocate(std.short_allocator* self, short* _Ptr, uint _Count)
 	{
 		delete(_Ptr);
 	}
 
-	internal unsafe static short* Allocate(std.wrapped_short_allocator* _0, uint _Count)
+	internal unsafe static short* Allocate(std.wrapped_short_allocator* self, uint _Count)
 	{
 		bool result = false;
 		short* result2 = null;
@@ -1027,17 +1027,17 @@ internal partial class Module1
 		return result2;
 	}
 
-	internal unsafe static uint MaxSize(std.wrapped_short_allocator* _0)
+	internal unsafe static uint MaxSize(std.wrapped_short_allocator* self)
 	{
 		return 2147483647u;
 	}
 
-	internal unsafe static void Deallocate(std.float_allocator* _0, float* _Ptr, uint _2)
+	internal unsafe static void Deallocate(std.float_allocator* self, float* _Ptr, uint _Count)
 	{
 		delete(_Ptr);
 	}
 
-	internal unsafe static float* Allocate(std.float_allocator* _0, uint _Count)
+	internal unsafe static float* Allocate(std.float_allocator* self, uint _Count)
 	{
 		bool result = false;
 		float* result2 = null;
@@ -1064,29 +1064,29 @@ internal partial class Module1
 		return result2;
 	}
 
-	internal unsafe static uint MaxSize(std.wrapped_float_allocator* _0)
+	internal unsafe static uint MaxSize(std.wrapped_float_allocator* self)
 	{
 		return 1073741823u;
 	}
 
-	internal unsafe static std.string_const_iterator* InitializeIterator(std.string_const_iterator* a, sbyte* _Parg, std._Container_base0* _Pstring)
+	internal unsafe static std.string_const_iterator* InitializeIterator(std.string_const_iterator* self, sbyte* _Parg, std._Container_base0* _Pstring)
 	{
-		*(int*)a = (int)_Parg;
-		return a;
+		*(int*)self = (int)_Parg;
+		return self;
 	}
 
-	internal unsafe static std.string_vector_iterator* InitializeIterator(std.string_vector_iterator* a, std.@string* _Parg, std._Container_base0* _Pvector)
+	internal unsafe static std.string_vector_iterator* InitializeIterator(std.string_vector_iterator* self, std.@string* _Parg, std._Container_base0* _Pvector)
 	{
-		*(int*)a = (int)_Parg;
-		return a;
+		*(int*)self = (int)_Parg;
+		return self;
 	}
 
-	internal unsafe static uint MaxSize(std.char_allocator* _0)
+	internal unsafe static uint MaxSize(std.char_allocator* self)
 	{
 		return uint.MaxValue;
 	}
 
-	internal unsafe static char* Allocate(std.wrapped_wchar_allocator* _0, uint _Count)
+	internal unsafe static char* Allocate(std.wrapped_wchar_allocator* self, uint _Count)
 	{
 		bool result = false;
 		char* result2 = null;
@@ -1113,17 +1113,17 @@ internal partial class Module1
 		return result2;
 	}
 
-	internal unsafe static uint MaxSize(std.wrapped_wchar_allocator* _0)
+	internal unsafe static uint MaxSize(std.wrapped_wchar_allocator* self)
 	{
 		return 2147483647u;
 	}
 
-	internal unsafe static uint MaxSize(std.byte_allocator* _0)
+	internal unsafe static uint MaxSize(std.byte_allocator* self)
 	{
 		return uint.MaxValue;
 	}
 
-	internal unsafe static short* Allocate(std.short_allocator* _0, uint _Count)
+	internal unsafe static short* Allocate(std.short_allocator* self, uint _Count)
 	{
 		bool result = false;
 		short* result2 = null;
@@ -1148,22 +1148,22 @@ internal partial class Module1
 		return result2;
 	}
 
-	internal unsafe static uint MaxSize(std.short_allocator* _0)
+	internal unsafe static uint MaxSize(std.short_allocator* self)
 	{
 		return 2147483647u;
 	}
 
-	internal unsafe static uint MaxSize(std.float_allocator* _0)
+	internal unsafe static uint MaxSize(std.float_allocator* self)
 	{
 		return 1073741823u;
 	}
 
-	internal unsafe static uint MaxSizeOfAllocator(std.char_allocator* _0)
+	internal unsafe static uint MaxSizeOfAllocator(std.char_allocator* self)
 	{
 		return uint.MaxValue;
 	}
 
-	internal unsafe static char* Allocate(std.wchar_allocator* _0, uint _Count)
+	internal unsafe static char* Allocate(std.wchar_allocator* self, uint _Count)
 	{
 		bool result = false;
 		char* result2 = null;
@@ -1188,38 +1188,38 @@ internal partial class Module1
 		return result2;
 	}
 
-	internal unsafe static uint MaxSize(std.wchar_allocator* _0)
+	internal unsafe static uint MaxSize(std.wchar_allocator* self)
 	{
 		return 2147483647u;
 	}
 
-	internal unsafe static uint MaxSizeOfAllocator(std.byte_allocator* _0)
+	internal unsafe static uint MaxSizeOfAllocator(std.byte_allocator* self)
 	{
 		return uint.MaxValue;
 	}
 
-	internal unsafe static uint MaxSizeOfAllocator(std.short_allocator* _0)
+	internal unsafe static uint MaxSizeOfAllocator(std.short_allocator* self)
 	{
 		return 2147483647u;
 	}
 
-	internal unsafe static uint MaxSizeOfAllocator(std.float_allocator* _0)
+	internal unsafe static uint MaxSizeOfAllocator(std.float_allocator* self)
 	{
 		return 1073741823u;
 	}
 
-	internal unsafe static uint MaxSizeOfAllocator(std.wchar_allocator* _0)
+	internal unsafe static uint MaxSizeOfAllocator(std.wchar_allocator* self)
 	{
 		return 2147483647u;
 	}
 
-	internal unsafe static int Distance(std.string_const_iterator* a, std.string_const_iterator* _Right)
+	internal unsafe static int Distance(std.string_const_iterator* self, std.string_const_iterator* _Right)
 	{
 		// The difference of the two first words, so equal positions give 0.
-		return *(int*)a - *(int*)_Right;
+		return *(int*)self - *(int*)_Right;
 	}
 
-	internal unsafe static void CheckCompatible(std.string_const_iterator* a, std.string_const_iterator* _0)
+	internal unsafe static void CheckCompatible(std.string_const_iterator* self, std.string_const_iterator* _Right)
 	{
 	}
 
@@ -1269,66 +1269,66 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static cv.Point2f* Initialize(cv.Point2f* a, cv.Point2f* pt)
+	internal unsafe static cv.Point2f* Initialize(cv.Point2f* self, cv.Point2f* pt)
 	{
-		*(float*)a = *(float*)pt;
-		*(float*)((byte*)a + 4) = *(float*)((byte*)pt + 4);
-		return a;
+		*(float*)self = *(float*)pt;
+		*(float*)((byte*)self + 4) = *(float*)((byte*)pt + 4);
+		return self;
 	}
 
-	internal unsafe static cv.Size2f* Initialize(cv.Size2f* a, cv.Size2f* sz)
+	internal unsafe static cv.Size2f* Initialize(cv.Size2f* self, cv.Size2f* sz)
 	{
-		*(float*)a = *(float*)sz;
-		*(float*)((byte*)a + 4) = *(float*)((byte*)sz + 4);
-		return a;
+		*(float*)self = *(float*)sz;
+		*(float*)((byte*)self + 4) = *(float*)((byte*)sz + 4);
+		return self;
 	}
 
-	internal unsafe static cv.Scalar* Initialize(cv.Scalar* a, cv.Scalar* v)
+	internal unsafe static cv.Scalar* Initialize(cv.Scalar* self, cv.Scalar* v)
 	{
-		*(double*)a = *(double*)v;
-		*(double*)((byte*)a + 8) = *(double*)((byte*)v + 8);
-		*(double*)((byte*)a + 16) = *(double*)((byte*)v + 16);
-		*(double*)((byte*)a + 24) = *(double*)((byte*)v + 24);
-		return a;
+		*(double*)self = *(double*)v;
+		*(double*)((byte*)self + 8) = *(double*)((byte*)v + 8);
+		*(double*)((byte*)self + 16) = *(double*)((byte*)v + 16);
+		*(double*)((byte*)self + 24) = *(double*)((byte*)v + 24);
+		return self;
 	}
 
-	internal unsafe static cv.Point* Initialize(cv.Point* a, cv.Point* pt)
+	internal unsafe static cv.Point* Initialize(cv.Point* self, cv.Point* pt)
 	{
-		*(int*)a = *(int*)pt;
-		*(int*)((byte*)a + 4) = *(int*)((byte*)pt + 4);
-		return a;
+		*(int*)self = *(int*)pt;
+		*(int*)((byte*)self + 4) = *(int*)((byte*)pt + 4);
+		return self;
 	}
 
-	internal unsafe static cv.Point* Initialize(cv.Point* a, int _x, int _y)
+	internal unsafe static cv.Point* Initialize(cv.Point* self, int _x, int _y)
 	{
-		*(int*)a = _x;
-		*(int*)((byte*)a + 4) = _y;
-		return a;
+		*(int*)self = _x;
+		*(int*)((byte*)self + 4) = _y;
+		return self;
 	}
 
-	internal unsafe static obbera.exp.MarkedFloat* InitializeMarkedFloat(obbera.exp.MarkedFloat* a, float initialValue)
+	internal unsafe static obbera.exp.MarkedFloat* InitializeMarkedFloat(obbera.exp.MarkedFloat* self, float initialValue)
 	{
-		*(float*)a = initialValue;
-		MarkValid(a);
-		return a;
+		*(float*)self = initialValue;
+		MarkValid(self);
+		return self;
 	}
 
-	internal unsafe static obbera.exp.MarkedFloat* InitializeMarkedFloat(obbera.exp.MarkedFloat* a, int initialValue)
+	internal unsafe static obbera.exp.MarkedFloat* InitializeMarkedFloat(obbera.exp.MarkedFloat* self, int initialValue)
 	{
-		*(float*)a = (float)initialValue;
-		MarkValid(a);
-		return a;
+		*(float*)self = (float)initialValue;
+		MarkValid(self);
+		return self;
 	}
 
-	internal unsafe static void Destroy(obbera.exp.DataStorage* a)
+	internal unsafe static void Destroy(obbera.exp.DataStorage* self)
 	{
-		Destroy((std.stringbuf*)(*(int*)((byte*)a + 4)));
+		Destroy((std.stringbuf*)(*(int*)((byte*)self + 4)));
 	}
 
-	internal unsafe static cv.Mat1f* Initialize(cv.Mat1f* a, int _rows, int _cols)
+	internal unsafe static cv.Mat1f* Initialize(cv.Mat1f* self, int _rows, int _cols)
 	{
-		Create((cv.Mat*)a, _rows, _cols, 5);
-		return a;
+		Create((cv.Mat*)self, _rows, _cols, 5);
+		return self;
 	}
 
 	internal unsafe static void** AsVoidPointers(IThumbnailCache** pp)
@@ -1351,11 +1351,11 @@ internal partial class Module1
 		return Compare(_Left, _Right) == 0;
 	}
 
-	internal unsafe static bool GetValue(obbera.exp.Bmt* a, std.@string* strKey, std.short_vector* value)
+	internal unsafe static bool GetValue(obbera.exp.Bmt* self, std.@string* strKey, std.short_vector* value)
 	{
 		// The member at offset 36 receives the key and the output array. The result is whatever
 		// GetValue returns.
-		return GetValue((obbera.exp.DataStorage*)((byte*)a + 36), strKey, value);
+		return GetValue((obbera.exp.DataStorage*)((byte*)self + 36), strKey, value);
 	}
 
 	internal unsafe static byte* At(cv.ln* _this, int i)
@@ -1364,10 +1364,10 @@ internal partial class Module1
 		return (byte*)_this + i;
 	}
 
-	internal unsafe static bool GetValue(obbera.exp.Bmt* a, std.@string* strKey, std.byte_vector* value)
+	internal unsafe static bool GetValue(obbera.exp.Bmt* self, std.@string* strKey, std.byte_vector* value)
 	{
 		// Same forwarding as above, for a byte array through GetValue.
-		return GetValue((obbera.exp.DataStorage*)((byte*)a + 36), strKey, value);
+		return GetValue((obbera.exp.DataStorage*)((byte*)self + 36), strKey, value);
 	}
 
 	internal unsafe static std.@string* Move(std.@string* _Arg)
@@ -1375,7 +1375,7 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal unsafe static bool AllocatorsDiffer(std.wrapped_char_allocator* _0, std.wrapped_char_allocator* _1)
+	internal unsafe static bool AllocatorsDiffer(std.wrapped_char_allocator* self, std.wrapped_char_allocator* _Right)
 	{
 		return false;
 	}

@@ -9,39 +9,39 @@ internal partial class Module1
 	{
 		// The length is counted up to the first zero byte, and an empty text skips the scan. For
 		// example, "abc" gives 3.
-		uint num;
+		uint length;
 		if (*_Ptr == 0)
 		{
-			num = 0u;
+			length = 0u;
 		}
 		else
 		{
-			sbyte* ptr = _Ptr;
+			sbyte* end = _Ptr;
 			do
 			{
-				ptr += 1;
+				end += 1;
 			}
-			while (*ptr != 0);
-			num = (uint)(ptr - _Ptr);
+			while (*end != 0);
+			length = (uint)(end - _Ptr);
 		}
-		return Assign(self, _Ptr, num);
+		return Assign(self, _Ptr, length);
 	}
 
 	internal unsafe static std.string_iterator* Begin(std.@string* self, std.string_iterator* result)
 	{
 		// Capacity is at offset 20. Below 16 the text lives inline in the object; otherwise the
 		// first word points to it.
-		uint num = *(uint*)((byte*)self + 20);
-		sbyte* ptr = (num < 16u) ? (sbyte*)self : (sbyte*)(*(int*)self);
-		*(int*)result = (int)ptr;
+		uint capacity = *(uint*)((byte*)self + 20);
+		sbyte* text = (capacity < 16u) ? (sbyte*)self : (sbyte*)(*(int*)self);
+		*(int*)result = (int)text;
 		return result;
 	}
 
 	internal unsafe static std.string_iterator* End(std.@string* self, std.string_iterator* result)
 	{
-		uint num = *(uint*)((byte*)self + 20);
-		sbyte* ptr = (num < 16u) ? (sbyte*)self : (sbyte*)(*(int*)self);
-		*(int*)result = (int)(ptr + *(int*)((byte*)self + 16));
+		uint capacity = *(uint*)((byte*)self + 20);
+		sbyte* text = (capacity < 16u) ? (sbyte*)self : (sbyte*)(*(int*)self);
+		*(int*)result = (int)(text + *(int*)((byte*)self + 16));
 		return result;
 	}
 
@@ -62,28 +62,28 @@ internal partial class Module1
 
 	internal unsafe static sbyte* Allocate(std.char_allocator* self, uint _Count)
 	{
-		bool result = false;
-		sbyte* result2 = null;
+		bool failed = false;
+		sbyte* block = null;
 		// A zero count returns null without allocating. If new returns null, control goes to ThrowBadAlloc.
 		if (_Count == 0u)
 		{
-			result = false;
+			failed = false;
 		}
 		else if (_Count > uint.MaxValue)
 		{
-			result = true;
+			failed = true;
 		}
 		else
 		{
 			void* ptr = @new(_Count);
-			result = (ptr == null);
-			result2 = (sbyte*)ptr;
+			failed = (ptr == null);
+			block = (sbyte*)ptr;
 		}
-		if (result)
+		if (failed)
 		{
 			ThrowBadAlloc();
 		}
-		return result2;
+		return block;
 	}
 
 	internal unsafe static std.string_alloc* Initialize(std.string_alloc* self, std.char_allocator* _Al)
@@ -113,18 +113,18 @@ internal partial class Module1
 		// They are copied as length + 1 units so the terminator comes along.
 		if (*(uint*)((byte*)_Right + 20) < 8u)
 		{
-			uint num = (uint)(*(int*)((byte*)_Right + 16) + 1);
-			if (num != 0u)
+			uint count = (uint)(*(int*)((byte*)_Right + 16) + 1);
+			if (count != 0u)
 			{
 				// The byte count is twice the unit count because each character is two bytes wide.
-				memmove(self, _Right, num << 1);
+				memmove(self, _Right, count << 1);
 			}
 		}
 		else
 		{
 			// Otherwise only the heap pointer is taken over. The source pointer is zeroed so the
 			// buffer has a single owner.
-			int num2 = *(int*)_Right;
+			int text = *(int*)_Right;
 			void* ptr = (void*)self;
 			bool flag = false;
 			try
@@ -135,7 +135,7 @@ internal partial class Module1
 				}
 				else
 				{
-					*(int*)self = num2;
+					*(int*)self = text;
 					flag = true;
 				}
 			}
@@ -181,17 +181,17 @@ internal partial class Module1
 		// is cleared at the end, so a second call frees nothing.
 		if ((*(int*)((byte*)self + 60) & 1) != 0)
 		{
-			std.streambuf* ptr = (std.streambuf*)self;
-			if (PPtr(ptr) != null)
+			std.streambuf* buffer = (std.streambuf*)self;
+			if (PPtr(buffer) != null)
 			{
-				EPPtr(ptr);
+				EPPtr(buffer);
 			}
 			else
 			{
-				EGPtr(ptr);
+				EGPtr(buffer);
 			}
-			EBack(ptr);
-			delete(EBack(ptr));
+			EBack(buffer);
+			delete(EBack(buffer));
 		}
 		// The pointers and the count are reset whether or not a buffer was released.
 		SetG((std.streambuf*)self, 0, 0, 0);
@@ -306,12 +306,12 @@ internal partial class Module1
 	{
 		// Both words are exchanged, the second first and then the first, so each object ends up
 		// with the other's pair.
-		int num = *(int*)((byte*)self + 4);
+		int oldRefCount = *(int*)((byte*)self + 4);
 		*(int*)((byte*)self + 4) = *(int*)((byte*)_Other + 4);
-		*(int*)((byte*)_Other + 4) = num;
-		obbera.exp.Variant* b = (obbera.exp.Variant*)(*(int*)self);
+		*(int*)((byte*)_Other + 4) = oldRefCount;
+		obbera.exp.Variant* oldPointer = (obbera.exp.Variant*)(*(int*)self);
 		*(int*)self = *(int*)_Other;
-		*(int*)_Other = (int)b;
+		*(int*)_Other = (int)oldPointer;
 	}
 
 	internal unsafe static std.variant_ptr_base* InitializeEmpty(std.variant_ptr_base* self)
@@ -329,10 +329,10 @@ internal partial class Module1
 	internal unsafe static void ReleaseReference(std.variant_ptr_base* self)
 	{
 		// ReleaseReference is called only when the second word is non-zero.
-		uint num = *(uint*)((byte*)self + 4);
-		if (num != 0u)
+		uint refCount = *(uint*)((byte*)self + 4);
+		if (refCount != 0u)
 		{
-			ReleaseReference(num);
+			ReleaseReference(refCount);
 		}
 	}
 
@@ -499,12 +499,12 @@ internal partial class Module1
 	{
 		if (_Ptr != null)
 		{
-			uint num = *(uint*)((byte*)self + 20);
-			sbyte* ptr = (num < 16u) ? (sbyte*)self : (sbyte*)(*(int*)self);
-			if ((ulong)_Ptr >= (ulong)ptr)
+			uint capacity = *(uint*)((byte*)self + 20);
+			sbyte* start = (capacity < 16u) ? (sbyte*)self : (sbyte*)(*(int*)self);
+			if ((ulong)_Ptr >= (ulong)start)
 			{
-				sbyte* ptr2 = (num < 16u) ? (sbyte*)self : (sbyte*)(*(int*)self);
-				if (ptr2 + *(int*)((byte*)self + 16) > _Ptr)
+				sbyte* text = (capacity < 16u) ? (sbyte*)self : (sbyte*)(*(int*)self);
+				if (text + *(int*)((byte*)self + 16) > _Ptr)
 				{
 					return true;
 				}
@@ -525,27 +525,27 @@ internal partial class Module1
 
 	internal unsafe static sbyte* Allocate(std.wrapped_char_allocator* self, uint _Count)
 	{
-		bool result = false;
-		sbyte* result2 = null;
+		bool failed = false;
+		sbyte* block = null;
 		if (_Count == 0u)
 		{
-			result = false;
+			failed = false;
 		}
 		else if (_Count > uint.MaxValue)
 		{
-			result = true;
+			failed = true;
 		}
 		else
 		{
 			void* ptr = @new(_Count);
-			result = (ptr == null);
-			result2 = (sbyte*)ptr;
+			failed = (ptr == null);
+			block = (sbyte*)ptr;
 		}
-		if (result)
+		if (failed)
 		{
 			ThrowBadAlloc();
 		}
-		return result2;
+		return block;
 	}
 
 	internal unsafe static void Deallocate(std.wrapped_char_allocator* self, sbyte* _Ptr, uint _Count)
@@ -572,10 +572,10 @@ internal partial class Module1
 	internal unsafe static void SetStringSize(std.wstring* self, uint _Newsize)
 	{
 		*(int*)((byte*)self + 16) = (int)_Newsize;
-		uint num = *(uint*)((byte*)self + 20);
-		short* ptr = (num < 8u) ? (short*)self : (short*)(*(int*)self);
-		short* ptr2 = ptr + _Newsize;
-		*(short*)ptr2 = 0;
+		uint capacity = *(uint*)((byte*)self + 20);
+		short* text = (capacity < 8u) ? (short*)self : (short*)(*(int*)self);
+		short* terminator = text + _Newsize;
+		*terminator = 0;
 	}
 
 	/// <summary>
@@ -586,12 +586,12 @@ internal partial class Module1
 	{
 		if (_Ptr != null)
 		{
-			uint num = *(uint*)((byte*)self + 20);
-			char* ptr = (num < 8u) ? (char*)self : (char*)(*(int*)self);
-			if ((ulong)_Ptr >= (ulong)ptr)
+			uint capacity = *(uint*)((byte*)self + 20);
+			char* start = (capacity < 8u) ? (char*)self : (char*)(*(int*)self);
+			if ((ulong)_Ptr >= (ulong)start)
 			{
-				char* ptr2 = (num < 8u) ? (char*)self : (char*)(*(int*)self);
-				if (ptr2 + *(int*)((byte*)self + 16) > _Ptr)
+				char* text = (capacity < 8u) ? (char*)self : (char*)(*(int*)self);
+				if (text + *(int*)((byte*)self + 16) > _Ptr)
 				{
 					return true;
 				}
@@ -636,20 +636,20 @@ internal partial class Module1
 	{
 		// The current capacity is the distance from the first word to the third; it grows by half
 		// of it. For example, 10 bytes becomes 15, and a request for 20 gets 20.
-		uint num = (uint)(*(int*)((byte*)self + 8) - *(int*)self);
-		uint num2 = num >> 1;
-		uint num3;
+		uint capacity = (uint)(*(int*)((byte*)self + 8) - *(int*)self);
+		uint half = capacity >> 1;
+		uint grown;
 		// If adding half the capacity would pass the 32-bit limit, the grown size becomes 0, so
 		// the requested count wins the comparison below.
-		if (uint.MaxValue - num2 < num)
+		if (uint.MaxValue - half < capacity)
 		{
-			num3 = 0u;
+			grown = 0u;
 		}
 		else
 		{
-			num3 = num2 + num;
+			grown = half + capacity;
 		}
-		return (num3 >= _Count) ? num3 : _Count;
+		return (grown >= _Count) ? grown : _Count;
 	}
 
 	internal unsafe static std.wrapped_byte_allocator* Initialize(std.wrapped_byte_allocator* self)
@@ -664,27 +664,27 @@ internal partial class Module1
 
 	internal unsafe static byte* Allocate(std.wrapped_byte_allocator* self, uint _Count)
 	{
-		bool result = false;
-		byte* result2 = null;
+		bool failed = false;
+		byte* block = null;
 		if (_Count == 0u)
 		{
-			result = false;
+			failed = false;
 		}
 		else if (_Count > uint.MaxValue)
 		{
-			result = true;
+			failed = true;
 		}
 		else
 		{
 			void* ptr = @new(_Count);
-			result = (ptr == null);
-			result2 = (byte*)ptr;
+			failed = (ptr == null);
+			block = (byte*)ptr;
 		}
-		if (result)
+		if (failed)
 		{
 			ThrowBadAlloc();
 		}
-		return result2;
+		return block;
 	}
 
 	internal unsafe static void Deallocate(std.wrapped_byte_allocator* self, byte* _Ptr, uint _Count)
@@ -725,26 +725,26 @@ internal partial class Module1
 	internal unsafe static void SwapUnchecked(std.variant_ptr_base* self, std.variant_ptr_base* _Right)
 	{
 		// Same two-word exchange as the swap above.
-		int num = *(int*)((byte*)self + 4);
+		int oldRefCount = *(int*)((byte*)self + 4);
 		*(int*)((byte*)self + 4) = *(int*)((byte*)_Right + 4);
-		*(int*)((byte*)_Right + 4) = num;
-		obbera.exp.Variant* b = (obbera.exp.Variant*)(*(int*)self);
+		*(int*)((byte*)_Right + 4) = oldRefCount;
+		obbera.exp.Variant* oldPointer = (obbera.exp.Variant*)(*(int*)self);
 		*(int*)self = *(int*)_Right;
-		*(int*)_Right = (int)b;
+		*(int*)_Right = (int)oldPointer;
 	}
 
 	internal unsafe static void DestroyElements(std.string_vector* self, std.@string* _First, std.@string* _Last)
 	{
 		// Elements are 24 bytes apart, and an empty range (_First == _Last) does nothing.
-		std.@string* ptr = _First;
+		std.@string* element = _First;
 		if (_First != _Last)
 		{
 			do
 			{
-				Tidy(ptr, true, 0u);
-				ptr = (std.@string*)((byte*)ptr + 24);
+				Tidy(element, true, 0u);
+				element = (std.@string*)((byte*)element + 24);
 			}
-			while (ptr != _Last);
+			while (element != _Last);
 		}
 	}
 
@@ -785,20 +785,20 @@ internal partial class Module1
 	{
 		// Same growth rule as above, but counted in 16-bit elements. For example, 24 bytes is 12
 		// elements, so the grown size is 18.
-		uint num = (uint)((*(int*)((byte*)self + 8) - *(int*)self) >> 1);
-		uint num2 = num >> 1;
-		uint num3;
+		uint capacity = (uint)((*(int*)((byte*)self + 8) - *(int*)self) >> 1);
+		uint half = capacity >> 1;
+		uint grown;
 		// The limit here is 2147483647 elements, the largest count whose byte size still fits in
 		// 32 bits.
-		if (2147483647u - num2 < num)
+		if (2147483647u - half < capacity)
 		{
-			num3 = 0u;
+			grown = 0u;
 		}
 		else
 		{
-			num3 = num2 + num;
+			grown = half + capacity;
 		}
-		return (num3 >= _Count) ? num3 : _Count;
+		return (grown >= _Count) ? grown : _Count;
 	}
 
 	internal unsafe static std.wrapped_short_allocator* Initialize(std.wrapped_short_allocator* self)
@@ -835,29 +835,29 @@ internal partial class Module1
 
 	internal unsafe static float* Allocate(std.wrapped_float_allocator* self, uint _Count)
 	{
-		bool result = false;
-		float* result2 = null;
+		bool failed = false;
+		float* block = null;
 		if (_Count == 0u)
 		{
 			// A zero count returns null. The 1073741823 limit keeps _Count << 2 within 32 bits,
 			// since 1073741823 * 4 = 4294967292.
-			result = false;
+			failed = false;
 		}
 		else if (_Count > 1073741823u)
 		{
-			result = true;
+			failed = true;
 		}
 		else
 		{
 			void* ptr = @new(_Count << 2);
-			result = (ptr == null);
-			result2 = (float*)ptr;
+			failed = (ptr == null);
+			block = (float*)ptr;
 		}
-		if (result)
+		if (failed)
 		{
 			ThrowBadAlloc();
 		}
-		return result2;
+		return block;
 	}
 
 	internal unsafe static void Deallocate(std.wrapped_float_allocator* self, float* _Ptr, uint _Count)
@@ -953,27 +953,27 @@ internal partial class Module1
 
 	internal unsafe static byte* Allocate(std.byte_allocator* self, uint _Count)
 	{
-		bool result = false;
-		byte* result2 = null;
+		bool failed = false;
+		byte* block = null;
 		if (_Count == 0u)
 		{
-			result = false;
+			failed = false;
 		}
 		else if (_Count > uint.MaxValue)
 		{
-			result = true;
+			failed = true;
 		}
 		else
 		{
 			void* ptr = @new(_Count);
-			result = (ptr == null);
-			result2 = (byte*)ptr;
+			failed = (ptr == null);
+			block = (byte*)ptr;
 		}
-		if (result)
+		if (failed)
 		{
 			ThrowBadAlloc();
 		}
-		return result2;
+		return block;
 	}
 
 	internal unsafe static uint MaxSize(std.wrapped_byte_allocator* self)
@@ -1003,28 +1003,28 @@ internal partial class Module1
 
 	internal unsafe static short* Allocate(std.wrapped_short_allocator* self, uint _Count)
 	{
-		bool result = false;
-		short* result2 = null;
+		bool failed = false;
+		short* block = null;
 		if (_Count == 0u)
 		{
 			// The 2147483647 limit keeps _Count << 1 within 32 bits. A zero count returns null.
-			result = false;
+			failed = false;
 		}
 		else if (_Count > 2147483647u)
 		{
-			result = true;
+			failed = true;
 		}
 		else
 		{
 			void* ptr = @new(_Count << 1);
-			result = (ptr == null);
-			result2 = (short*)ptr;
+			failed = (ptr == null);
+			block = (short*)ptr;
 		}
-		if (result)
+		if (failed)
 		{
 			ThrowBadAlloc();
 		}
-		return result2;
+		return block;
 	}
 
 	internal unsafe static uint MaxSize(std.wrapped_short_allocator* self)
@@ -1039,29 +1039,29 @@ internal partial class Module1
 
 	internal unsafe static float* Allocate(std.float_allocator* self, uint _Count)
 	{
-		bool result = false;
-		float* result2 = null;
+		bool failed = false;
+		float* block = null;
 		if (_Count == 0u)
 		{
 			// Same limits as the float allocation above: zero gives null, and the count is capped
 			// so the shift by 2 cannot overflow.
-			result = false;
+			failed = false;
 		}
 		else if (_Count > 1073741823u)
 		{
-			result = true;
+			failed = true;
 		}
 		else
 		{
 			void* ptr = @new(_Count << 2);
-			result = (ptr == null);
-			result2 = (float*)ptr;
+			failed = (ptr == null);
+			block = (float*)ptr;
 		}
-		if (result)
+		if (failed)
 		{
 			ThrowBadAlloc();
 		}
-		return result2;
+		return block;
 	}
 
 	internal unsafe static uint MaxSize(std.wrapped_float_allocator* self)
@@ -1088,29 +1088,29 @@ internal partial class Module1
 
 	internal unsafe static char* Allocate(std.wrapped_wchar_allocator* self, uint _Count)
 	{
-		bool result = false;
-		char* result2 = null;
+		bool failed = false;
+		char* block = null;
 		if (_Count == 0u)
 		{
 			// Same rule for 16-bit characters: zero gives null, and the cap keeps the doubled byte
 			// size in 32 bits.
-			result = false;
+			failed = false;
 		}
 		else if (_Count > 2147483647u)
 		{
-			result = true;
+			failed = true;
 		}
 		else
 		{
 			void* ptr = @new(_Count << 1);
-			result = (ptr == null);
-			result2 = (char*)ptr;
+			failed = (ptr == null);
+			block = (char*)ptr;
 		}
-		if (result)
+		if (failed)
 		{
 			ThrowBadAlloc();
 		}
-		return result2;
+		return block;
 	}
 
 	internal unsafe static uint MaxSize(std.wrapped_wchar_allocator* self)
@@ -1125,27 +1125,27 @@ internal partial class Module1
 
 	internal unsafe static short* Allocate(std.short_allocator* self, uint _Count)
 	{
-		bool result = false;
-		short* result2 = null;
+		bool failed = false;
+		short* block = null;
 		if (_Count == 0u)
 		{
-			result = false;
+			failed = false;
 		}
 		else if (_Count > 2147483647u)
 		{
-			result = true;
+			failed = true;
 		}
 		else
 		{
 			void* ptr = @new(_Count << 1);
-			result = (ptr == null);
-			result2 = (short*)ptr;
+			failed = (ptr == null);
+			block = (short*)ptr;
 		}
-		if (result)
+		if (failed)
 		{
 			ThrowBadAlloc();
 		}
-		return result2;
+		return block;
 	}
 
 	internal unsafe static uint MaxSize(std.short_allocator* self)
@@ -1165,27 +1165,27 @@ internal partial class Module1
 
 	internal unsafe static char* Allocate(std.wchar_allocator* self, uint _Count)
 	{
-		bool result = false;
-		char* result2 = null;
+		bool failed = false;
+		char* block = null;
 		if (_Count == 0u)
 		{
-			result = false;
+			failed = false;
 		}
 		else if (_Count > 2147483647u)
 		{
-			result = true;
+			failed = true;
 		}
 		else
 		{
 			void* ptr = @new(_Count << 1);
-			result = (ptr == null);
-			result2 = (char*)ptr;
+			failed = (ptr == null);
+			block = (char*)ptr;
 		}
-		if (result)
+		if (failed)
 		{
 			ThrowBadAlloc();
 		}
-		return result2;
+		return block;
 	}
 
 	internal unsafe static uint MaxSize(std.wchar_allocator* self)
@@ -1232,25 +1232,25 @@ internal partial class Module1
 	{
 		// Computes _X to the power _Y by squaring, using the bits of the exponent. For example,
 		// 2^5 (binary 101) multiplies in 2, then 32, giving 32.
-		uint num;
+		uint exponent;
 		if (_Y >= 0)
 		{
-			num = (uint)_Y;
+			exponent = (uint)_Y;
 		}
 		else
 		{
 			// Negating through uint keeps int.MinValue representable as 2147483648.
-			num = (uint)(-(uint)_Y);
+			exponent = (uint)(-(uint)_Y);
 		}
-		double num2 = 1.0;
+		double power = 1.0;
 		for (;;)
 		{
-			if ((num & 1u) != 0u)
+			if ((exponent & 1u) != 0u)
 			{
-				num2 *= _X;
+				power *= _X;
 			}
-			num >>= 1;
-			if (num == 0u)
+			exponent >>= 1;
+			if (exponent == 0u)
 			{
 				break;
 			}
@@ -1260,11 +1260,11 @@ internal partial class Module1
 		// A negative exponent gives the reciprocal of the positive power, and _Y == 0 gives 1.0.
 		if (_Y < 0)
 		{
-			result = 1.0 / num2;
+			result = 1.0 / power;
 		}
 		else
 		{
-			result = num2;
+			result = power;
 		}
 		return result;
 	}
@@ -1340,10 +1340,10 @@ internal partial class Module1
 	{
 		// The right side's data pointer is chosen by the same inline rule, capacity below 16.
 		// Equality holds only when Compare reports 0.
-		uint num = *(uint*)((byte*)_Right + 16);
-		uint num2 = *(uint*)((byte*)_Right + 20);
-		sbyte* ptr = (num2 >= 16u) ? (sbyte*)(*(int*)_Right) : (sbyte*)_Right;
-		return Compare(_Left, 0u, *(uint*)((byte*)_Left + 16), ptr, num) == 0;
+		uint count = *(uint*)((byte*)_Right + 16);
+		uint capacity = *(uint*)((byte*)_Right + 20);
+		sbyte* text = (capacity >= 16u) ? (sbyte*)(*(int*)_Right) : (sbyte*)_Right;
+		return Compare(_Left, 0u, *(uint*)((byte*)_Left + 16), text, count) == 0;
 	}
 
 	internal unsafe static bool StringsEqual(std.@string* _Left, sbyte* _Right)

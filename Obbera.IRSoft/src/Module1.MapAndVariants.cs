@@ -13,7 +13,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void ConstructByte(std.wrapped_byte_allocator* self, byte* _Ptr, byte* value)
 	{
-		var _Ptr2 = _Ptr;
+		var ptr = _Ptr;
 		var flag = false;
 		try
 		{
@@ -27,7 +27,7 @@ internal partial class Module1
 		{
 			if (!flag)
 			{
-				delete(_Ptr2, _Ptr);
+				delete(ptr, _Ptr);
 			}
 		}
 	}
@@ -52,7 +52,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void ConstructShort(std.wrapped_short_allocator* self, short* _Ptr, short* value)
 	{
-		var _Ptr2 = _Ptr;
+		var ptr = _Ptr;
 		var flag = false;
 		try
 		{
@@ -66,7 +66,7 @@ internal partial class Module1
 		{
 			if (!flag)
 			{
-				delete(_Ptr2, _Ptr);
+				delete(ptr, _Ptr);
 			}
 		}
 	}
@@ -77,17 +77,17 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void FillZeros(float* _First, uint _Count, std.wrapped_float_allocator* _Al)
 	{
-		var num = _Count;
-		var ptr2 = _First;
+		var remaining = _Count;
+		var next = _First;
 		if (0U < _Count)
 		{
 			do
 			{
-				*(int*)ptr2 = 0;
-				num -= 1U;
-				ptr2++;
+				*(int*)next = 0;
+				remaining -= 1U;
+				next++;
 			}
-			while (num > 0U);
+			while (remaining > 0U);
 		}
 	}
 
@@ -205,16 +205,16 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void SwapPointers(std._Ref_count_base** _Left, std._Ref_count_base** _Right)
 	{
-		var ptr = *(int*)_Left;
+		var temp = *(int*)_Left;
 		*(int*)_Left = *(int*)_Right;
-		*(int*)_Right = ptr;
+		*(int*)_Right = temp;
 	}
 
 	internal static unsafe void SwapPointers(obbera.exp.Variant** _Left, obbera.exp.Variant** _Right)
 	{
-		var ptr = *(int*)_Left;
+		var temp = *(int*)_Left;
 		*(int*)_Left = *(int*)_Right;
-		*(int*)_Right = ptr;
+		*(int*)_Right = temp;
 	}
 
 	/// <summary>
@@ -223,15 +223,15 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void DestroyRange(std.@string* _First, std.@string* _Last, std.wrapped_string_allocator* _Al)
 	{
-		var ptr = _First;
+		var element = _First;
 		if (_First != _Last)
 		{
 			do
 			{
-				Tidy(ptr, true, 0U);
-				ptr = (std.@string*)((byte*)ptr + 24);
+				Tidy(element, true, 0U);
+				element = (std.@string*)((byte*)element + 24);
 			}
-			while (ptr != _Last);
+			while (element != _Last);
 		}
 	}
 
@@ -331,9 +331,9 @@ internal partial class Module1
 
 	internal static unsafe void DestroyVirtualBase(std.basic_ios* self)
 	{
-		var ptr = (std.basic_ios*)((byte*)self + 80);
-		Destroy(ptr);
-		Destroy((std.ios_base*)ptr);
+		var ios = (std.basic_ios*)((byte*)self + 80);
+		Destroy(ios);
+		Destroy((std.ios_base*)ios);
 	}
 
 	/// <summary>
@@ -342,22 +342,22 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe std.@string* AppendAssign(std.@string* self, sbyte* _Ptr)
 	{
-		uint num;
+		uint length;
 		if (*(sbyte*)_Ptr == 0)
 		{
-			num = 0U;
+			length = 0U;
 		}
 		else
 		{
-			var ptr = _Ptr;
+			var end = _Ptr;
 			do
 			{
-				ptr++;
+				end++;
 			}
-			while (*(sbyte*)ptr != 0);
-			num = (uint)(ptr - _Ptr);
+			while (*(sbyte*)end != 0);
+			length = (uint)(end - _Ptr);
 		}
-		return Append(self, _Ptr, num);
+		return Append(self, _Ptr, length);
 	}
 
 	/// <summary>
@@ -365,22 +365,22 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe std.@string* Insert(std.@string* self, uint _Off, sbyte* _Ptr)
 	{
-		uint num;
+		uint length;
 		if (*(sbyte*)_Ptr == 0)
 		{
-			num = 0U;
+			length = 0U;
 		}
 		else
 		{
-			var ptr = _Ptr;
+			var end = _Ptr;
 			do
 			{
-				ptr++;
+				end++;
 			}
-			while (*(sbyte*)ptr != 0);
-			num = (uint)(ptr - _Ptr);
+			while (*(sbyte*)end != 0);
+			length = (uint)(end - _Ptr);
 		}
-		return Insert(self, _Off, _Ptr, num);
+		return Insert(self, _Off, _Ptr, length);
 	}
 
 	/// <summary>
@@ -633,10 +633,10 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void Reset(std.variant_ptr_base* self, obbera.exp.Variant* _Other_ptr, std._Ref_count_base* _Other_rep)
 	{
-		var num = *(uint*)((byte*)self + 4);
-		if (num != 0U)
+		var refCount = *(uint*)((byte*)self + 4);
+		if (refCount != 0U)
 		{
-			ReleaseReference(num);
+			ReleaseReference(refCount);
 		}
 		*(int*)((byte*)self + 4) = (int)_Other_rep;
 		*(int*)self = (int)_Other_ptr;
@@ -666,24 +666,24 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void EraseSubtree(std.tree* self, std.tree_node* _Rootnode)
 	{
-		var ptr = _Rootnode;
+		var next = _Rootnode;
 		if (*((sbyte*)_Rootnode + 13) == 0)
 		{
 			do
 			{
 				// The link at offset 8 is handled by recursion and the link at offset 0 by the
 				// loop, so recursion depth grows only along the offset-8 side.
-				EraseSubtree(self, (std.tree_node*)(*(int*)((byte*)ptr + 8)));
+				EraseSubtree(self, (std.tree_node*)(*(int*)((byte*)next + 8)));
 				// The next node is read before the current one is freed; reading it after delete
 				// would touch released memory.
-				ptr = (std.tree_node*)(*(int*)ptr);
+				next = (std.tree_node*)(*(int*)next);
 				// The stored value at offset 16 is destroyed before its node's memory goes back to
 				// delete.
 				Destroy((std.map_value*)((byte*)_Rootnode + 16));
 				delete(_Rootnode);
-				_Rootnode = ptr;
+				_Rootnode = next;
 			}
-			while (*((sbyte*)ptr + 13) == 0);
+			while (*((sbyte*)next + 13) == 0);
 		}
 	}
 
@@ -806,30 +806,24 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe int GetState(std.stringbuf* self, int _Mode)
 	{
-		var num = 0;
-		int num2;
-		if ((_Mode & 1) != 0)
+		var state = 0;
+		if ((_Mode & 1) == 0)
 		{
-			num2 = num;
+			state = 4;
 		}
-		else
-		{
-			num2 = 4;
-		}
-		num = num2;
 		if ((_Mode & 2) == 0)
 		{
-			num |= 2;
+			state |= 2;
 		}
 		if ((_Mode & 8) != 0)
 		{
-			num |= 8;
+			state |= 8;
 		}
 		if ((_Mode & 4) != 0)
 		{
-			num |= 16;
+			state |= 16;
 		}
-		return num;
+		return state;
 	}
 
 	internal static unsafe std.@string* Key(std.tree* self, std.map_value* _Val)
@@ -1014,8 +1008,8 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe std.tree_insert_result* Emplace(std.tree* self, std.tree_insert_result* result, std.string_variant_pair* _Val)
 	{
-		var ptr = BuyNode((std.tree_buy*)self, _Val);
-		InsertNode(self, result, false, (std.map_value*)((byte*)ptr + 16), ptr);
+		var node = BuyNode((std.tree_buy*)self, _Val);
+		InsertNode(self, result, false, (std.map_value*)((byte*)node + 16), node);
 		return result;
 	}
 
@@ -1187,17 +1181,17 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void FillZeros(float* _First, uint _Count, std.wrapped_float_allocator* allocator, float* unused, std._Scalar_ptr_iterator_tag tag)
 	{
-		var num = _Count;
-		var ptr2 = _First;
+		var remaining = _Count;
+		var next = _First;
 		if (0U < _Count)
 		{
 			do
 			{
-				*(int*)ptr2 = 0;
-				num -= 1U;
-				ptr2++;
+				*(int*)next = 0;
+				remaining -= 1U;
+				next++;
 			}
-			while (num > 0U);
+			while (remaining > 0U);
 		}
 	}
 
@@ -1282,8 +1276,8 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe byte* UninitializedCopy(byte* _First, byte* _Last, byte* _Dest, std.wrapped_byte_allocator* _Al)
 	{
-		var num = (uint)(_Last - _First);
-		return (byte*)memmove(_Dest, _First, num) + (int)num;
+		var length = (uint)(_Last - _First);
+		return (byte*)memmove(_Dest, _First, length) + (int)length;
 	}
 
 	internal static unsafe void DestroyRange(sbyte* _First, sbyte* _Last, std.wrapped_char_allocator* _Al, std._Scalar_ptr_iterator_tag tag)
@@ -1337,8 +1331,8 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe short* UninitializedCopy(short* _First, short* _Last, short* _Dest, std.wrapped_short_allocator* _Al)
 	{
-		var num = (uint)((_Last - _First) * 2);
-		return (short*)((byte*)memmove(_Dest, _First, num) + (int)num);
+		var length = (uint)((_Last - _First) * 2);
+		return (short*)((byte*)memmove(_Dest, _First, length) + (int)length);
 	}
 
 	internal static unsafe void DestroyRange(float* _First, float* _Last, std.wrapped_float_allocator* _Al, std._Scalar_ptr_iterator_tag tag)

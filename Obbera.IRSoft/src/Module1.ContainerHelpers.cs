@@ -653,10 +653,8 @@ internal partial class Module1
 
   internal unsafe static void AssignRange(byte_vector* vector, byte_iterator _First, byte_iterator _Last)
   {
-    random_access_iterator_tag random_access_iterator_tag = new();
     // The random-access tag is passed to AssignRange through its forward_iterator_tag base.
-    forward_iterator_tag forward_iterator_tag = random_access_iterator_tag;
-    AssignRange(vector, _First, _Last, forward_iterator_tag);
+    AssignRange(vector, _First, _Last, new random_access_iterator_tag());
   }
 
   [return: MarshalAs(UnmanagedType.U1)]
@@ -667,9 +665,7 @@ internal partial class Module1
 
   internal unsafe static void AssignRange(short_vector* vector, short_iterator _First, short_iterator _Last)
   {
-    random_access_iterator_tag random_access_iterator_tag = new();
-    forward_iterator_tag forward_iterator_tag = random_access_iterator_tag;
-    AssignRange(vector, _First, _Last, forward_iterator_tag);
+    AssignRange(vector, _First, _Last, new random_access_iterator_tag());
   }
 
   internal unsafe static variant_shared_ptr* InitializeEmpty(variant_shared_ptr* pointer)
@@ -876,8 +872,7 @@ internal partial class Module1
 
   internal unsafe static _Scalar_ptr_iterator_tag PointerCategory(byte* first, byte* last)
   {
-    _Scalar_ptr_iterator_tag _Scalar_ptr_iterator_tag = new();
-    return _Scalar_ptr_iterator_tag;
+    return new _Scalar_ptr_iterator_tag();
   }
 
   internal unsafe static byte* CopyBytes(byte* _First, byte* _Last, byte* _Dest, wrapped_byte_allocator* _Al, _Scalar_ptr_iterator_tag category)
@@ -893,14 +888,12 @@ internal partial class Module1
 
   internal unsafe static @string* UninitializedMove(@string* _First, @string* _Last, @string* _Dest, wrapped_string_allocator* _Al)
   {
-    _Nonscalar_ptr_iterator_tag nonscalar_ptr_iterator_tag = new();
-    return UninitializedMove(_First, _Last, _Dest, _Al, null, nonscalar_ptr_iterator_tag);
+    return UninitializedMove(_First, _Last, _Dest, _Al, null, new _Nonscalar_ptr_iterator_tag());
   }
 
   internal unsafe static @string* UninitializedCopy(@string* _First, @string* _Last, @string* _Dest, wrapped_string_allocator* _Al)
   {
-    _Nonscalar_ptr_iterator_tag nonscalar_ptr_iterator_tag = new();
-    return UninitializedCopy(_First, _Last, _Dest, _Al, nonscalar_ptr_iterator_tag);
+    return UninitializedCopy(_First, _Last, _Dest, _Al, new _Nonscalar_ptr_iterator_tag());
   }
 
   internal unsafe static @string* Unchecked(@string* _Src)
@@ -1149,8 +1142,7 @@ internal partial class Module1
 
   internal unsafe static @string* UninitializedMoveRange(@string* _First, @string* _Last, @string* _Dest, wrapped_string_allocator* _Al)
   {
-    _Nonscalar_ptr_iterator_tag nonscalar_ptr_iterator_tag = new();
-    return UninitializedMove(_First, _Last, _Dest, _Al, null, nonscalar_ptr_iterator_tag);
+    return UninitializedMove(_First, _Last, _Dest, _Al, null, new _Nonscalar_ptr_iterator_tag());
   }
 
   internal unsafe static @string** StorePointer(@string** _Dest, @string* _Src)
@@ -1166,8 +1158,7 @@ internal partial class Module1
 
   internal unsafe static @string* UninitializedCopyRange(@string* _First, @string* _Last, @string* _Dest, wrapped_string_allocator* _Al)
   {
-    _Nonscalar_ptr_iterator_tag nonscalar_ptr_iterator_tag = new();
-    return UninitializedCopy(_First, _Last, _Dest, _Al, nonscalar_ptr_iterator_tag);
+    return UninitializedCopy(_First, _Last, _Dest, _Al, new _Nonscalar_ptr_iterator_tag());
   }
 
   internal unsafe static int* DistanceTypeTag(@string* iterator)

@@ -1130,8 +1130,7 @@ internal partial class Module1
 
 	internal static unsafe std._Scalar_ptr_iterator_tag PointerCategory(sbyte* first, sbyte* last)
 	{
-		std._Scalar_ptr_iterator_tag result = default(std._Scalar_ptr_iterator_tag);
-		return result;
+		return default(std._Scalar_ptr_iterator_tag);
 	}
 
 	internal static unsafe std.@string* AddressOf(std.@string* _Arg)
@@ -1172,8 +1171,7 @@ internal partial class Module1
 
 	internal static unsafe std._Scalar_ptr_iterator_tag PointerCategory(float* first, float* last)
 	{
-		std._Scalar_ptr_iterator_tag result = default(std._Scalar_ptr_iterator_tag);
-		return result;
+		return default(std._Scalar_ptr_iterator_tag);
 	}
 
 	/// <summary>
@@ -1263,8 +1261,7 @@ internal partial class Module1
 
 	internal static unsafe std._Scalar_ptr_iterator_tag PointerCategoryOf(byte* first, byte* last)
 	{
-		std._Scalar_ptr_iterator_tag result = default(std._Scalar_ptr_iterator_tag);
-		return result;
+		return default(std._Scalar_ptr_iterator_tag);
 	}
 
 	internal static unsafe void DestroyRange(byte* _First, byte* _Last, std.wrapped_byte_allocator* _Al, std._Scalar_ptr_iterator_tag tag)
@@ -1296,8 +1293,7 @@ internal partial class Module1
 
 	internal static unsafe std._Nonscalar_ptr_iterator_tag PointerCategory(std.@string* first, std.@string* last)
 	{
-		std._Nonscalar_ptr_iterator_tag result = default(std._Nonscalar_ptr_iterator_tag);
-		return result;
+		return default(std._Nonscalar_ptr_iterator_tag);
 	}
 
 	/// <summary>
@@ -1318,8 +1314,7 @@ internal partial class Module1
 
 	internal static unsafe std._Scalar_ptr_iterator_tag PointerCategory(short* first, short* last)
 	{
-		std._Scalar_ptr_iterator_tag result = default(std._Scalar_ptr_iterator_tag);
-		return result;
+		return default(std._Scalar_ptr_iterator_tag);
 	}
 
 	internal static unsafe void DestroyRange(short* _First, short* _Last, std.wrapped_short_allocator* _Al, std._Scalar_ptr_iterator_tag tag)
